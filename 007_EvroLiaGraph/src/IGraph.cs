@@ -1,0 +1,11 @@
+using System.Collections;
+
+namespace EvroLia.Graph
+{
+	public interface IGraph
+	{
+		IEnumerable BreadthFirstDataIterator();
+		IEnumerable DepthFirstDataIterator();
+		bool IsEmpty();
+	}
+}

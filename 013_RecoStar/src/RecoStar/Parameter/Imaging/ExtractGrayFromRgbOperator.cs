@@ -1,0 +1,43 @@
+#pragma warning disable 1591
+
+using System.Windows.Forms.Design;
+using System.Drawing.Design;
+
+namespace RecoStar.Parameter.Imaging
+{
+    /// <summary>
+    /// Operator settings convert RGB color image to gray scale image.
+    /// </summary>
+    public class ExtractGrayFromRgbOperator : PColorFilterOperator
+    {
+
+        /// <summary>
+        /// Returns an empty instance of this exact type so that cloning keeps the derived class.
+        /// </summary>
+        internal override PObject CloneWrapper()
+        {
+            return new ExtractGrayFromRgbOperator();
+        }
+        /// <devdoc>
+        /// See "PcaExtractGrayFromRgbOp.dox" for a description.
+        /// </devdoc>
+        internal ExtractGrayFromRgbOperator()
+            : base()
+        {
+            // Starts unbound, with a zero pointer.
+            m_Pointer = 0;
+        }
+
+        /// <summary>
+        /// Creates an operator instance from string serialization.
+        /// </summary>
+        /// <param name="serial">Operator instance serialization</param>
+        /// <returns>The deserialized operator instance</returns>
+        new public static ExtractGrayFromRgbOperator FromString(string serial)
+        {
+            // Null comes back if the serialization is of a different class.
+            return PFolder.FromString(serial) as ExtractGrayFromRgbOperator;
+        }
+    }
+
+}

@@ -1,0 +1,41 @@
+#pragma warning disable 1591
+
+using System.Windows.Forms.Design;
+using System.Drawing.Design;
+
+namespace RecoStar.Parameter.Imaging
+{
+    /// <summary>
+    /// Operator settings smooth artefacts along form lines.
+    /// </summary>
+    public class SmoothContourOperator : PBinaryImageOperator
+    {
+        /// <summary>
+        /// Returns an empty instance of this exact type so that cloning keeps the derived class.
+        /// </summary>
+        internal override PObject CloneWrapper()
+        {
+            return new SmoothContourOperator();
+        }
+        /// <devdoc>
+        /// See "BoSmoothOutlinesOp.dox" for a description.
+        /// </devdoc>
+        internal SmoothContourOperator()
+            : base()
+        {
+            // Starts unbound, with a zero pointer.
+            m_Pointer = 0;
+        }
+
+        /// <summary>
+        /// Creates an operator instance from string serialization.
+        /// </summary>
+        /// <param name="serial">Operator instance serialization</param>
+        /// <returns>The deserialized operator instance</returns>
+        new public static SmoothContourOperator FromString(string serial)
+        {
+            // Null comes back if the serialization is of a different class.
+            return PFolder.FromString(serial) as SmoothContourOperator;
+        }
+    }
+}

@@ -1,0 +1,116 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Resources;
+
+using RecoStar;
+using RecoStar.Exceptions;
+
+namespace RecoStar.Result.Parser
+{
+	internal partial class CoordinateSystems : ResultParser, ICloneable, System.Collections.ICollection
+	{
+        #region Variables
+
+		internal int m_Count      = 0;
+
+        #endregion
+
+        #region Clone
+
+        public virtual object Clone()
+		{
+			// The clone keeps the current count, so a cleared collection clones as empty.
+			return new CoordinateSystems(this, m_Count);
+		} 
+
+        #endregion
+
+        #region Clear
+
+        /// <summary>
+        /// An offset of -1 and a byte count of zero mark the collection as empty.
+        /// </summary>
+        internal override void Clear()
+		{
+			m_Count = 0;
+			m_Offset = -1;
+			m_ByteCount = 0;
+		}
+
+        #endregion
+
+        #region Implementation of ICollection
+
+        public virtual System.Collections.IEnumerator GetEnumerator()
+		{
+			return new CoordinateSystemEnumerator(this);
+		}
+	
+		public virtual int Count
+		{
+			get
+			{
+				return m_Count; 
+			}
+		}
+
+		public virtual object SyncRoot
+		{
+			get
+			{
+				return this; 
+			}
+		}
+
+		public virtual bool IsSynchronized
+		{
+			get    
+			{
+				return false; 
+			}
+		}
+        public void CopyTo(CoordinateSystemParser[] array1, int index)
+        {
+            ((System.Collections.ICollection)this).CopyTo(array1, index);
+        }
+		/// <summary>
+		/// Writes a clone of each coordinate system into the array, starting at index.
+		/// </summary>
+		public virtual void CopyTo(System.Array array1, int index)
+		{
+			if (array1 == null)
+			{
+                throw new System.ArgumentNullException("array1");
+			}
+			RecoStar.Result.ResultEnumerator enumerator = (RecoStar.Result.ResultEnumerator)this.GetEnumerator();
+			enumerator.Reset();
+			if (enumerator.MoveNext())
+			{
+				System.Int32 arrayIndex = index;
+				do 
+				{
+					// Stops with an exception when the array is too short; the slots before that
+					// point are already written.
+					if (arrayIndex >= array1.GetLength(0))
+					{
+						throw new System.ArgumentNullException(this.ToString());
+					}
+                    
+					System.ICloneable I = (System.ICloneable)enumerator.Current;
+					array1.SetValue(I.Clone(), arrayIndex);
+					arrayIndex = arrayIndex + 1;
+				}
+					while (enumerator.MoveNext());
+			} 
+
+			if (enumerator != null) 
+			{
+				// Only reached after a full copy; an exception in the loop leaves the enumerator
+				// undisposed.
+				enumerator.Dispose();
+			}
+		}
+
+        #endregion
+	}
+}
