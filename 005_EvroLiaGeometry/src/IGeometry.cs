@@ -42,6 +42,13 @@ namespace EvroLia.Geometry
    }
 
    /// <summary>
+   /// The common base of all geometries, whatever their number type.
+   /// </summary>
+   public interface IGeometry
+   {
+   }
+
+   /// <summary>
    /// The IGeometry interface.
    /// </summary>
    /// <typeparam name="TNumberType">The number type (int or double).</typeparam>

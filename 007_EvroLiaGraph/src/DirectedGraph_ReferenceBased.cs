@@ -247,14 +247,14 @@ namespace EvroLia.Graph
             // Predecessors are saved here because the edges to them are removed in the first loop,
             // yet the second loop must still reconnect them.
             var predecessorNodes = new List<IDirectedGraph_ReferenceBased_Node<TData, TCosts>>();
-            // The counts are taken up front, but RemoveEdge shrinks waste.Predecessors while the
-            // loop indexes it, so each removal shifts the following entries down.
+            // The counts are taken up front; RemoveEdge shrinks the lists, so each pass takes the
+            // first remaining entry.
             int predecessorsCount = waste.Predecessors.Count;
             int successorsCount = waste.Successors.Count;
 
             for (int predecessorIndex = 0; predecessorIndex < predecessorsCount; predecessorIndex++)
             {
-                IDirectedGraph_ReferenceBased_Node<TData, TCosts> predecessor = waste.Predecessors[predecessorIndex];
+                IDirectedGraph_ReferenceBased_Node<TData, TCosts> predecessor = waste.Predecessors[0];
                 predecessorNodes.Add(predecessor);
                 RemoveEdge(predecessor, waste);
                 // Every predecessor is bridged to every successor, so a node with 2 in and 3 out
@@ -267,7 +267,7 @@ namespace EvroLia.Graph
 
             for (int successorIndex = 0; successorIndex < successorsCount; successorIndex++)
             {
-                IDirectedGraph_ReferenceBased_Node<TData, TCosts> successor = waste.Successors[successorIndex];
+                IDirectedGraph_ReferenceBased_Node<TData, TCosts> successor = waste.Successors[0];
                 RemoveEdge(waste, successor);
                 foreach (IDirectedGraph_ReferenceBased_Node<TData, TCosts> predecessor in predecessorNodes)
                 {

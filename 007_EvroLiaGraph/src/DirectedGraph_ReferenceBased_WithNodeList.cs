@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using EvroLia.Messaging;
 
 namespace EvroLia.Graph
@@ -242,12 +243,16 @@ namespace EvroLia.Graph
             }
             // Kahn's algorithm consumes predecessor lists, so it runs on a clone to leave this
             // graph unchanged.
-            var GraphCopy = this.Clone();
+            List<TData> data;
+            List<int> successorIndices;
+            Dictionary<int, int> indexTranslator;
+            GenerateDataAndIndexListFromGraphNodes(out data, out successorIndices);
+            var GraphCopy = new DirectedGraph_ReferenceBased_WithNodeList<TData, TCosts>(data, successorIndices, out indexTranslator);
             var noPredecessorList = new List<int>();
             var addForIntersect  = new List<int>();
             int i;
-            // Indices collected here refer to the clone's _nodes, which the caller can only match
-            // to this graph when the clone keeps the same order.
+            // Indices collected here refer to the clone's _nodes; the translator's key k stands for
+            // this graph's slot k + 1, so each is mapped back before it is handed out.
             for (i = 0; i < GraphCopy._nodes.Count; i++)
             {
 	            var copyNodesPredecessors = GraphCopy._nodes[i].Predecessors;
@@ -269,7 +274,7 @@ namespace EvroLia.Graph
 	        for (j = 0; j < noPredecessorList.Count; j++)
             {
 	            int currIndex = noPredecessorList[j];
-	            sortedList.Add(currIndex);
+	            sortedList.Add(currIndex < 2 ? currIndex : indexTranslator.First(t => t.Value == currIndex).Key + 1);
 	            noPredecessorList.RemoveAt(j);
 	            j--;
 	            RemoveCurrentIndexAsPredecessorAndUpdateNoPredecessorList(GraphCopy,noPredecessorList, currIndex);

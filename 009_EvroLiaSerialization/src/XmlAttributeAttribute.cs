@@ -53,9 +53,10 @@ namespace EvroLia.Serialization
 
             try
             {
-                // Only the exception matters here: a string that cannot be normalized falls back
-                // to hex. For example, char 0xD800 is written as "0xD800".
+                // Only the exception matters here: a string that cannot be normalized, or that is
+                // no valid XML text, falls back to hex. For example, char 0xD800 is written as "0xD800".
                 content.IsNormalized();
+                System.Xml.XmlConvert.VerifyXmlChars(content);
             }
             catch (Exception)
             {

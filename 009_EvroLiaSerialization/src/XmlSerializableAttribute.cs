@@ -194,7 +194,7 @@ namespace EvroLia.Serialization
             reader.Reader.Read();
             while (reader.Reader.NodeType != XmlNodeType.EndElement)
             {
-                reader.ExpectNodeType(XmlNodeType.Element);
+                reader.ExpectNodeType(XmlNodeType.Element, this);
                 // Named members are matched first, and any other element is treated as a child.
                 // Elements that match nothing throw only when there are no children.
                 if (m_XmlElements.ContainsKey(reader.Name))

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.IO;
+using EvroLia.Geometry;
+using EvroLia.Serialization;
+using Xunit;
+
+namespace Tests
+{
+    [XmlSerializable("Shelf")]
+    public class Shelf
+    {
+        [XmlAttribute]
+        public string Label;
+
+        [XmlAttribute]
+        public int Level;
+
+        [XmlAttribute]
+        public IntParallelogram Box;
+
+        [XmlElement]
+        public Book Featured;
+
+        [XmlChildren]
+        public List<Book> Books = new List<Book>();
+    }
+
+    [XmlSerializable("Book")]
+    public class Book
+    {
+        [XmlAttribute]
+        public string Title;
+
+        [XmlAttribute]
+        public char Mark;
+
+        [XmlReference]
+        public Book Sequel;
+    }
+
+    public class SerializationTests
+    {
+        private static Shelf MakeShelf()
+        {
+            var second = new Book { Title = "Two", Mark = 'b' };
+            var first = new Book { Title = "One", Mark = 'a', Sequel = second };
+            var shelf = new Shelf { Label = "A&B <top>", Level = 3, Box = new IntParallelogram(0, 0, 10, 0, 0, 5) };
+            // A lone surrogate is no valid XML text and goes through the hex form.
+            shelf.Featured = new Book { Title = "Featured", Mark = '\uD800' };
+            shelf.Books.Add(first);
+            shelf.Books.Add(second);
+            return shelf;
+        }
+
+        private static void AssertSameShelf(Shelf back)
+        {
+            Assert.Equal("A&B <top>", back.Label);
+            Assert.Equal(3, back.Level);
+            Assert.Equal("0 0 10 0 0 5", back.Box.ToString());
+            Assert.Equal("Featured", back.Featured.Title);
+            Assert.Equal('\uD800', back.Featured.Mark);
+            Assert.Equal(new[] { "One", "Two" }, back.Books.ConvertAll(b => b.Title));
+            Assert.Equal('a', back.Books[0].Mark);
+            Assert.Same(back.Books[1], back.Books[0].Sequel);
+        }
+
+        [Fact]
+        public void ObjectGraphRoundTripsThroughStringAndFile()
+        {
+            string xml = XmlStore.ToString(MakeShelf());
+            AssertSameShelf((Shelf)XmlStore.FromString(xml, typeof(Shelf)));
+
+            string file = Path.Combine(Path.GetTempPath(), "evrolia-shelf-" + System.Guid.NewGuid() + ".xml");
+            try
+            {
+                XmlStore.ToFile(file, MakeShelf());
+                AssertSameShelf((Shelf)XmlStore.FromFile(file, typeof(Shelf)));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void UnknownReferencesAndTypesAreRejected()
+        {
+            Assert.False(XmlStore.CanSerialize(typeof(string)));
+            string xml = XmlStore.ToString(MakeShelf()).Replace("Sequel=\"", "Sequel=\"9");
+            Assert.Throws<SerializationException>(() => XmlStore.FromString(xml, typeof(Shelf)));
+        }
+    }
+}
