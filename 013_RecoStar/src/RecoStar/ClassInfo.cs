@@ -6,7 +6,7 @@ namespace RecoStar {
   /// <summary>
   /// Wraps a native class-info pointer; disposing also disposes the base-class wrapper.
   /// </summary>
-  public class ClassInfo : IDisposable
+  public partial class ClassInfo : IDisposable
   {
     internal unsafe stdapi.IClassInfo * m_pClassInfo;
     internal ClassInfo m_pBaseClassInfo;

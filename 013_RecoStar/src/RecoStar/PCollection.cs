@@ -201,8 +201,7 @@ namespace RecoStar
 			((ICollection)this).CopyTo(array1, index);
 		}
 
-		[IndexerName("Member")]
-		public new PObject this[int index]
+		public override PObject this[int index]
 		{
 			get
 			{

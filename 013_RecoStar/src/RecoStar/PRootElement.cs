@@ -5,7 +5,7 @@ namespace RecoStar
 	/// <summary>
 	/// Top-level element; GetProjectDirectory stops at an object of this class.
 	/// </summary>
-	public class PRootElement : POperator
+	public partial class PRootElement : POperator
 	{
 		internal override PObject CloneWrapper()
 		{

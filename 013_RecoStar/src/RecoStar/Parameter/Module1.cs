@@ -591,6 +591,7 @@ namespace RecoStar.Parameter
 
     public bool Value
     {
+      get { return GetValue(); }
       set
       {
         Globals.ClearLastError();
@@ -629,6 +630,7 @@ namespace RecoStar.Parameter
 
     public int Value
     {
+      get { return GetValue(); }
       set
       {
         Globals.ClearLastError();
@@ -671,7 +673,7 @@ namespace RecoStar.Parameter
   #endregion
   #region PEnum class
 
-  public unsafe class PEnum : PInt
+  public unsafe partial class PEnum : PInt
   {
 
     internal override PObject CloneWrapper()
@@ -727,6 +729,7 @@ namespace RecoStar.Parameter
 
     public double ValueMillimeter
     {
+      get { return GetValue() / 100.0; }
       set
       {
         Globals.ClearLastError();
@@ -777,6 +780,7 @@ namespace RecoStar.Parameter
 
     public double Value
     {
+      get { return GetValue(); }
       set
       {
         Globals.ClearLastError();

@@ -19,7 +19,6 @@ namespace RecoStar.Runtime {
     }
 
     internal PResultOperator() {
-      m_Pointer = 0L;
     }
   }
 
@@ -29,7 +28,6 @@ namespace RecoStar.Runtime {
     }
 
     internal MetadataItem() {
-      m_Pointer = 0L;
     }
 
     public virtual string MetadataValue {
@@ -59,7 +57,6 @@ namespace RecoStar.Runtime {
     }
 
     internal PMetadataItemCollection() {
-      m_Pointer = 0L;
     }
 
     public static PMetadataItemCollection FromString(string serial) {
@@ -81,7 +78,7 @@ namespace RecoStar.Runtime {
     [IndexerName("MetadataItem")]
     public MetadataItem this[string itemName] {
       get {
-        return base.get_Member(itemName) as MetadataItem;
+        return base.get_Item(itemName) as MetadataItem;
       }
     }
 
@@ -102,7 +99,6 @@ namespace RecoStar.Runtime {
     }
 
     internal AttachmentItem() {
-      m_Pointer = 0L;
     }
 
     public virtual string Display {
@@ -148,7 +144,6 @@ namespace RecoStar.Runtime {
     }
 
     internal PAttachmentItemCollection() {
-      m_Pointer = 0L;
     }
 
     public static PAttachmentItemCollection FromString(string serial) {
@@ -166,7 +161,7 @@ namespace RecoStar.Runtime {
     [IndexerName("AttachmentItem")]
     public AttachmentItem this[string itemName] {
       get {
-        return base.get_Member(itemName) as AttachmentItem;
+        return base.get_Item(itemName) as AttachmentItem;
       }
     }
 
@@ -184,7 +179,6 @@ namespace RecoStar.Runtime {
     }
 
     internal SavePdfOperator() {
-      m_Pointer = 0L;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -328,7 +322,6 @@ namespace RecoStar.Runtime {
     }
 
     internal SaveTextOperator() {
-      m_Pointer = 0L;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -348,7 +341,6 @@ namespace RecoStar.Runtime {
     }
 
     internal SaveXmlOperator() {
-      m_Pointer = 0L;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -368,7 +360,6 @@ namespace RecoStar.Runtime {
     }
 
     internal SaveBdOperator() {
-      m_Pointer = 0L;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -388,7 +379,6 @@ namespace RecoStar.Runtime {
     }
 
     internal SaveDOKuStarResultXmlOperator() {
-      m_Pointer = 0L;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]

@@ -35,8 +35,8 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     private bool m_IntermediateResults;
     private RecoStar.Runtime.DefaultMessageHandler m_MessageHandler;
     private System.Collections.Generic.List<string> m_Messages;
-    private RecoStar.Runtime.POperator m_Operator;
-    private RecoStar.Runtime.PObject m_WorkItem;
+    private RecoStar.POperator m_Operator;
+    private RecoStar.PObject m_WorkItem;
 
     private unsafe RecoStar.Runtime.CThread* m_pThread;
     private unsafe RecoStar.Runtime.HINSTANCE__* m_hInstance;
@@ -127,7 +127,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
         }
     }
 
-    public RecoStar.Runtime.POperator Operator
+    public RecoStar.POperator Operator
     {
         get
         {
@@ -191,7 +191,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     /// Starts the Initializing phase for the given operator and stores it, so later WorkAsync and
     /// TermAsync calls reuse this operator.
     /// </summary>
-    public void InitAsync(RecoStar.Runtime.POperator op)
+    public void InitAsync(RecoStar.POperator op)
     {
         m_Operator = op;
         m_WorkItem = null;
@@ -203,7 +203,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     /// Runs one work item against the operator stored by InitAsync; m_Operator stays null if
     /// InitAsync was never called.
     /// </summary>
-    public void WorkAsync(RecoStar.Runtime.PObject wi)
+    public void WorkAsync(RecoStar.PObject wi)
     {
         m_WorkItem = wi;
         this.RunWorkerAsync((RecoStar.Runtime.BackgroundState)
@@ -353,9 +353,9 @@ public partial class BackgroundWorker : System.ComponentModel.Component
            new System.Collections.Generic.List<string>
               ();
         m_Operator =
-           ((RecoStar.Runtime.POperator)null);
+           ((RecoStar.POperator)null);
         m_WorkItem =
-           ((RecoStar.Runtime.PObject)null);
+           ((RecoStar.PObject)null);
         RecoStar.Runtime.CThread* pMemory =
            ((RecoStar.Runtime.CThread*)
               RecoStar.Runtime.Module1.@new(

@@ -33,7 +33,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the member is stored under another class.
-                return (LocalImageSequenceOperator)base.Members["ImageProcessing"];
+                return (LocalImageSequenceOperator)base["ImageProcessing"];
             }
         }
 
@@ -42,7 +42,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // Area of the page in which black pixels are counted.
-                return (PZone)Members["Zone"];
+                return (PZone)this["Zone"];
             }
         }
 

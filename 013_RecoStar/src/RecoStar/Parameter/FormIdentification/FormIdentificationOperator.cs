@@ -103,7 +103,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the Geometry member has another class.
-                return (PGeometry)Members["Geometry"];
+                return (PGeometry)this["Geometry"];
             }
         }
 
@@ -132,7 +132,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the member is not a PFormTypeDefinitionCollection.
-                return (PFormTypeDefinitionCollection)base.Members["Definitions"];
+                return (PFormTypeDefinitionCollection)base["Definitions"];
             }
         }
 
@@ -145,7 +145,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the member is not a PFormTypeFeatureCollection.
-                return (PFormTypeFeatureCollection)Members["Features"];
+                return (PFormTypeFeatureCollection)this["Features"];
             }
         }
 
@@ -159,7 +159,7 @@ namespace RecoStar.Parameter.FormIdentification
             {
                 // Exposed as plain POperator, so callers must cast it to reach a more specific
                 // type.
-                return (POperator)Members["Generator"];
+                return (POperator)this["Generator"];
             }
         }
 
@@ -172,7 +172,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the member is not an ImageSequence2Operator.
-                return (ImageSequence2Operator)Members["ImageProcessing"];
+                return (ImageSequence2Operator)this["ImageProcessing"];
             }
         }
     }

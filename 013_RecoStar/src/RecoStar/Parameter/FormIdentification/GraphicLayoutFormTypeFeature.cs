@@ -36,7 +36,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the member is not a PLayoutAreaCollection.
-                return (PLayoutAreaCollection)Members["LayoutAreas"];
+                return (PLayoutAreaCollection)this["LayoutAreas"];
             }
         }
 

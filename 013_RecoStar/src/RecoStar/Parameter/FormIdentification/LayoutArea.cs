@@ -50,7 +50,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the Zone member has another class.
-                return (PZone)Members["Zone"];
+                return (PZone)this["Zone"];
             }
         }
     }
@@ -102,7 +102,7 @@ namespace RecoStar.Parameter.FormIdentification
             {
                 // Lookup by name goes through Members; the cast throws if the entry is not a
                 // LayoutArea.
-                return (LayoutArea)base.Members[itemName];
+                return (LayoutArea)base[itemName];
             }
         }
 

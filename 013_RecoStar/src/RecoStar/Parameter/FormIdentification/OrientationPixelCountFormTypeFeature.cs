@@ -33,7 +33,7 @@ namespace RecoStar.Parameter.FormIdentification
         {
             get
             {
-                return (PZone)base.Members["Zone"];
+                return (PZone)base["Zone"];
             }
         }
 
@@ -43,7 +43,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the member is stored under another class.
-                return (LocalImageSequenceOperator)base.Members["ImageProcessing"];
+                return (LocalImageSequenceOperator)base["ImageProcessing"];
             }
         }
 

@@ -47,7 +47,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the named entry is not a FormTypeDefinition.
-                return (FormTypeDefinition)base.Members[itemName];
+                return (FormTypeDefinition)base[itemName];
             }
         }
 

@@ -48,7 +48,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the named entry is not a PFormTypeFeature.
-                return (PFormTypeFeature)base.Members[itemName];
+                return (PFormTypeFeature)base[itemName];
             }
         }
 

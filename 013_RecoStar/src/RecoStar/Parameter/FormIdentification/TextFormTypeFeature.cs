@@ -68,7 +68,7 @@ namespace RecoStar.Parameter.FormIdentification
             get
             {
                 // The cast throws if the member is stored under another class.
-                return (PRegistrationOperator)base.Members["FieldRegistration"];
+                return (PRegistrationOperator)base["FieldRegistration"];
             }
         }
 
@@ -82,7 +82,7 @@ namespace RecoStar.Parameter.FormIdentification
             {
                 // ListFields in the base class walks into this collection to list reco operator
                 // paths.
-                return (PRecoOperatorCollection)Members["RecoOperators"];
+                return (PRecoOperatorCollection)this["RecoOperators"];
             }
         }
 

@@ -15,7 +15,6 @@ namespace RecoStar.Parameter.Imaging
         {
             try
             {
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {
@@ -29,12 +28,12 @@ namespace RecoStar.Parameter.Imaging
             return (BinarizeSimpleOperator)PFolder.FromString(serial);
         }
 
-        public virtual RecoStar.Parameter.Recognition.PZone RegionOfInterest
+        public virtual RecoStar.Parameter.PZone RegionOfInterest
         {
             get
             {
                 // Null when no zone is stored under this name or it is not a PZone.
-                return base["RegionOfInterest"] as RecoStar.Parameter.Recognition.PZone;
+                return base["RegionOfInterest"] as RecoStar.Parameter.PZone;
             }
         }
 

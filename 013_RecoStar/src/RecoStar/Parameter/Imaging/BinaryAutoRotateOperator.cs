@@ -65,7 +65,6 @@ namespace RecoStar.Parameter.Imaging
         {
             // Starts unbound, with a zero pointer; real instances are produced by parsing or
             // cloning.
-            m_Pointer = 0;
         }
 
         /// <summary>

@@ -16,7 +16,6 @@ namespace RecoStar.Parameter.Imaging
         {
             try
             {
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {

@@ -53,7 +53,6 @@ namespace RecoStar.Parameter.Imaging
         {
             // Starts unbound, with a zero pointer; real instances are produced by parsing or
             // cloning.
-            m_Pointer = 0;
         }
 
         /// <summary>

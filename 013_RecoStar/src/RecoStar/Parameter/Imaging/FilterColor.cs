@@ -51,7 +51,6 @@ namespace RecoStar.Parameter.Imaging {
         internal FilterColor() : 
                 base() {
             // Starts unbound, with a zero pointer.
-            m_Pointer = 0;
         }
         
         /// <summary>

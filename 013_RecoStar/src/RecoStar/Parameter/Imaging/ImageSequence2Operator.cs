@@ -19,7 +19,6 @@ namespace RecoStar.Parameter.Imaging
         {
             try
             {
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {
@@ -164,13 +163,13 @@ namespace RecoStar.Parameter.Imaging
         }
 
         [System.ComponentModel.Browsable(false)]
-        public virtual RecoStar.Parameter.Recognition.PGeometry Geometry
+        public virtual RecoStar.Parameter.PGeometry Geometry
         {
             [System.ComponentModel.TypeConverter(typeof(PObjectToStringConverter))]
             get
             {
                 // Null when no geometry is stored or it is of another type.
-                return base["Geometry"] as RecoStar.Parameter.Recognition.PGeometry;
+                return base["Geometry"] as RecoStar.Parameter.PGeometry;
             }
         }
 

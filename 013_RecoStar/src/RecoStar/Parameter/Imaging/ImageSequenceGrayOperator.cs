@@ -15,7 +15,6 @@ namespace RecoStar.Parameter.Imaging
         {
             try
             {
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {

@@ -15,7 +15,6 @@ namespace RecoStar.Parameter.Imaging
         {
             try
             {
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {
@@ -130,12 +129,12 @@ namespace RecoStar.Parameter.Imaging
         }
 
         [System.ComponentModel.Browsable(false)]
-        public virtual RecoStar.Parameter.Recognition.PGeometry Geometry
+        public virtual RecoStar.Parameter.PGeometry Geometry
         {
             [System.ComponentModel.TypeConverter(typeof(PObjectToStringConverter))]
             get
             {
-                return base["Geometry"] as RecoStar.Parameter.Recognition.PGeometry;
+                return base["Geometry"] as RecoStar.Parameter.PGeometry;
             }
         }
     }

@@ -24,7 +24,6 @@ namespace RecoStar.Parameter.Imaging
         internal PColorFilterOperator()
             : base()
         {
-            m_Pointer = 0;
         }
 
         /// <summary>

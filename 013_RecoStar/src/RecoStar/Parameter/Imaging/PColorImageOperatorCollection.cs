@@ -20,7 +20,6 @@ namespace RecoStar.Parameter.Imaging {
         internal PColorImageOperatorCollection() : 
                 base() {
             // Starts unbound, with a zero pointer.
-            m_Pointer = 0;
         }
         
         /// <summary>
@@ -40,7 +39,7 @@ namespace RecoStar.Parameter.Imaging {
         [System.Runtime.CompilerServices.IndexerNameAttribute("PColorImageOperator")]
         public PColorImageOperator this[string itemName] {
             get {
-                return (PColorImageOperator)base.get_Member(itemName);
+                return (PColorImageOperator)base.get_Item(itemName);
             }
         }
         

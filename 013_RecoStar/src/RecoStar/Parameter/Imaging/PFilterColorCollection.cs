@@ -21,7 +21,6 @@ namespace RecoStar.Parameter.Imaging {
         internal PFilterColorCollection() : 
                 base() {
             // Starts unbound, with a zero pointer.
-            m_Pointer = 0;
         }
         
         /// <summary>
@@ -41,7 +40,7 @@ namespace RecoStar.Parameter.Imaging {
         [System.Runtime.CompilerServices.IndexerNameAttribute("FilterColor")]
         public FilterColor this[string itemName] {
             get {
-                return base.get_Member(itemName) as FilterColor;
+                return base.get_Item(itemName) as FilterColor;
             }
         }
         

@@ -25,7 +25,6 @@ namespace RecoStar.Parameter.Imaging
             {
                 // Starts unbound; the native pointer is attached later by the code that creates
                 // the wrapper.
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {

@@ -21,7 +21,6 @@ try {
 }
 finally {
 // A zero pointer marks the wrapper as not yet bound to a native object.
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -87,7 +86,6 @@ internal PColorImageOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -113,7 +111,6 @@ internal PGrayImageOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -137,7 +134,6 @@ internal PBinaryImageOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -161,7 +157,6 @@ internal BinaryCutOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -195,7 +190,6 @@ internal ColorCutOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -229,7 +223,6 @@ internal ColorDoubleResolutionOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -253,7 +246,6 @@ internal ColorScaleOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -318,7 +310,6 @@ internal ColorLookupColorOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -354,7 +345,6 @@ internal ColorJpegOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -405,7 +395,6 @@ internal GrayCutOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -438,7 +427,6 @@ internal GrayDespeckleOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -484,7 +472,6 @@ internal GrayDespeckle2Operator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -508,7 +495,6 @@ internal GrayEnhanceContrastOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -563,7 +549,6 @@ internal GrayJpegOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -599,7 +584,6 @@ internal BinaryRotateOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -623,7 +607,6 @@ internal BinaryRemoveScannerDropoutLinesOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -647,7 +630,6 @@ internal ColorRotateOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -671,7 +653,6 @@ internal ColorHalveResolutionOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -695,7 +676,6 @@ internal ColorSmoothOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -719,7 +699,6 @@ internal GrayRotateOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -743,7 +722,6 @@ internal GrayDoubleResolutionOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -767,7 +745,6 @@ internal GrayScaleOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -832,7 +809,6 @@ internal GrayHalveResolutionOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -856,7 +832,6 @@ internal GraySmoothOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -880,7 +855,6 @@ internal RemoveShadingOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -904,7 +878,6 @@ internal RepairMatrixOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -928,7 +901,6 @@ internal RemoveBlackSpecklesOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -985,7 +957,6 @@ internal RemoveWhiteSpecklesOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1027,7 +998,6 @@ internal PSelectArea() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1051,7 +1021,6 @@ internal ProtectArea() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1098,7 +1067,6 @@ internal ProcessArea() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1145,7 +1113,6 @@ internal PSelectAreaCollection() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1172,7 +1139,7 @@ return (PSelectAreaCollection) PFolder.FromString(serial);
 public PSelectArea this[string itemName] {
 // The cast assumes the named member is a PSelectArea; null is returned when no member has that
 // name.
-get { return (PSelectArea) this.get_Member(itemName); }
+get { return (PSelectArea) this.get_Item(itemName); }
 }
 /// <summary>
 /// Gets the element of the <see cref="PSelectArea"/> type with a specified index.
@@ -1220,7 +1187,6 @@ internal ProtectAreaOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1261,7 +1227,6 @@ internal PProcessAreaCollection() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1288,7 +1253,7 @@ return (PProcessAreaCollection) PFolder.FromString(serial);
 public ProcessArea this[string itemName] {
 // Unlike PSelectAreaCollection, members are cast straight to ProcessArea, so a member of another
 // type throws here.
-get { return (ProcessArea) this.get_Member(itemName); }
+get { return (ProcessArea) this.get_Item(itemName); }
 }
 /// <summary>
 /// Gets the element of the <see cref="PSelectArea"/> type with a specified index.
@@ -1332,7 +1297,6 @@ internal BinaryMaskOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1371,7 +1335,6 @@ internal BinaryBoxOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>
@@ -1411,7 +1374,6 @@ internal RemoveGraphicLinesOperator() {
 try {
 }
 finally {
-this.m_Pointer = 0;
 }
 }
 /// <summary>

@@ -23,7 +23,6 @@ namespace RecoStar.Parameter.Imaging {
         internal PTiffTagCollection() : 
                 base() {
             // Starts unbound, with a zero pointer.
-            m_Pointer = 0;
         }
         
         /// <summary>
@@ -46,7 +45,7 @@ namespace RecoStar.Parameter.Imaging {
             get {
                 // A direct cast is used, so a member that is not a TiffTag throws instead of
                 // giving null.
-                return ((TiffTag)(base.get_Member(itemName)));
+                return ((TiffTag)(base.get_Item(itemName)));
             }
         }
         

@@ -52,7 +52,6 @@ namespace RecoStar.Parameter.Imaging
             : base()
         {
             // Starts unbound, with a zero pointer.
-            m_Pointer = 0;
         }
 
         /// <summary>

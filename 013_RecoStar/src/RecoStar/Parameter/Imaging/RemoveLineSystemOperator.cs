@@ -141,7 +141,6 @@ namespace RecoStar.Parameter.Imaging
         {
             // A zero pointer marks a wrapper that is not yet bound to any underlying object, which
             // is why the constructor is internal and instances come from cloning or parsing.
-            m_Pointer = 0;
         }
 
         /// <summary>

@@ -127,7 +127,7 @@ namespace RecoStar.Parameter.Recognition
       // The path is taken in the original tree and then resolved in the clone; GetObjectPath
       // rewrites feature paths to the "Forms\$" form, so both trees must agree on names.
       string strPath = GetObjectPath(pField);
-      PFolder ResultField = GetObjectByPath(m_RootOperator, strPath) as RecoStar.Parameter.PFolder;
+      PFolder ResultField = GetObjectByPath(m_RootOperator, strPath) as RecoStar.PFolder;
       m_FieldCopy = ResultField;
 
       if (!AssertParameterInsideZone(ResultField))

@@ -95,7 +95,7 @@ namespace RecoStar.Parameter.Recognition
             {
                 // The cast throws if the member exists under another class; a missing member is
                 // returned as whatever Members gives for an unknown name.
-                return (Imaging.ImageSequence2Operator)Members["ImageProcessing"];
+                return (Imaging.ImageSequence2Operator)this["ImageProcessing"];
             }
         }
 
@@ -121,7 +121,7 @@ namespace RecoStar.Parameter.Recognition
         {
             get
             {
-                return (Imaging.LayoutOperator)Members["LayoutOperator"];
+                return (Imaging.LayoutOperator)this["LayoutOperator"];
             }
         }
 
@@ -133,7 +133,7 @@ namespace RecoStar.Parameter.Recognition
         {
             get
             {
-                return (PBarCodeFieldCollection)Members["BarCodes"];
+                return (PBarCodeFieldCollection)this["BarCodes"];
             }
         }
 
@@ -146,7 +146,7 @@ namespace RecoStar.Parameter.Recognition
         {
             get
             {
-                return (FullPageField)Members["TextField"];
+                return (FullPageField)this["TextField"];
             }
         }
 

@@ -1,4 +1,3 @@
-using RecoStar.Imaging;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;

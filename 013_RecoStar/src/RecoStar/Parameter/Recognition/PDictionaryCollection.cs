@@ -70,7 +70,7 @@ namespace RecoStar.Parameter.Recognition
             {
                 // Entries may be either dictionary subclass, so the result is typed as the shared
                 // base.
-                return (PDictionary)base.Members[itemName];
+                return (PDictionary)base[itemName];
             }
         }
 

@@ -49,7 +49,7 @@ namespace RecoStar.Parameter.Recognition
             get
             {
                 // The cast throws if the named entry is not a FormRecoOperator.
-                return (FormRecoOperator)base.Members[itemName];
+                return (FormRecoOperator)base[itemName];
             }
         }
 

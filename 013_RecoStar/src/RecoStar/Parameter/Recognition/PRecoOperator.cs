@@ -21,7 +21,6 @@ namespace RecoStar.Parameter.Recognition
         {
             try
             {
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {

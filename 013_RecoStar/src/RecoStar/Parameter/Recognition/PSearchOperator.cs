@@ -20,7 +20,6 @@ namespace RecoStar.Parameter.Recognition
         {
             try
             {
-                this.m_Pointer = 0;
             }
             catch (System.Exception)
             {
@@ -42,11 +41,11 @@ namespace RecoStar.Parameter.Recognition
         /// `new` hides the base member; the value comes from the same "Zone" entry that
         /// GetReferencePosition reads.
         /// </summary>
-        new public virtual RecoStar.Parameter.Recognition.PZone Zone
+        new public virtual RecoStar.Parameter.PZone Zone
         {
             get
             {
-                return base["Zone"] as RecoStar.Parameter.Recognition.PZone;
+                return base["Zone"] as RecoStar.Parameter.PZone;
             }
         }
 

@@ -25,7 +25,6 @@ namespace RecoStar.Parameter.Recognition {
     }
 
     internal FormOperator() {
-      m_Pointer = 0L;
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using Raw = RecoStar.Raw;
 using System.Collections.Generic;
 using System.Collections;
 

@@ -3,7 +3,6 @@ using System.CodeDom.Compiler;
 using System.Resources;
 
 using RecoStar;
-using RecoStar.Exceptions;
 
 namespace RecoStar.Result.Parser
 {
@@ -83,7 +82,7 @@ namespace RecoStar.Result.Parser
 			{
                 throw new System.ArgumentNullException("array1");
 			}
-			RecoStar.Result.ResultEnumerator enumerator = (RecoStar.Result.ResultEnumerator)this.GetEnumerator();
+			RecoStar.Result.Parser.ResultEnumerator enumerator = (RecoStar.Result.Parser.ResultEnumerator)this.GetEnumerator();
 			enumerator.Reset();
 			if (enumerator.MoveNext())
 			{

@@ -8,8 +8,6 @@ using System.Resources;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Runtime.InteropServices;
-using vc.cppcli.useful;
-using RecoStar.Raw.Parfsid;
 using System.IO;
 
 namespace RecoStar.Result.Parser

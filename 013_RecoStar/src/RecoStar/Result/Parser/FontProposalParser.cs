@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using RecoStar.Interop;
 using System.Diagnostics.CodeAnalysis;
 
 namespace RecoStar.Result.Parser

@@ -4,7 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 
 using RecoStar;
 using RecoStar.Result;
-using RecoStar.Exceptions;
 
 namespace RecoStar.Result.Parser
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RecoStar.Raw.Parfsid;
 
 namespace RecoStar.Result.Parser
 {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.ExceptionServices;
 
 using RecoStar;
-using RecoStar.Exceptions;
 
 namespace RecoStar.Result.Parser
 {

@@ -5,7 +5,6 @@ using System.Runtime.ExceptionServices;
 
 using RecoStar;
 using RecoStar.Result;
-using RecoStar.Exceptions;
 
 namespace RecoStar.Result.Parser
 {

@@ -6,7 +6,6 @@ using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
 using System.Text;
 using RecoStar.Result.Parser;
-using YCWrap;
 
 namespace RecoStar.Result.Parser
 {

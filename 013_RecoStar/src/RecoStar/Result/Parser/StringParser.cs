@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Xml.Serialization;
-using RecoStar.Interop;
 
 namespace RecoStar.Result.Parser
 {

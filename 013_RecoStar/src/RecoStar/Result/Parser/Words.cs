@@ -1,5 +1,4 @@
 using System;
-using RecoStar.Interop;
 
 namespace RecoStar.Result.Parser
 {

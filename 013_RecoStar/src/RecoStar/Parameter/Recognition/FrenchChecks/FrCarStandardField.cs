@@ -62,7 +62,6 @@ namespace RecoStar.Parameter.Recognition.FrenchChecks
 			bool constructionSucceeded = false;
 			try
 			{
-				m_Pointer = 0;
 				constructionSucceeded = true;
 			}
 			finally
@@ -81,7 +80,7 @@ namespace RecoStar.Parameter.Recognition.FrenchChecks
 		public static new FrCarStandardField FromString(string serial)
 		{
 			// Throws InvalidCastException if the serialized text is not a FrCarStandardField.
-			return (FrCarStandardField)RecoStar.Parameter.PFolder.FromString(serial);
+			return (FrCarStandardField)RecoStar.PFolder.FromString(serial);
 		}
 
 	}

@@ -151,7 +151,6 @@ namespace RecoStar.Parameter.Recognition.UsChecks
 			bool constructionSucceeded = false;
 			try
 			{
-				m_Pointer = 0;
 				constructionSucceeded = true;
 			}
 			finally
@@ -172,7 +171,7 @@ namespace RecoStar.Parameter.Recognition.UsChecks
 		{
 			// The cast throws InvalidCastException if the serialized text describes another
 			// parameter type.
-			return (ATMField)RecoStar.Parameter.PFolder.FromString(serial);
+			return (ATMField)RecoStar.PFolder.FromString(serial);
 		}
 		/// <para><b>Parameter documentation:</b></para><include file="DocML/Parameter/Recognition/UsChecks/ATM_Field.xml" path="ATM_Field/member[@name='Zone']/docs/*" />
 		public virtual RecoStar.Parameter.PZone Zone

@@ -1,0 +1,79 @@
+// Stand-in for the native RecoStar engine's entry points, its country table and its licence library: not the real
+// engine. It runs no operator, and the licence library refuses every licence.
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using stdapi;
+
+namespace RecoStar
+{
+	internal static class NativeMethods
+	{
+		/// <summary>Licence library state: never loaded, as no licence is ever accepted.</summary>
+		internal static int IsLoaded;
+
+		/// <summary>Directories searched for libraries, separated by ';'.</summary>
+		internal static string LibraryPath = string.Empty;
+
+		internal static bool IsStdApiLoaded() => true;
+
+		internal static bool ChangeLibraryPath(string path, bool append)
+		{
+			if (string.IsNullOrEmpty(path) || path.Split(';').Any(d => !Directory.Exists(d)))
+				return CObject.Fail("The library path '{0}' names a directory that does not exist.", path);
+			LibraryPath = append && LibraryPath.Length > 0 ? LibraryPath + ";" + path : path;
+			return true;
+		}
+
+		/// <summary>The classes are built in; a library loads when a file of its name lies on the library path.</summary>
+		internal static bool LoadLibrary(string libraryName)
+		{
+			if (LibraryPath.Split(';').Any(d => d.Length > 0 && (File.Exists(Path.Combine(d, libraryName)) || File.Exists(Path.Combine(d, libraryName + ".dll")))))
+				return true;
+			return CObject.Fail("The library '{0}' is not on the library path.", libraryName);
+		}
+
+		/// <summary>No operator runs in the stand-in, so there is nothing to abort.</summary>
+		internal static void StdApiAbort()
+		{
+		}
+
+		internal static int OpenWithLicenseServer(string licenseConfiguration, string license)
+		{
+			CObject.Fail("The licence server refuses the licence '{0}' (configuration '{1}').", license, licenseConfiguration);
+			return 0;
+		}
+
+		/// <summary>An operator the engine does not implement fails as a missing capability.</summary>
+		internal static bool RunOperator(CObject op, string step)
+		{
+			return CObject.Fail("{0} '{1}' ({2}): the engine stand-in implements no operator of this class.", step, op.Name, op.Class.Name);
+		}
+
+		// Name, code page, type (1 country, 2 language), languages, courtesy amount reading (CDR), character set.
+		private static readonly object[][] g_Countries =
+		{
+			new object[] { "Germany", 1252, 1, "German", false, "0-9A-Za-z\u00c4\u00d6\u00dc\u00e4\u00f6\u00fc\u00df" },
+			new object[] { "France", 1252, 1, "French", true, "0-9A-Za-z\u00c0\u00c2\u00c7\u00c8\u00c9\u00ca\u00e0\u00e2\u00e7\u00e8\u00e9\u00ea" },
+			new object[] { "USA", 1252, 1, "English", true, "0-9A-Za-z$" },
+			new object[] { "English", 1252, 2, "English", false, "0-9A-Za-z" },
+		};
+
+		internal static List<string> GetCountryList(bool cdrOnly)
+		{
+			return g_Countries.Where(c => !cdrOnly || (bool)c[4]).Select(c => (string)c[0]).ToList();
+		}
+
+		/// <summary>Maximum: the set of the operator's country (its own or the nearest ancestor's); default: its CharacterSet, else the maximum.</summary>
+		internal static string[] GetCharacterSets(CObject op)
+		{
+			string country = null;
+			for (CObject o = op; o != null && string.IsNullOrEmpty(country); o = o.Parent)
+				country = o.Find("Country")?.Value;
+			object[] entry = g_Countries.FirstOrDefault(c => (string)c[0] == country);
+			string maximum = entry == null ? "0-9A-Za-z" : (string)entry[5];
+			string own = op.Find("CharacterSet")?.Value;
+			return new[] { string.IsNullOrEmpty(own) ? maximum : own, maximum };
+		}
+	}
+}

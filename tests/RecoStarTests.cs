@@ -1,0 +1,149 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using RecoStar;
+using RecoStar.Parameter;
+using RecoStar.Parameter.FormIdentification;
+using RecoStar.Parameter.Recognition;
+using RecoStar.Runtime;
+using Xunit;
+
+public class RecoStarTests
+{
+	const string Project = @"<?xml version='1.0' encoding='ISO-8859-1'?>
+<_Project Name='P'>
+  <FormOperator Name='Operator' FormReading='1' Country='Germany'>
+    <FormIdentificationOperator Name='FormIdentification' Geometry='10 20 30 0 0 40'>
+      <FormTypeFeatureCollection Name='Features'>
+        <TextFormTypeFeature Name='T1'>
+          <RecoOperatorCollection Name='RecoOperators'>
+            <IcrField Name='Date' Pattern='(?&lt;day&gt;\d\d)\.(\d\d)\.(?&lt;year&gt;\d{4})' />
+          </RecoOperatorCollection>
+        </TextFormTypeFeature>
+      </FormTypeFeatureCollection>
+    </FormIdentificationOperator>
+    <RecoOperatorCollection Name='Fields'>
+      <BarCodeField Name='B0' VerifyChecksum='1' SpotFilter='2' MaxCharacters='12' MinConfidence='55.5' Zone='100 200 300 400 1 2' />
+    </RecoOperatorCollection>
+  </FormOperator>
+</_Project>";
+
+	static PRecoOperatorCollection Fields(PProject p) => (PRecoOperatorCollection)p.Operator["Fields"];
+
+	static string LastError() => new string((char[])typeof(PObject).Assembly.GetType("RecoStar.Globals")
+		.GetMethod("GetLastErrorMessage", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+
+	[Fact]
+	public void ProjectParametersAreReadSetSavedAndLoadedBack()
+	{
+		string file = Path.Combine(Path.GetTempPath(), "RecoStarProject.xml");
+		File.WriteAllText(file, Project);
+		PProject p = PProject.LoadFromFile(file);
+		Assert.Equal(Path.GetDirectoryName(Path.GetFullPath(file)), p.Directory);
+		BarCodeField b0 = (BarCodeField)Fields(p)["B0"];
+		Assert.True(b0.VerifyChecksum);
+		Assert.Equal(12, ((PInt)b0["MaxCharacters"]).Value);
+		Assert.Equal(55.5, ((PFloat)b0["MinConfidence"]).Value);
+		PEnum spot = (PEnum)b0["SpotFilter"];
+		Assert.Equal(2, spot.Value);
+		Assert.Equal("Spot2x1Filter", spot.GetElementName(2));
+		Assert.Equal(new object[] { 100, 200, 300, 400, PZone.EUnit.MM_01, PZone.EOffset.LowerRight },
+			new object[] { b0.Zone.Left, b0.Zone.Top, b0.Zone.Width, b0.Zone.Height, b0.Zone.Unit, b0.Zone.Offset });
+
+		((PBool)b0["VerifyChecksum"]).Value = false;
+		((PInt)b0["MaxCharacters"]).Value = 7;
+		((PFloat)b0["MinConfidence"]).Value = 12.25;
+		spot.Value = 1;
+		b0.Zone.Width = 333;
+		BarCodeField b1 = Fields(p).InsertBarCodeField("B1");
+		Assert.False(b1.VerifyChecksum);
+		Assert.Null(b1.Zone);
+		Assert.True(p.SaveToFile(file));
+
+		PProject q = PProject.LoadFromFile(file);
+		BarCodeField c0 = (BarCodeField)Fields(q)["B0"];
+		Assert.False(c0.VerifyChecksum);
+		Assert.Equal(7, ((PInt)c0["MaxCharacters"]).Value);
+		Assert.Equal(12.25, ((PFloat)c0["MinConfidence"]).Value);
+		Assert.Equal(1, ((PEnum)c0["SpotFilter"]).Value);
+		Assert.Equal(333, c0.Zone.Width);
+		Assert.IsType<BarCodeField>(Fields(q)["B1"]);
+		Assert.Equal(new[] { "B0", "B1" }, new[] { Fields(q).MemberInfo.GetName(0), Fields(q).MemberInfo.GetName(1) });
+		Assert.Equal(40, ((FormIdentificationOperator)q.Operator["FormIdentification"]).Geometry.VerticalY);
+	}
+
+	[Theory]
+	[InlineData("VerifyChecksum", "yes", "a bool is 0 or 1")]
+	[InlineData("MaxCharacters", "many", "is not a number")]
+	[InlineData("MinConfidence", "150", "outside 0 .. 100")]
+	[InlineData("SpotFilter", "7", "no element")]
+	[InlineData("Zone", "1 2 3", "expected 6 integers")]
+	public void RefusedValueThrowsWithTheEngineMessageAndKeepsTheOldValue(string name, string value, string message)
+	{
+		PParameter parameter = Fields(PProject.FromString(Project))["B0"].GetParameter(name);
+		string old = parameter.StringValue;
+		PropertyException e = Assert.Throws<PropertyException>(() => parameter.StringValue = value);
+		Assert.Contains(message, e.Message);
+		Assert.Contains(name, e.Message);
+		Assert.Equal(old, parameter.StringValue);
+	}
+
+	[Fact]
+	public void SerialFormThatTheEngineRefusesGivesNull()
+	{
+		Assert.Null(PFolder.FromString("<_Project><NoSuchOperator Name='X'/></_Project>"));
+		Assert.Contains("Unknown class 'NoSuchOperator'", LastError());
+		Assert.Null(PFolder.FromString("<_Project>"));
+		Assert.Null(PProject.LoadFromFile(Path.Combine(Path.GetTempPath(), "no such project.xml")));
+		Assert.Null(Fields(PProject.FromString(Project)).InsertMember("NoSuchField", "X"));
+	}
+
+	[Fact]
+	public void CollectionItemsMoveAndRemoveByIndex()
+	{
+		PRecoOperatorCollection fields = Fields(PProject.FromString(Project));
+		fields.InsertItem(0, "IcrField", "I1");
+		Assert.Equal(new[] { "I1", "B0" }, new[] { fields[0].Name, fields[1].Name });
+		Assert.False(fields.MoveItem(0, 2));
+		Assert.True(fields.InsertItem("B2", fields["B0"]));
+		Assert.True(((BarCodeField)fields["B2"]).VerifyChecksum);
+		Assert.False(fields.InsertItem("B2", fields["B0"]));
+		Assert.True(fields.RemoveItem(fields.GetIndex("B0")));
+		Assert.True(fields.RemoveMember("B2"));
+		Assert.False(fields.RemoveItem(1));
+		Assert.Null(fields["B0"]);
+		Assert.Equal(1, fields.Count);
+		Assert.True(fields.RemoveMember("I1"));
+		Assert.Equal(0, fields.Count);
+	}
+
+	[Fact]
+	public void RecognitionWrappersListSubfeaturesCountriesAndCharacterSets()
+	{
+		PProject p = PProject.FromString(Project);
+		PFormTypeFeature feature = ((FormIdentificationOperator)p.Operator["FormIdentification"]).Features["T1"];
+		Assert.Equal(new[] { "Date", "Date.day", "Date.year" }, feature.GetSubfeatureNames());
+		Assert.Equal(new[] { "English", "France", "Germany", "USA" }, PRecoOperator.GetCountryList().Cast<string>());
+		Assert.Equal(new[] { "France", "USA" }, PRecoOperator.GetCountryListCDR().Cast<string>());
+		PRecoOperator b0 = Fields(p)["B0"];
+		CharacterSets sets = b0.GetCharacterSets();
+		Assert.StartsWith("0-9A-Za-z\u00c4", sets.Maximum);
+		Assert.Equal(sets.Maximum, sets.Default);
+		b0.InsertMember("String", "CharacterSet");
+		b0.GetParameter("CharacterSet").StringValue = "0-9";
+		Assert.Equal("0-9", b0.GetCharacterSet());
+		Assert.False(((POperator)b0).Init());
+		Assert.Contains("implements no operator", LastError());
+	}
+
+	[Fact]
+	public void LicenceServerRefusesTheLicenceTextUseLicenseManagerBuilds()
+	{
+		Assert.False(RSOLicense.UseLicenseManager("server.cfg", "A;", RSOLicense.ELicenseShareMode.OneLicensePerProcess));
+		Assert.Contains("'A;LicenseShareId = 0;'", LastError());
+		Assert.False(RSOLicense.UseLicenseManager("server.cfg", null, RSOLicense.ELicenseShareMode.OneLicensePerUser));
+		Assert.Contains("licence ''", LastError());
+		Assert.False(RSOLicense.IsLoaded);
+	}
+}
