@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Media;
-using EvroLia.GeneralTools;
 using EvroLia.DocumentObjects;
 using FontFamily = EvroLia.DocumentObjects.FontFamily;
 

@@ -468,14 +468,14 @@ namespace EvroLia.CharacterSetTools
         #region Search all font families until the first FontFamily that supports the given character is found.
         /// <summary>
         /// Takes a given char, and returns a FontFamily that maps to the given char.
-        /// If no such font family exists, the method returns FontFamily.InvalidFont.
+        /// If no such font family exists, the method returns FontFamily.Unknown.
         /// </summary>
         /// <param name="character"></param>
         /// <returns></returns>
         public static FontFamily FindFirstFontFromDictionarySupportingGivenCharacter(char character, List<Language> languages, bool pitch = false)
         {
          
-            FontFamily goodFamilyStyle = FontFamily.InvalidFont;
+            FontFamily goodFamilyStyle = FontFamily.Unknown;
             bool foundFamily = false;
             List<FontFamily> fontList = new List<FontFamily>();
 
@@ -509,19 +509,19 @@ namespace EvroLia.CharacterSetTools
                     }
                 }
             }
-            // When no family matches, FontFamily.InvalidFont is returned, not null.
+            // When no family matches, FontFamily.Unknown is returned, not null.
             return goodFamilyStyle;
         }
 
         /// <summary>
         /// Takes a List char, and returns the first FontFamily that maps to the entire List<char>.
-        /// If no such font family exists, the method returns FontFamily.InvalidFont.
+        /// If no such font family exists, the method returns FontFamily.Unknown.
         /// </summary>
         /// <param name="charSet"></param>
         /// <returns></returns>
         public static FontFamily FindFirstFontFromDictionarySupportingGivenCharSet(List<char> charSet, List<Language> languages, bool pitch = false)
         {
-            FontFamily goodFamilyStyle = FontFamily.InvalidFont;
+            FontFamily goodFamilyStyle = FontFamily.Unknown;
             bool foundFamily = false;
             List<FontFamily> fontList = new List<FontFamily>();
 
@@ -557,13 +557,13 @@ namespace EvroLia.CharacterSetTools
         /// <summary>
         /// Takes a CharacterSet, and returns the first FontFamily that supports the
         /// entire CharacterSet.
-        /// If no such FontFamily exists, the method returns FontFamily.InvalidFont.
+        /// If no such FontFamily exists, the method returns FontFamily.Unknown.
         /// </summary>
         /// <param name="charSet"></param>
         /// <returns></returns>
         public static FontFamily FindFirstFontFromDictionarySupportingGivenCharSet(CharacterSet charSet, List<Language> languages, bool pitch = false)
         {
-            FontFamily goodFamically = FontFamily.InvalidFont;
+            FontFamily goodFamically = FontFamily.Unknown;
             bool foundFamily = false;
             List<FontFamily> fontList = new List<FontFamily>();
 
@@ -598,13 +598,13 @@ namespace EvroLia.CharacterSetTools
         /// <summary>
         /// Takes a Word, and returns the first FontFamily that supports the
         /// entire word.
-        /// If no such FontFamily exists, the method returns FontFamily.InvalidFont.
+        /// If no such FontFamily exists, the method returns FontFamily.Unknown.
         /// </summary>
         /// <param name="word"></param>
         /// <returns></returns>
         public static FontFamily FindFirstFontFromDictionarySupportingGivenWord(Word word, List<Language> languages, bool pitch = false)
         {
-            FontFamily goodFamilyStyle = FontFamily.InvalidFont;
+            FontFamily goodFamilyStyle = FontFamily.Unknown;
             bool foundFamily = false;
             List<FontFamily> fontList = new List<FontFamily>();
 

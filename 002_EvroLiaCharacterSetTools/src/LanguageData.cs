@@ -60,14 +60,14 @@ namespace EvroLia.CharacterSetTools
             // whose list is empty. In both cases the fallback family becomes the only entry.
             if (list.Count == 0)
             {
-                FontFamily fontFamily = FontFamily.None;
+                FontFamily fontFamily = FontFamily.Unset;
                 if (pitch)
                 {
-                    fontFamily = FontFamily.FallbackMonoSerif;
+                    fontFamily = FontFamily.Monospaced;
                 }
                 else
                 {
-                    fontFamily = FontFamily.FallbackSerif;
+                    fontFamily = FontFamily.Serif;
                 }
                 list.Add(fontFamily);
             }

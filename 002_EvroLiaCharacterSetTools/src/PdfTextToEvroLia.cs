@@ -322,7 +322,7 @@ namespace EvroLia.CharacterSetTools
 
                     // A null result means the box became empty after clipping or the blank was
                     // suppressed. Such a character does not update prevChar.
-                    character = GenerateCharacter(nextChar, Source.Analyzer, preceedingPdfCharAct, nextnextChar);
+                    character = GenerateCharacter(nextChar, Source.PDF, preceedingPdfCharAct, nextnextChar);
                     if (character == null)
                     {
                         continue;
@@ -882,7 +882,7 @@ namespace EvroLia.CharacterSetTools
 
             IFontProperty objFontProp = new FontProperty(pdfChar.TextProperty.FontFamily, pdfChar.TextProperty.FontStyle, pdfChar.TextProperty.FontSize);
 
-            CharacterProposal charPropAct = new CharacterProposal(pdfChar.Code, source, codeConfidence, objFontProp, FontSource.PdfTextBlock);
+            CharacterProposal charPropAct = new CharacterProposal(pdfChar.Code, source, codeConfidence, objFontProp, FontSource.Electronic);
             character.AddChild(charPropAct);
 
             return character;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EvroLia.DocumentObjects;
-using EvroLia.GeneralTools;
 using EvroLia.Geometry;
 using System.Windows.Media;
 
@@ -74,7 +73,7 @@ namespace EvroLia.CharacterSetTools
             if (altCodeSequence.Length == 1)
             {
                 Character resultCharacter = new Character(inputCharacter.Geometry);
-                var c = new CharacterProposal(altCodeSequence[0], Source.SuspiciousCodeReplacementProcessor, codeConf, fontProp, fontSource);
+                var c = new CharacterProposal(altCodeSequence[0], Source.ReplacementAlgorithm, codeConf, fontProp, fontSource);
                 resultCharacter.AddChild(c);
                 resultList.Add(resultCharacter);
                 return;
@@ -92,7 +91,7 @@ namespace EvroLia.CharacterSetTools
                 {
                     Character resultCharacter = new Character(item);
                     CharacterProposal ce = null;
-                    ce = new CharacterProposal(altCodeSequence[i], Source.SuspiciousCodeReplacementProcessor, codeConf, fontProp, fontSource);
+                    ce = new CharacterProposal(altCodeSequence[i], Source.ReplacementAlgorithm, codeConf, fontProp, fontSource);
                     resultCharacter.AddChild(ce);
                     resultList.Add(resultCharacter);
                     i++;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using EvroLia.DocumentObjects;
 using EvroLia.Geometry;
-using EvroLia.GeneralTools;
-using EvroLia.DocumentProcessing;
 
 
 namespace EvroLia.CharacterSetTools
@@ -310,17 +308,17 @@ namespace EvroLia.CharacterSetTools
             FontFamily fontFam = InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenCharacter(bestReplacement, _languages, false);
             FontSource fontSource;
             // If no installed font supports the character, the symbol font is marked as emulated.
-            if ( fontFam == FontFamily.EvroLiaFontNotFoundSymbol)
+            if ( fontFam == FontFamily.Unknown)
             {
-                fontSource = FontSource.EmulatedInstalled;
+                fontSource = FontSource.Unknown;
             }
             else
             {
-                fontSource = FontSource.UserInstalled;
+                fontSource = FontSource.Replacement;
             }
 
             CharacterProposal newProposal = new CharacterProposal(bestReplacement,
-                Source.SuspiciousCodeReplacementProcessor,
+                Source.ReplacementAlgorithm,
                 new CodeConfidence(confOfBestValidAlt),
                 new FontProperty(fontFam, origStyle, origSize), fontSource);
             character.AddChild(newProposal);
@@ -348,7 +346,7 @@ namespace EvroLia.CharacterSetTools
         {
             //We dont have font information in this use case.
             List<IFontProperty> fontPropList = new List<IFontProperty>();
-            CharacterProposal bestRepl = new CharacterProposal(bestReplacement, Source.OpticalCharacterRecognitionCorrectionProcessor, new CodeConfidence(confOfBestValidAlt), fontPropList, FontSource.NotAvailable);
+            CharacterProposal bestRepl = new CharacterProposal(bestReplacement, Source.ReplacementAlgorithm, new CodeConfidence(confOfBestValidAlt), fontPropList, FontSource.Unknown);
             character.AddChild(bestRepl);
             
             //finally remove older replacement
@@ -373,7 +371,7 @@ namespace EvroLia.CharacterSetTools
                 CharacterProposal newProp = new CharacterProposal(oldProp.Code,
                     oldProp.CodeSource,
                     new CodeConfidence(oldProp.CodeConfidence.GetTotalConfidence() - 1),
-                    oldProp.FontProperties, FontSource.NotAvailable);
+                    oldProp.FontProperties, FontSource.Unknown);
                 character.AddChild(newProp);
             }
         }

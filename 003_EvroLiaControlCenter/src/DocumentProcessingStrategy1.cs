@@ -558,7 +558,7 @@ namespace EvroLia.ControlCenter
         public IEnumerable<Path_ReferenceBased<Character, int, AverageConfidenceChar>> FindBestCharacterPaths(TextLineSegment segment)
         {
             // Build character graph:
-            DirectedGraph_ReferenceBased_WithNodeList<Character, int> charGraph = new DirectedGraph_ReferenceBased_WithNodeList<Character, int>(segment.Children, segment.GraphTopology);
+            DirectedGraph_ReferenceBased_WithNodeList<Character, int> charGraph = new DirectedGraph_ReferenceBased_WithNodeList<Character, int>(segment.Characters, segment.GraphTopology);
 
             // Beam search configuration: ..
             int beamWidth = 10;
@@ -582,7 +582,7 @@ namespace EvroLia.ControlCenter
         public IEnumerable<List<Character>> FindBestCharacterStrings(TextLineSegment segment)
         {
             // Build character graph:
-            DirectedGraph_ReferenceBased_WithNodeList<Character, int> charGraph = new DirectedGraph_ReferenceBased_WithNodeList<Character, int>(segment.Children, segment.GraphTopology);
+            DirectedGraph_ReferenceBased_WithNodeList<Character, int> charGraph = new DirectedGraph_ReferenceBased_WithNodeList<Character, int>(segment.Characters, segment.GraphTopology);
 
             // Beam search configuration: ..
             int beamWidth = 10;

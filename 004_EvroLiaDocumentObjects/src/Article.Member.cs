@@ -1,6 +1,5 @@
 namespace EvroLia.DocumentObjects
 {
-    using EvroLia.IO;
     using EvroLia.Serialization;
     using EvroLia.Geometry;
     using EvroLia.DocumentObjects.Generic;

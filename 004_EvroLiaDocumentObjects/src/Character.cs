@@ -435,7 +435,7 @@ namespace EvroLia.DocumentObjects{
                                          new FontProperty(fontFamilyForDeletedCharsReject,
                                                           fontStyleForDeletedCharsReject,
                                                           fontSizeForDeletedCharsReject)
-                                         , FontSource.UserGuess);
+                                         , FontSource.Unknown);
 
       AddChild(rejectSymbol);
     }    

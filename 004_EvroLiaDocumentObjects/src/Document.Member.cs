@@ -3,7 +3,6 @@ namespace EvroLia.DocumentObjects
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using EvroLia.IO;
     using EvroLia.Messaging;
     using EvroLia.Serialization;
     using EvroLia.Geometry;

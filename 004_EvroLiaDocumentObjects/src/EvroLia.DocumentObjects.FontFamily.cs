@@ -2,7 +2,7 @@ namespace EvroLia.DocumentObjects
 {
 	/// <summary>
 	/// Values fall into ranges that FontFamilyStyleHelper relies on. Values 0 to 10 hold special
-	/// information, 1000 to 1066 are named fonts, and 4000 to 4049 are indexed machine fonts.
+	/// information, 1000 to 1071 are named fonts, and 4000 to 4049 are indexed machine fonts.
 	/// </summary>
 	public enum FontFamily : ushort
 	{
@@ -92,15 +92,20 @@ namespace EvroLia.DocumentObjects
 		THSarabun = 1064,
 		Trebuchet = 1065,
 		Verdana = 1066,
+		SourceHanSansCN = 1067,
+		SourceHanSansTW = 1068,
+		SourceHanSansJP = 1069,
+		SourceHanSansK = 1070,
+		Ubuntu = 1071,
 
 
 
 
 		/// <summary>
-		/// This is the exclusive upper bound (&lt; 1067) in the helper's named-font list, so it
+		/// This is the exclusive upper bound (&lt; 1072) in the helper's named-font list, so it
 		/// must stay one above the last real font.
 		/// </summary>
-		LastTrueFontFamily = 1067
+		LastTrueFontFamily = 1072
 
 
 

@@ -106,6 +106,14 @@ namespace EvroLia.DocumentObjects
 		IntParallelogram Geometry { get; }
 	}
 
+	public interface IDocumentObjectWithParentAndGeometry : IDocumentObjectWithParent, IDocumentObjectWithGeometry
+	{
+	}
+
+	public interface ILogicalUnit : IDocumentObject
+	{
+	}
+
 	public interface IConfidence
 	{
 		int GetTotalConfidence();

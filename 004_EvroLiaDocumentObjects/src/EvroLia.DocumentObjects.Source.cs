@@ -37,6 +37,21 @@ namespace EvroLia.DocumentObjects
 	    /// <summary>
 	    /// The information was at least partially derived from a replacement algorithm.
 	    /// </summary>
-	    ReplacementAlgorithm = 0x0000_0000_0000_0010
+	    ReplacementAlgorithm = 0x0000_0000_0000_0010,
+
+		/// <summary>
+		/// The document object was at least partially derived from optical character recognition.
+		/// </summary>
+		Ocr = 0x0000_0000_0000_0020,
+
+		/// <summary>
+		/// The document object was at least partially derived from a genetic algorithm.
+		/// </summary>
+		Genetic = 0x0000_0000_0000_0040,
+
+		/// <summary>
+		/// The document object was at least partially derived from an ASCII text.
+		/// </summary>
+		ASC_TXT = 0x0000_0000_0000_0080
 	}
 }

@@ -16,6 +16,8 @@ namespace EvroLia.DocumentObjects
 		MixedEuropeanNonEuropeanLetters,
 		DecimalDigitNumbers,
 		NonSpaceSeparators,
-		Spaces
+		Spaces,
+		Arabic,
+		NormArabic
 	}
 }

@@ -381,7 +381,7 @@ namespace EvroLia.DocumentObjects {
                 return; //already compiled
             }
             // Builds an anchored alternation such as "^(Arial|Calibri|...)" from enum names whose
-            // value is at least 1000, stopping after the first value above 1065.
+            // value is at least 1000, stopping after the last named font.
             String allFamiliesRegEx = "^(";
             var families = Enum.GetValues(typeof (FontFamily));
             ushort maxNumberOfFamilies = (ushort) families.Length;
@@ -394,8 +394,7 @@ namespace EvroLia.DocumentObjects {
                     // The break leaves currentIndex on a name that was already appended, so that
                     // name appears twice in the pattern. If the loop ends without breaking,
                     // currentIndex equals the length and GetValue throws.
-                    if((ushort) families.GetValue(currentIndex) > 1065) {
-                        //this is dirty and probably 1065 should be set in a more flexible manner
+                    if((ushort) families.GetValue(currentIndex) >= (ushort) FontFamily.LastTrueFontFamily - 1) {
                         break;
                     }
                 }
@@ -507,9 +506,9 @@ namespace EvroLia.DocumentObjects {
 
         public static bool IsMachineFontKnownByName(FontFamily family) {
             bool result = false;
-            // Named machine fonts are values 1000 to 1066, 67 entries.
+            // Named machine fonts are values 1000 up to LastTrueFontFamily.
             if((ushort) family >= FontFamilyConstants.MaxNumberOfSpecialEntries &&
-               (ushort) family < (ushort) FontFamilyConstants.MaxNumberOfSpecialEntries + 67) {
+               (ushort) family < (ushort) FontFamily.LastTrueFontFamily) {
                 result = true;
             }
             return result;

@@ -2,7 +2,6 @@ namespace EvroLia.DocumentObjects
 {
     using System;
     using System.Collections.Generic;
-    using EvroLia.IO;
     using EvroLia.Messaging;
     using EvroLia.Serialization;
     using EvroLia.Geometry;

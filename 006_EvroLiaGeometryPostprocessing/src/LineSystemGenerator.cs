@@ -247,7 +247,7 @@ namespace EvroLia.GeometryPostprocessing
                         CG.IntParallelogram geo = outChar.Geometry;
                         if (geo != null)
                         {
-                            if (CT.UnicodeBlockTools.GetBlock(symbol.Code) == CT.Unicode.UnicodeBlocks.ARABIC)
+                            if (CT.UnicodeBlockTools.GetBlock(symbol.Code) == CT.UnicodeBlock.Arabic)
                             {
                                 // Arabic glyph heights are scaled up by 10 % before averaging.
                                 double arabicCorrectionFactor = 1.1;

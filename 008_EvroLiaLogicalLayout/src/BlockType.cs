@@ -23,6 +23,8 @@ namespace EvroLia.LogicalLayout {
 
     TableOfContents = 9,
 
-    Bibliography = 10
+    Bibliography = 10,
+
+    Document = 11
   }
 }

@@ -24,7 +24,7 @@ namespace EvroLia.LogicalLayout
                 // twice adds List twice, because there is no duplicate check.
                 if (blockInfo.LineNumber_ItemSymbol.Count > 0)
                 {
-                    blockInfo.BlockTypeProposals.Add(BlockType.List);
+                    blockInfo.BlockTypeProposals.Add(BlockType.Enumeration);
                 }
             }
         }

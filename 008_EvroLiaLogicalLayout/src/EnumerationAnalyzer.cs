@@ -295,7 +295,7 @@ namespace EvroLia.LogicalLayout
                             else if(keyCount == listKeyCount) {
                                 EnumerationSymbols.EnumerationType otherConsideredSymbol = sortedLevelList[j].SymbolList[listKeyCount - 1];
                                 EnumerationSymbols.EnumerationTypeOrder order = EnumerationSymbols.GetOrder(symbolType, otherConsideredSymbol);
-                                if (order == EnumerationSymbols.EnumerationTypeOrder.FirstBeforeSecond)
+                                if (order == EnumerationSymbols.EnumerationTypeOrder.Precedes)
                                 {
                                     sortedLevelList.Insert(j, info);
                                 }

@@ -64,16 +64,16 @@ namespace EvroLia.LogicalLayout
                     UpdateFont(current, fontFamilyRecognition);
 
                 // optimize the font of 'child'
-                if (isWord && parent.FontSource != FontSource.UserInput)
+                if (isWord && parent.FontSource != FontSource.Unset)
                 {
                     // no update
                     return;
                 }
 
-                FontFamily familyResult = FontFamily.Unspecified;
-                FontStyle styleResult = FontStyle.NoStyle;
+                FontFamily familyResult = FontFamily.Unknown;
+                FontStyle styleResult = FontStyle.Unset;
                 int sizeResult = -1;
-                FontSource sourceResult = FontSource.Pageanalyzer;
+                FontSource sourceResult = FontSource.Unknown;
                 int firstWithValidFontIndex;
                 int firstWithValidFamilyIndex;
                 // The two indices differ: a child may have a valid style and size but no family,
@@ -108,17 +108,17 @@ namespace EvroLia.LogicalLayout
                             if (hasFamilyInfo)
                             {
 
-                                // Any disagreement turns the family into NotSet, and once NotSet
-                                // it stays NotSet. For example Arial, Arial, Courier gives NotSet.
-                                if ((currFontInfo.FontFamily != familyResult) || (familyResult == FontFamily.NotSet))
+                                // Any disagreement turns the family into Inhomogeneous, and once Inhomogeneous
+                                // it stays Inhomogeneous. For example Arial, Arial, Courier gives Inhomogeneous.
+                                if ((currFontInfo.FontFamily != familyResult) || (familyResult == FontFamily.Inhomogeneous))
                                 {
-                                    familyResult = FontFamily.NotSet;
+                                    familyResult = FontFamily.Inhomogeneous;
                                     familyFlagSet = true;
                                 }
 
-                                // Pageanalyzer and UserInput children never make the source Mixed;
+                                // Unknown and Unset children never make the source Mixed;
                                 // only a different recognised source does.
-                                if (currSource != FontSource.Pageanalyzer && currSource != FontSource.UserInput && currSource != sourceResult)
+                                if (currSource != FontSource.Unknown && currSource != FontSource.Unset && currSource != sourceResult)
                                 {
                                     // all calculation was made on mixed-source data --> mark as mixed:
                                     sourceResult = FontSource.Mixed;
@@ -126,9 +126,9 @@ namespace EvroLia.LogicalLayout
                                 }
                             }
 
-                            if (currFontInfo.FontStyle != styleResult || styleResult == FontStyle.NotSet)
+                            if (currFontInfo.FontStyle != styleResult || styleResult == FontStyle.Inhomogeneous)
                             {
-                                styleResult = FontStyle.NotSet;
+                                styleResult = FontStyle.Inhomogeneous;
                                 styleFlagSet = true;
                             }
 
@@ -163,17 +163,17 @@ namespace EvroLia.LogicalLayout
                         {
                             // Without font family recognition the family and size of words are
                             // reset, and only the style is kept.
-                            familyResult = FontFamily.Unspecified;
+                            familyResult = FontFamily.Unknown;
                             sizeResult = -1;
-                            // A NotSet style is replaced by the most frequent OCR character style,
-                            // and it stays NotSet only if no character has a concrete style.
-                            if (styleResult == FontStyle.NotSet)
+                            // An Inhomogeneous style is replaced by the most frequent OCR character style,
+                            // and it stays Inhomogeneous only if no character has a concrete style.
+                            if (styleResult == FontStyle.Inhomogeneous)
                             {
                                 // find a representative style with the help of word characters
                                 Word word = parent as Word;
                                 FindRepresentativeStyle(word, ref styleResult);
                             }
-                            sourceResult = FontSource.Pageanalyzer;
+                            sourceResult = FontSource.Unknown;
                         }
                     }
 
@@ -195,12 +195,12 @@ namespace EvroLia.LogicalLayout
             
             foreach (TextLine line in _block.TextLines)
             {
-                // The pitch of the last FontRecognition segment with font properties is carried to
+                // The pitch of the last OCR segment with font properties is carried to
                 // later segments in the same line. It stays -1 until such a segment is found.
                 int prevalentPitch = -1;
                 foreach (TextLineSegment textLineSegment in line.TextLineSegments)
                 {
-                    if (textLineSegment.FontSource == FontSource.FontRecognition)
+                    if (textLineSegment.FontSource == FontSource.OCR)
                     {
                         if (textLineSegment.FontProperties.Count > 0)
                         {
@@ -227,7 +227,7 @@ namespace EvroLia.LogicalLayout
                             textLineSegment.Pitch = prevalentPitch;
                         }
                     }
-                    else if (textLineSegment.FontSource == FontSource.UserInput)
+                    else if (textLineSegment.FontSource == FontSource.Unset)
                     {
                         // use prevalent pitch:
                         textLineSegment.Pitch = prevalentPitch; 
@@ -244,7 +244,7 @@ namespace EvroLia.LogicalLayout
 
         /// <summary>
         /// Gives separator words the font of the last non-separator word before them, outside
-        /// FontRecognition segments.
+        /// OCR segments.
         /// </summary>
         public void AdjustSeparatorFont(TextBlock _block)
         {
@@ -256,10 +256,10 @@ namespace EvroLia.LogicalLayout
                     IFontProperty prevFontProp = null;
                     // This pair carries over from segment to segment within a line and is reset
                     // only for each new line.
-                    FontSource fontSource = FontSource.UserInput;
+                    FontSource fontSource = FontSource.Unset;
                     foreach (TextLineSegment segment in line.TextLineSegments)
                     {
-                        if (segment.FontSource != FontSource.FontRecognition)
+                        if (segment.FontSource != FontSource.OCR)
                         {
 
                             foreach (Word word in segment.Words)
@@ -269,11 +269,11 @@ namespace EvroLia.LogicalLayout
                                     if (word.Symbols[0].IsSeparator())
                                     {
                                         bool assigned = false;
-                                        // Fasthoc and Ocr separators may change family, but only
+                                        // OCR separators may change family, but only
                                         // when the family supports the word's characters. Other
                                         // separators only take the properties when the family
                                         // already matches.
-                                        if ((word.FontSource == FontSource.Fasthoc) || (word.FontSource == FontSource.Ocr))
+                                        if (word.FontSource == FontSource.OCR)
                                         {
                                             if ((word.FontProperties.Count > 0) && (prevFontProp != null) && (prevFontProp.FontFamily != word.FontProperties[0].FontFamily) && (InstallationIndependentFontFamilyCharSetChecker.SupportsWord(word, prevFontProp.FontFamily)))
                                             {
@@ -304,8 +304,8 @@ namespace EvroLia.LogicalLayout
         }
 
         /// <summary>
-        /// Sets style to the most frequent concrete style among OCR characters, or NotSet if there
-        /// is none. Unspecified and NoStyle characters are not counted, and a tie goes to the style
+        /// Sets style to the most frequent concrete style among OCR characters, or Inhomogeneous if there
+        /// is none. Unknown and Unset characters are not counted, and a tie goes to the style
         /// met first in the dictionary.
         /// </summary>
         private void FindRepresentativeStyle(Word word, ref FontStyle style)
@@ -315,7 +315,7 @@ namespace EvroLia.LogicalLayout
             {
                 if (symbol.CodeSource == Source.Ocr)
                 {
-                    FontStyle currStyle = FontStyle.Unspecified;
+                    FontStyle currStyle = FontStyle.Unknown;
                     if (symbol.FontProperties.Count > 0)
                     {
                         currStyle = symbol.FontProperties[0].FontStyle;
@@ -323,9 +323,9 @@ namespace EvroLia.LogicalLayout
 
                     switch (currStyle)
                     {
-                        case FontStyle.Unspecified:
+                        case FontStyle.Unknown:
                             continue;
-                        case FontStyle.NoStyle:
+                        case FontStyle.Unset:
                             continue;
                     }
                     
@@ -339,7 +339,7 @@ namespace EvroLia.LogicalLayout
                     }
                 }
             }
-            style = FontStyle.NotSet;
+            style = FontStyle.Inhomogeneous;
             int maxStyleFrequ = 0;
             foreach (KeyValuePair<FontStyle, int> pair in dictionaryStyleNumber)
             {
@@ -388,12 +388,12 @@ namespace EvroLia.LogicalLayout
                     UpdateFont(symbol, fontFamilyRecognition);
 
             // optimize the font of the line
-            FontFamily familyResult = FontFamily.Unspecified;
+            FontFamily familyResult = FontFamily.Unknown;
             // These defaults apply when no word has valid font data, so a line gets a font entry
             // even when it has no words.
-            FontStyle styleResult = FontStyle.NoStyle;
+            FontStyle styleResult = FontStyle.Unset;
             int sizeResult = -1;
-            FontSource sourceResult = FontSource.Pageanalyzer;
+            FontSource sourceResult = FontSource.Unknown;
 
             int numTextLineSegments = line.TextLineSegments.Count;
             int i1 = -1; int i2 = -1; int i3 = -1; int i4 = -1;
@@ -431,13 +431,13 @@ namespace EvroLia.LogicalLayout
                             if (hasFamilyInfo)
                             {
                                 // update Family/Source info:
-                                if ((currFontInfo.FontFamily != familyResult) || (familyResult == FontFamily.NotSet))
+                                if ((currFontInfo.FontFamily != familyResult) || (familyResult == FontFamily.Inhomogeneous))
                                 {
-                                    familyResult = FontFamily.NotSet;
+                                    familyResult = FontFamily.Inhomogeneous;
                                     familyFlagSet = true;
                                 }
 
-                                if (currSource != FontSource.Pageanalyzer && currSource != FontSource.UserInput && currSource != sourceResult)
+                                if (currSource != FontSource.Unknown && currSource != FontSource.Unset && currSource != sourceResult)
                                 {
                                     // all calculation was made on mixed-source data --> mark as mixed:
                                     sourceResult = FontSource.Mixed;
@@ -445,9 +445,9 @@ namespace EvroLia.LogicalLayout
                                 }
                             }
 
-                            if (currFontInfo.FontStyle != styleResult || styleResult == FontStyle.NotSet)
+                            if (currFontInfo.FontStyle != styleResult || styleResult == FontStyle.Inhomogeneous)
                             {
-                                styleResult = FontStyle.NotSet;
+                                styleResult = FontStyle.Inhomogeneous;
                                 styleFlagSet = true;
                             }
 

@@ -167,9 +167,9 @@ namespace EvroLia.LogicalLayout
                 FontFamily knownFont = InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenCharSet(_fontIndexToCharacterSet[indexedFontIndex], _languages, false);
                 // Any result other than Arial counts as a dictionary proposal; Arial is marked as
                 // the default fallback.
-                var fontSource = FontSource.NoOCR_Proposal;
+                var fontSource = FontSource.Replacement;
                 if (knownFont == FontFamily.Arial)
-                    fontSource = FontSource.NoOCR_Default;
+                    fontSource = FontSource.Unknown;
                 var fontPlus = new FontPlusSource(knownFont, fontSource);
 
                 _indexedFontToKnownFont[indexedFontIndex] = fontPlus;
@@ -200,13 +200,13 @@ namespace EvroLia.LogicalLayout
         /// <param name="character">The character.</param>
         private void UpdateStatisticsWithCharacterData_CaseOCRInfoAvailable(Character character, bool pitch)
         {
-            var uniquePDFProposalCount = character.GetNumberOfProposalsOfSource(Source.MachinePrint);
+            var uniquePDFProposalCount = character.GetNumberOfProposalsOfSource(Source.PDF);
             // Exactly one machine print proposal feeds all statistics. Several feed only the
             // character set of the best proposal's font. Zero proposals leave the statistics
             // unchanged.
             if (uniquePDFProposalCount == 1)
             {
-                var proposal = character.GetBestProposalOfSource(Source.MachinePrint);
+                var proposal = character.GetBestProposalOfSource(Source.PDF);
                 // A machine print proposal without font properties is treated as unexpected and
                 // stops the whole run with a Hint.
                 if (proposal.FontProperties.Count == 0)
@@ -220,7 +220,7 @@ namespace EvroLia.LogicalLayout
             }
             else if (uniquePDFProposalCount > 1)
             {
-                var proposal = character.GetBestProposalOfSource(Source.MachinePrint);
+                var proposal = character.GetBestProposalOfSource(Source.PDF);
                 if (proposal.FontProperties.Count == 0)
                     throw new Hint(HintType.UNEXPECTEDBEHAVIOUR_EXCEPTION);
                 var font = proposal.FontProperties[0].FontFamily;
@@ -265,7 +265,7 @@ namespace EvroLia.LogicalLayout
             {
                 // Every machine print proposal of the character adds its code to the indexed
                 // font's set, not only the best one.
-                if (p.CodeSource == Source.MachinePrint)
+                if (p.CodeSource == Source.PDF)
                 {
                     AddPDFProposalToFontSpecificCodeCollection(PDFFontFamily, p);
                 }
@@ -363,7 +363,7 @@ namespace EvroLia.LogicalLayout
             {
                 serviceFontFound = true;
             }
-            else if (OCRFontFamily == FontFamily.Arial || OCRFontFamily == 0 || OCRFontFamily == FontFamily.UnknownFamily)
+            else if (OCRFontFamily == FontFamily.Arial || OCRFontFamily == 0 || OCRFontFamily == FontFamily.Unknown)
             {
                 serviceFontFound = true;
             }
@@ -467,7 +467,7 @@ namespace EvroLia.LogicalLayout
         private bool TryToFindCertainBestFont(FontFamily indexedFont, List<KeyValuePair<FontFamily, UInt64>> frequencyList, out FontPlusSource fontPlusSource)
         {
             /* guess result is Arial */
-            fontPlusSource = new FontPlusSource(FontFamily.Arial, FontSource.NoOCR_Default);
+            fontPlusSource = new FontPlusSource(FontFamily.Arial, FontSource.Unknown);
 
             // This starts false, so the pitch preference is only used when the font has both a
             // unique count and a pitch count.
@@ -509,7 +509,7 @@ namespace EvroLia.LogicalLayout
                 // An Arial result keeps the preset NoOCR_Default source.
                 if (machineFont != FontFamily.Arial)
                 {
-                    fontPlusSource.FontSource = FontSource.NoOCR_Proposal;
+                    fontPlusSource.FontSource = FontSource.Replacement;
                 }
                 rvLogistiPull = false;
             }
@@ -528,7 +528,7 @@ namespace EvroLia.LogicalLayout
             var numberOfProposalsForThisFont = GetTotalNumberOfSynchronizedProposals(indexedFont);
             bool contained = false;
             bool rv = true;
-            FontFamily rvMachineFont = FontFamily.UnknownFamily;
+            FontFamily rvMachineFont = FontFamily.Unknown;
             // The list is walked from most to least voted. The first font that is known by name
             // and covers the whole character set wins, even if it is not the top entry.
             for (int i = 0; i < frequencyList.Count; i++)
@@ -549,7 +549,7 @@ namespace EvroLia.LogicalLayout
                             rv = false;
                         }
                         fontPlusSource.FontFamily = rvMachineFont;
-                        fontPlusSource.FontSource = FontSource.OCR_Proposal;
+                        fontPlusSource.FontSource = FontSource.OCRForUnknownElectronic;
                         break;
                     }
                 }
@@ -562,7 +562,7 @@ namespace EvroLia.LogicalLayout
                 fontPlusSource.FontFamily = rvMachineFont;
                 if (rvMachineFont != FontFamily.Arial)
                 {
-                    fontPlusSource.FontSource = FontSource.NoOCR_Proposal;
+                    fontPlusSource.FontSource = FontSource.Replacement;
                 }
                 rv = false;
             }
@@ -613,7 +613,7 @@ namespace EvroLia.LogicalLayout
                                 {
                                     foreach (var pr in c.Proposals)
                                     {
-                                        if (pr.CodeSource == Source.MachinePrint)   //assumption single element in FontPropertiesList
+                                        if (pr.CodeSource == Source.PDF)   //assumption single element in FontPropertiesList
                                         {
                                             // Only machine print proposals are rewritten, and each
                                             // must have at least one font property; otherwise an
@@ -643,7 +643,7 @@ namespace EvroLia.LogicalLayout
                                                     // only in non-unique characters on the OCR path,
                                                     // gets Arial as the default.
                                                     pdfFP.FontFamily = FontFamily.Arial;
-                                                    pr.FontSource = FontSource.NoOCR_Default;
+                                                    pr.FontSource = FontSource.Unknown;
                                                 }
                                             }
                                         }

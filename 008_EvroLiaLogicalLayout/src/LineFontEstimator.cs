@@ -278,7 +278,7 @@ namespace EvroLia.LogicalLayout
                     {
                         // (re-)set font family to appropriate one
                         resultWordFamily = SetFontOfRejectWord(resultWordFamily);
-                        w.FontSource = FontSource.TxtRecognized;
+                        w.FontSource = FontSource.Unknown;
                     }
 
                     //
@@ -312,11 +312,11 @@ namespace EvroLia.LogicalLayout
                     }
 
                     //
-                    // for iec text block, if MachineFontBold had been recognized. It is a 
+                    // for iec text block, if UnknownMachineprint had been recognized. It is a 
                     // ThaiText. We will increase the Thai font size slightly after resolving 
                     // overlapping lines
                     //
-                    if (FontFamilyHelper.IsTypicalThai(resultWordFamily) && wordFamily == FontFamily.MachineFontBold)
+                    if (FontFamilyHelper.IsTypicalThai(resultWordFamily) && wordFamily == FontFamily.UnknownMachineprint)
                     {
                         // Example: size 10 becomes 16; the cast drops the fraction.
                         resultFontSize = (int)(resultFontSize * 1.6);
@@ -336,11 +336,11 @@ namespace EvroLia.LogicalLayout
             // Families that are neither machine nor handwriting pass through unchanged.
             if (FontFamilyHelper.IsMachine(inputWordFamily))
             {
-                resultWordFamily = FontFamily.MachineFontBold;
+                resultWordFamily = FontFamily.UnknownMachineprint;
             }
             else if (FontFamilyHelper.IsHandwriting(inputWordFamily))
             {
-                resultWordFamily = FontFamily.HandwritingFontBold;
+                resultWordFamily = FontFamily.UnknownHandwriting;
             }
 
             return resultWordFamily;
@@ -366,7 +366,7 @@ namespace EvroLia.LogicalLayout
 
                 // check if the word uses more than one font and its prominently not the styple of the line,
                 // replace this family with the other font family of that character.
-                if (needSwitchLineFamily && lineContrastFamily != FontFamily.NoFontFamily &&
+                if (needSwitchLineFamily && lineContrastFamily != FontFamily.Unknown &&
                       !FontFamilyHelper.Contrast(wordFamily, lineContrastFamily))
                 {
                     resultWordFamily = lineContrastFamily;
@@ -438,17 +438,17 @@ namespace EvroLia.LogicalLayout
 
                 FontFamily tempFamily = InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenWord(word, this._languages, isMonospaced);
 
-                if (tempFamily != FontFamily.NoFontFamily)
+                if (tempFamily != FontFamily.Unknown)
                 {
                     resultWordFamily = tempFamily;
                 }
                 else
                 {
-                    // MachineFont is the fallback when no dictionary font covers the word.
-                    resultWordFamily = FontFamily.MachineFont;
+                    // UnknownMachineprint is the fallback when no dictionary font covers the word.
+                    resultWordFamily = FontFamily.UnknownMachineprint;
                 }
 
-                word.FontSource = FontSource.Default;
+                word.FontSource = FontSource.Replacement;
             }
         }
 
@@ -456,7 +456,7 @@ namespace EvroLia.LogicalLayout
         {
             // search a contrast to the line's family
 
-            FontFamily result = FontFamily.NoFontFamily;
+            FontFamily result = FontFamily.Unknown;
 
             // The list parameter is not read; the line's own properties are searched.
             FontFamily reference = this._line.FontProperties[0].FontFamily;

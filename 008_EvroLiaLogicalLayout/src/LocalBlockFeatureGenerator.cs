@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 using EvroLia.DocumentObjects;
 using EvroLia.DocumentObjects.Generic;
 using EvroLia.Geometry;
-using EvroLia.Geometry.Generic;
 
 namespace EvroLia.LogicalLayout
 {

@@ -50,7 +50,7 @@ namespace EvroLia.LogicalLayout
 					Character ch = (Character)iDocObjt2;
 					// Only the best PDF-extraction proposal of each character counts; characters
 					// without one are ignored.
-					CharacterProposal pdfProposal = ch.GetBestProposalOfSource(Source.PDFExtraction);
+					CharacterProposal pdfProposal = ch.GetBestProposalOfSource(Source.PDF);
 					if (pdfProposal != null)
 					{
 						bool store = EnterFamilyStyleInfo(pdfProposal, ref lineInfo);
@@ -212,7 +212,7 @@ namespace EvroLia.LogicalLayout
 			bool ret = true;
 			// Families at or below Unknown, or at or above Last, are treated as invalid and not
 			// counted.
-			if (family <= FontFamily.Unknown || family >= FontFamily.Last)
+			if (family <= FontFamily.Unknown || family >= FontFamily.LastIndexedMachineFont)
 				ret = false;
 			if (ret)
 			{

@@ -41,7 +41,7 @@ namespace EvroLia.LogicalLayout
                 bool makeNewGroup = false;
                 // A character that has the Nul code itself also acts as a word start for the
                 // character after it.
-                if (previousCharProposal.Code == (int)Unicodes.Nul)
+                if (previousCharProposal.Code == '\0')
                 {
                     makeNewGroup = true;
                 }

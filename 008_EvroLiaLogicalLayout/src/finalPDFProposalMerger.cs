@@ -62,10 +62,10 @@ namespace EvroLia.LogicalLayout
 			RemoveSpaceAlternative(ref inputChar);
 			// A single PDF proposal is kept, and only other proposals with the same code are
 			// removed. With several PDF proposals, all of them are removed.
-			int nPropPDF = inputChar.GetNumberOfProposalsOfSource(Source.PDFExtraction);
+			int nPropPDF = inputChar.GetNumberOfProposalsOfSource(Source.PDF);
 			if (nPropPDF == 1) // One proposal from PDF and possibly others from OCR or MAchine
 			{
-				CharacterProposal chaP = inputChar.GetBestProposalOfSource(Source.PDFExtraction);
+				CharacterProposal chaP = inputChar.GetBestProposalOfSource(Source.PDF);
 				for (int ind = 0; ind < inputChar.Proposals.Count; ind++)
 				{
 					// Compared by reference so that the PDF proposal itself is never removed, even
@@ -88,7 +88,7 @@ namespace EvroLia.LogicalLayout
 			{
 				for (int i = 0; i < inputChar.Proposals.Count; i++)
 				{
-					if (inputChar.Proposals[i].CodeSource == Source.PDFExtraction)
+					if (inputChar.Proposals[i].CodeSource == Source.PDF)
 					{
 						inputChar.RemoveChild(i);
 						i--;

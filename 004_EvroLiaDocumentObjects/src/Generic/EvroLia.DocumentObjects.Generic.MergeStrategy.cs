@@ -29,5 +29,9 @@ namespace EvroLia.DocumentObjects.Generic
 		/// The properties will be extended with the other ones. For existing values the average confidence will be calculated but only if the values are the same.
 		/// </summary>
 		AverageConfidence,
+
+		TakeOnly,
+
+		twin_overlays_char,
 	}
 }

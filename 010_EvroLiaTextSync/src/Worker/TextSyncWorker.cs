@@ -25,11 +25,11 @@ namespace EvroLia.TextSync.Worker
                 TextBlock tb = (TextBlock)block;
 
                 // When a list for twisted blocks is given, only blocks whose direction is
-                // Compass.x are flattened; all others are set aside in that list. Without a list,
+                // Compass.East are flattened; all others are set aside in that list. Without a list,
                 // every block is flattened.
                 if (twistTextBlockList != null)
                 {
-                    if (tb.Geometry.GetDirection() == Compass.x)
+                    if (tb.Geometry.GetDirection() == Compass.East)
                     {
                         CreateSyncCharacterListFromBlock(syncCharacters, tb, ref segmNo, ref lineNo);
                     }
@@ -56,7 +56,7 @@ namespace EvroLia.TextSync.Worker
                 // alternatives appear in graph order. Without one, the child order is used.
                 if (tlSegm.GraphTopology != null && tlSegm.GraphTopology.Count > 0)
                 {
-                    topologyWithNodeList = new DirectedGraph_ReferenceBased_WithNodeList<Character, int>(tlSegm.Children, tlSegm.GraphTopology);
+                    topologyWithNodeList = new DirectedGraph_ReferenceBased_WithNodeList<Character, int>(tlSegm.Characters, tlSegm.GraphTopology);
                     
                     foreach(Character character in topologyWithNodeList.BreadthFirstDataIterator())
                     {

@@ -2,7 +2,6 @@ namespace EvroLia.PdfText
 {
     using System.Collections.Generic;
     using System.Text;
-    using EvroLia.IO;
     using EvroLia.Serialization;
 
     [XmlSerializable("PdfTextLine")]

@@ -1,0 +1,16 @@
+namespace EvroLia.CharacterSetTools
+{
+    /// <summary>
+    /// The languages whose fonts LanguageData knows.
+    /// </summary>
+    public enum Language
+    {
+        Unknown,
+        ChineseSimplified,
+        ChineseTraditional,
+        ChineseTraditionalHK,
+        Japanese,
+        Korean,
+        Greek
+    }
+}

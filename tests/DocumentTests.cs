@@ -1,0 +1,220 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EvroLia.CharacterSetTools;
+using EvroLia.ControlCenter;
+using EvroLia.DocumentObjects;
+using EvroLia.Geometry;
+using EvroLia.GeometryPostprocessing;
+using EvroLia.LogicalLayout;
+using EvroLia.Messaging;
+using EvroLia.Serialization;
+using Xunit;
+
+namespace Tests
+{
+    public class DocumentTests
+    {
+        private static IntParallelogram Box(int x, int y, int w, int h)
+        {
+            return new IntParallelogram(x, y, x + w, y, x, y + h);
+        }
+
+        // One page, block, line and segment; each character of each text holds one OCR proposal.
+        private static TextBlock MakeBlock(Document doc, params string[] lines)
+        {
+            var page = new Page(300, 300, doc) { Geometry = Box(0, 0, 2000, 3000), PdfText = new EvroLia.PdfText.PdfText() };
+            var block = new TextBlock(Box(10, 10, 500, 60 * lines.Length), page);
+            for (int l = 0; l < lines.Length; l++)
+            {
+                // A line that starts with a lower case letter is indented.
+                int x = char.IsLower(lines[l][0]) ? 60 : 10, y = 10 + 60 * l;
+                var segment = new TextLineSegment(Box(x, y, 450, 50), new TextLine(Box(x, y, 450, 50), block));
+                for (int i = 0; i < lines[l].Length; i++)
+                {
+                    new Character(Box(x + 20 * i, y, 18, 50), segment).AddChild(
+                        new CharacterProposal(lines[l][i], Source.Ocr, new CodeConfidence(200), new FontProperty(FontFamily.Arial, FontStyle.Regular, 10), FontSource.OCR));
+                }
+            }
+            return block;
+        }
+
+        private static string Text(IEnumerable<CharacterProposal> proposals)
+        {
+            return new string(proposals.Select(p => p.Code).ToArray());
+        }
+
+        private static EvroLia.PdfText.PdfText MakePdfText(params string[] lines)
+        {
+            var pdf = new EvroLia.PdfText.PdfText();
+            for (int l = 0; l < lines.Length; l++)
+            {
+                if (l > 0)
+                {
+                    pdf.AddNewLine();
+                }
+                for (int i = 0; i < lines[l].Length; i++)
+                {
+                    pdf.AddCharacter(lines[l][i], 100 + 22 * i, 200 + 60 * l, 20, 12, 0.0, l == 0 ? FontFamily.Arial : FontFamily.TimesNewRoman, FontStyle.Regular);
+                }
+            }
+            return pdf;
+        }
+
+        private static UserParams MakeUserParams(ProcessingMode mode)
+        {
+            return new UserParams(Encoding.Unicode, new RejectParams(), false, mode, false, Reader.ReaderVoter, 0,
+                null, "", "", "", "", "", false, true, "Helowrd12".ToList(), new List<Language>());
+        }
+
+        [Fact]
+        public void DocumentRoundTripsThroughXml()
+        {
+            var doc = new Document();
+            var segment = MakeBlock(doc, "Ab").TextLines[0].TextLineSegments[0];
+            segment.Characters[0].Proposals[0].AddSource(Source.PDF);
+            segment.AddWord(new Word(segment.Characters.Select(c => c.Proposals[0]).ToList()));
+            string file = Path.Combine(Path.GetTempPath(), "evrolia-doc-" + System.Guid.NewGuid() + ".xml");
+            try
+            {
+                XmlStore.ToFile(file, doc);
+                var back = ((TextBlock)Document.ReadFromXmlFile(file).Pages[0].Blocks[0]).TextLines[0].TextLineSegments[0];
+                Assert.Equal("Ab", Text(back.Characters.Select(c => c.Proposals[0])));
+                Assert.Equal(Source.Ocr | Source.PDF, back.Characters[0].Proposals[0].CodeSource);
+                Assert.Equal(FontFamily.Arial, back.Characters[0].Proposals[0].FontProperties[0].FontFamily);
+                Assert.Equal("10 10 28 10 10 60", back.Characters[0].Geometry.ToString());
+                Assert.Same(back.Characters[1].Proposals[0], back.Words[0].Symbols[1]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void PdfFontNamesAreStandardised()
+        {
+            FontFamilyHelper.CompileNamesToRegEx();
+            FontStyleHelper.CompileNamesToRegEx();
+            int position;
+            Assert.Equal(FontFamily.TimesNewRoman, FontFamilyHelper.StandardizeFontFamily("Times New RomanPS-BoldMT"));
+            Assert.Equal(FontStyle.Bold, FontStyleHelper.StandardizeFontStyle("TimesNewRomanPS-BoldMT", out position));
+            // The families that LanguageData names stand among the named machine fonts.
+            Assert.Equal(FontFamily.SourceHanSansCN, FontFamilyHelper.StandardizeFontFamily("SourceHanSansCN-Regular"));
+            Assert.Equal(FontFamily.Ubuntu, FontFamilyHelper.StandardizeFontFamily("Ubuntu"));
+            Assert.True(FontFamilyHelper.IsMachineFontKnownByName(FontFamily.Ubuntu));
+            Assert.False(FontFamilyHelper.IsMachineFontKnownByName(FontFamily.LastTrueFontFamily));
+            Assert.Equal(FontFamily.UnknownMachineprint, FontFamilyHelper.StandardizeFontFamily("Foo"));
+        }
+
+        [Fact]
+        public void PdfTextBecomesPageWhoseProposalsTheMergerFinds()
+        {
+            Page page = new PdfTextToEvroLia(MakePdfText("Hello world", "Second"), Box(0, 0, 2000, 3000), null, false, new List<Language>()).GeneratePage(true, true);
+            var block = (TextBlock)page.Blocks.Single();
+            Assert.Equal(new[] { "Hello world", "Second" }, block.TextLines.Select(l => Text(l.TextLineSegments.Single().Characters.Select(c => c.Proposals[0]))));
+            Character first = block.TextLines[0].TextLineSegments[0].Characters[0];
+            Assert.Equal(FontSource.Electronic, first.Proposals[0].FontSource);
+            Assert.Equal(FontFamily.TimesNewRoman, block.TextLines[1].TextLineSegments[0].Characters[0].Proposals[0].FontProperties[0].FontFamily);
+
+            // The merger keeps the PDF proposal and drops the OCR duplicate of its code.
+            first.AddChild(new CharacterProposal('H', Source.Ocr, new CodeConfidence(250)));
+            first.AddChild(new CharacterProposal('N', Source.Ocr, new CodeConfidence(150)));
+            new FinalPDFProposalMerger().MergeFinally(ref first);
+            Assert.Equal("PDF,Ocr", string.Join(",", first.Proposals.Select(p => p.CodeSource)));
+            Assert.Equal("HN", Text(first.Proposals));
+        }
+
+        [Fact]
+        public void UnicodeBlocksAndEquivalentsAgree()
+        {
+            Assert.Equal(UnicodeBlock.Arabic, UnicodeBlockTools.GetBlock('\u0627'));
+            Assert.Equal('\u0600', UnicodeBlockTools.GetMinCode(UnicodeBlock.Arabic));
+            Assert.Equal('\u06FF', UnicodeBlockTools.GetMaxCode(UnicodeBlock.Arabic));
+            Assert.Equal(256, UnicodeBlockTools.GetBlockCharList(UnicodeBlock.Arabic).Count);
+            Assert.Equal(128, UnicodeBlockTools.GetBlockCharList(UnicodeBlock.BasicLatin).Count);
+            Assert.True(UnicodeBlockTools.IsCJK('\u4E00'));
+            Assert.False(UnicodeBlockTools.CompatibleBlock('a', '\u4E00'));
+
+            Assert.Equal("/", new string(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { '/' }))));
+            Assert.Null(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { 'a' })));
+
+            Assert.Equal("SourceHanSansJP,Serif", string.Join(",", LanguageData.GetFavoriteFontsFor(new List<Language> { Language.Japanese, Language.Unknown })));
+            Assert.Equal(FontFamily.Monospaced, LanguageData.GetFavoriteFontsFor(Language.Unknown, true).Single());
+            Assert.True(LanguageData.WithAsian(new List<Language> { Language.Greek, Language.Korean }));
+        }
+
+        [Fact]
+        public void BestReadingPrefersPdfProposalAndWordsFollowIt()
+        {
+            var doc = new Document();
+            var segment = MakeBlock(doc, "Hcllo 12").TextLines[0].TextLineSegments[0];
+            segment.Characters[1].AddChild(new CharacterProposal('e', Source.PDF, new CodeConfidence(100)));
+            var strategy = new DocumentProcessingStrategy1(new ResultCenter());
+            Assert.Equal("Hello 12", Text(strategy.FindBestCharacterProposalStrings(segment).First().Select(p => p.CharacterProposal)));
+
+            strategy.SegmentContext(segment);
+            Assert.Equal(new[] { "Hello", " ", "12" }, segment.Words.Select(w => Text(w.Symbols)));
+        }
+
+        [Fact]
+        public void StrategyProcessesOnePage()
+        {
+            var doc = new Document();
+            new Page(300, 300, doc) { Geometry = Box(0, 0, 2000, 3000), PdfText = MakePdfText("Hello world 12") };
+            new DocumentProcessingStrategy1(new ResultCenter(MakeUserParams(ProcessingMode.ExtractFromEText)) { Document = doc }).ProcessWholeDocument();
+            var words = ((TextBlock)doc.Pages[0].Blocks.Single()).TextLines[0].TextLineSegments[0].Words;
+            Assert.Equal(new[] { "Hello", " ", "world", " ", "12" }, words.Select(w => Text(w.Symbols)));
+            // Without font recognition the words keep only their style.
+            Assert.Equal(FontFamily.Unknown, words[0].FontProperties[0].FontFamily);
+            Assert.Equal(FontStyle.Regular, words[0].FontProperties[0].FontStyle);
+
+            doc.AddPage(new Page());
+            Assert.Throws<Hint>(() => new DocumentProcessingStrategy1(new ResultCenter(MakeUserParams(ProcessingMode.OcrFromImage)) { Document = doc }).ProcessWholeDocument());
+        }
+
+        [Fact]
+        public void EnumerationLevelsAndListBlockType()
+        {
+            TextBlock block = MakeBlock(new Document(), "1. First", "2. Second", "a) sub");
+            var strategy = new DocumentProcessingStrategy1(new ResultCenter());
+            foreach (TextLine line in block.TextLines)
+            {
+                strategy.SegmentContext(line.TextLineSegments[0]);
+            }
+            var info = new BlockInfo(block);
+            new LocalBlockFeatureGenerator(info).ComputeBlockFeatures();
+            Assert.Equal(new[] { "1.", "2.", "a)" }, info.LineNumber_ItemSymbol.Values.Select(m => m[0].Groups["Left"].Value));
+            new BlockTypeClassifier().Classify(info);
+            Assert.Equal(BlockType.Enumeration, info.BlockTypeProposals.Single());
+
+            // The analyzer reports into its fixed file; the indented item is one level deeper.
+            Directory.CreateDirectory("D:/TMP");
+            try
+            {
+                new EnumerationAnalyzer(new List<BlockInfo> { info }).Analyze();
+                string report = File.ReadAllText("D:/TMP/EnumerationEvaluation.txt");
+                Assert.Contains("Reliable, geometrically sorted list:\nBlock 0, line 0: level 0", report);
+                Assert.Contains("Block 0, line 2: level 1\nSymbol value(s): 2 # 1 #", report);
+            }
+            finally
+            {
+                Directory.Delete("D:", true);
+            }
+        }
+
+        [Fact]
+        public void LineSystemAndOutputBoxes()
+        {
+            var segment = MakeBlock(new Document(), "He\u0301gy").TextLines[0].TextLineSegments[0];
+            new DocumentProcessingStrategy1(new ResultCenter()).SegmentContext(segment);
+            LineSystem lineSystem = new LineSystemGenerator(segment).ComputeLineSystemData();
+            Assert.Equal(50, lineSystem.CapitalHeight, 3);
+            Assert.Equal(50 / 0.78, lineSystem.PointSize, 3);
+
+            // The base letter widens over its combining mark, and the mark moves back onto it.
+            var boxes = new OutputGenerator(segment.Words[0]).ComputeOutputCharGeometries().Select(c => c.Geometry.ToString());
+            Assert.Equal(new[] { "10 10 28 10 10 60", "30 10 68 10 30 60", "30 10 68 10 30 60", "70 10 88 10 70 60", "90 10 108 10 90 60" }, boxes);
+        }
+    }
+}
