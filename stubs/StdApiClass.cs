@@ -15,9 +15,11 @@ namespace stdapi
 		internal List<KeyValuePair<string, int>> Elements;
 		private IntPtr m_Handle;
 		private readonly Dictionary<string, CClass> m_Members = new Dictionary<string, CClass>();
+		private readonly List<string> m_Created = new List<string>();
 		private static readonly Dictionary<string, CClass> g_Classes = new Dictionary<string, CClass>();
 
 		// "Class:Base [Min Max]" or "Class:Base Member=Class ..."; an enum member lists its elements as Member=Enum{Name=Value,...}.
+		// Classes listed as "A,B:Base" share the line; a member marked "+Member=Class" is created with each object of the class.
 		private static readonly string[] g_Table =
 		{
 			"Object", "Parameter:Object", "String:Parameter", "Bool:Parameter", "Int:Parameter", "Float:Parameter",
@@ -40,12 +42,39 @@ namespace stdapi
 			"FormTypeFeature:Operator", "FormTypeFeatureCollection:_Collection",
 			"TextFormTypeFeature:FormTypeFeature SetupImageFileName=SetupFile",
 			"FormIdentificationOperator:Operator FormType=String CalcAllFeatures=Bool RegisterImage=Bool Geometry=Geometry",
+			"ImageOperator:Operator Zone=Zone RegionOfInterest=Zone SearchRegion=Zone Geometry=Geometry AutoRotate=Bool DashedLines=Bool DetectBlackFrame=Bool "
+				+ "DetectColor=Bool DetectMatrix=Bool DetectTextSkew=Bool DoubleResolution=Bool FindGap=Bool HorizontalLines=Bool IgnoreHoles=Bool IgnorePalette=Bool "
+				+ "IgnorePeaks=Bool KeepBlackFrame=Bool MarginBottom=Bool MarginLeft=Bool MarginRight=Bool MarginTop=Bool MultiplePunchings=Bool OtherLines=Bool "
+				+ "Reconstruction=Bool RegisterImage=Bool RepairResolution=Bool RoundedCorners=Bool UnifyResolution=Bool UseLinesForHorizontal=Bool "
+				+ "UseLinesForVertical=Bool VerticalLines=Bool",
+			"BinaryImageOperator,GrayImageOperator,ColorImageOperator,BinarizeOperator,ColorFilterOperator,ImageSourceOperator,ImageResultOperator,"
+				+ "BinarySequenceOperator,ImageSequenceOperator,ImageSequence2Operator,ImageSequenceColorOperator,ImageSequenceGrayOperator,LocalImageSequenceOperator:ImageOperator",
+			"BinarizeEdgeAdaptiveOperator,BinarizeGrayValueAdaptiveOperator,BinarizeSimpleOperator,BinarizeStaticOperator,BinarizeTextOperator:BinarizeOperator",
+			"BinaryAutoRotateOperator,BinaryScaleOperator,DetectPaperAreaOperator,GrowErodeOperator,IsolatedDespeckleOperator,ProtectBarCodesOperator,"
+				+ "RegisterImageOperator,RemoveBarCodesOperator,RemoveLineSystemOperator,RemovePunchHolesOperator,SmoothContourOperator,BinaryBoxOperator,"
+				+ "BinaryCutOperator,BinaryMaskOperator,BinaryRemoveScannerDropoutLinesOperator,BinaryRotateOperator,ProtectAreaOperator,RemoveBlackSpecklesOperator,"
+				+ "RemoveGraphicLinesOperator,RemoveShadingOperator,RemoveWhiteSpecklesOperator,RepairMatrixOperator:BinaryImageOperator",
+			"ColorFilterBackgroundColorsOperator,ColorFilterDropoutColorOperator,ColorFilterFormColorsOperator,ExtractGrayFromJpegOperator,ExtractGrayFromRgbOperator:ColorFilterOperator",
+			"ColorCutOperator,ColorDoubleResolutionOperator,ColorHalveResolutionOperator,ColorJpegOperator,ColorLookupColorOperator,ColorRotateOperator,"
+				+ "ColorScaleOperator,ColorSmoothOperator:ColorImageOperator",
+			"GrayCutOperator,GrayDespeckleOperator,GrayDespeckle2Operator,GrayDoubleResolutionOperator,GrayEnhanceContrastOperator,GrayHalveResolutionOperator,"
+				+ "GrayJpegOperator,GrayRotateOperator,GrayScaleOperator,GraySmoothOperator:GrayImageOperator",
+			"LoadImageOperator:ImageSourceOperator", "SaveImageOperator,SaveJfifOperator,SaveTiffOperator:ImageResultOperator",
+			"BinaryImageOperatorCollection,GrayImageOperatorCollection,ColorImageOperatorCollection,FilterColorCollection,SelectAreaCollection,"
+				+ "ProcessAreaCollection,TiffTagCollection:_Collection",
+			"FilterColor,TiffTag:Folder", "SelectArea:Operator", "ProcessArea,ProtectArea:SelectArea", "LayoutOperator:Operator FindTextBlocks=Bool",
+			"MultipleImageReadOperator:Operator +FileName=File +FileFormat=String +Index=Int +Count=Int +WithoutRenderer=Bool",
+			"MultipleImageWriteOperator:Operator +FileName=OutputFile",
 		};
 
 		static CClass()
 		{
 			foreach (string line in g_Table)
-				Define(line);
+			{
+				int end = line.IndexOfAny(new[] { ':', ' ' });
+				foreach (string name in (end < 0 ? line : line.Substring(0, end)).Split(','))
+					Define(end < 0 ? name : name + line.Substring(end));
+			}
 		}
 
 		internal static CClass Get(string name)
@@ -80,7 +109,9 @@ namespace stdapi
 							.Select(e => e.Split('=')).Select(e => new KeyValuePair<string, int>(e[0], int.Parse(e[1], CultureInfo.InvariantCulture))).ToList() };
 					if (brace >= 0)
 						mc.Default = mc.Elements[0].Value.ToString(CultureInfo.InvariantCulture);
-					c.m_Members[kv[0]] = mc;
+					c.m_Members[kv[0].TrimStart('+')] = mc;
+					if (kv[0].StartsWith("+"))
+						c.m_Created.Add(kv[0].Substring(1));
 				}
 			c.Default = c.Is("Bool") || c.Is("Int") || c.Is("Float") ? "0" : c.Is("Zone") ? "0 0 0 0 -1 0" : c.Is("Geometry") ? "0 0 0 0 0 0" : c.Is("Position") ? "0 0" : string.Empty;
 			g_Classes[c.Name] = c;
@@ -97,6 +128,9 @@ namespace stdapi
 		internal unsafe IClassInfo* Handle => (IClassInfo*)(m_Handle != IntPtr.Zero ? m_Handle : m_Handle = CObject.NewHandle(this));
 
 		internal bool IsParameter => Is("Parameter");
+
+		/// <summary>The members that each object of the class is created with, its bases' first.</summary>
+		internal IEnumerable<string> CreatedMembers => (Base?.CreatedMembers ?? Enumerable.Empty<string>()).Concat(m_Created);
 
 		internal bool IsFolder => Is("Folder");
 

@@ -149,6 +149,9 @@ namespace stdapi
 				if (n is XmlElement && (m == null || !o.Insert(m)))
 					return null;
 			}
+			foreach (string name in c.CreatedMembers)
+				if (o.Find(name) == null)
+					o.Insert(new CObject(c.MemberClass(name), name));
 			return o;
 		}
 

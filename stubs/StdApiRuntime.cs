@@ -1,5 +1,5 @@
 // Stand-in for the native RecoStar engine's entry points, its country table and its licence library: not the real
-// engine. It runs no operator, and the licence library refuses every licence.
+// engine. It runs only the image operators (StdApiImage.cs), and the licence library refuses every licence.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -44,10 +44,19 @@ namespace RecoStar
 			return 0;
 		}
 
-		/// <summary>An operator the engine does not implement fails as a missing capability.</summary>
 		internal static bool RunOperator(CObject op, string step)
 		{
-			return CObject.Fail("{0} '{1}' ({2}): the engine stand-in implements no operator of this class.", step, op.Name, op.Class.Name);
+			CObject output;
+			return RunOperator(op, step, null, out output);
+		}
+
+		/// <summary>An operator the engine does not implement fails as a missing capability; its Term succeeds, as nothing was initialised.</summary>
+		internal static bool RunOperator(CObject op, string step, CObject input, out CObject output)
+		{
+			output = null;
+			if (op.IsImageOperator)
+				return op.RunImageOperator(step, input, out output);
+			return step == "Term" || CObject.Fail("{0} '{1}' ({2}): the engine stand-in implements no operator of this class.", step, op.Name, op.Class.Name);
 		}
 
 		// Name, code page, type (1 country, 2 language), languages, courtesy amount reading (CDR), character set.

@@ -48,7 +48,7 @@ namespace RecoStar
 			if (this.Image == null)
 				return null;
 			MemoryStream stream = new MemoryStream();
-			this.Image.Save(stream, CObject.ImageFormatOf(fileFormat));
+			this.Engine.SaveImage(stream, fileFormat);
 			return stream;
 		}
 	}

@@ -16,18 +16,21 @@ namespace RecoStar
 			return this.Engine != null && NativeMethods.RunOperator(this.Engine, "Init");
 		}
 
+		/// <summary>
+		/// The operator keeps wrappers of its own for the input and output work items, which CleanUp disposes.
+		/// </summary>
 		public bool Work(PObject workItem, bool intermediateResults)
 		{
-			this.m_InputWorkItem = workItem;
-			return this.Engine != null && NativeMethods.RunOperator(this.Engine, "Work");
+			stdapi.CObject output = null;
+			this.m_InputWorkItem = PObject.Wrap(workItem?.Engine, null);
+			bool done = this.Engine != null && NativeMethods.RunOperator(this.Engine, "Work", workItem?.Engine, out output);
+			this.m_OutputWorkItem = PObject.Wrap(output, null);
+			return done;
 		}
 
-		/// <summary>
-		/// Nothing was initialised, so there is nothing to terminate.
-		/// </summary>
 		public bool Term()
 		{
-			return true;
+			return this.Engine == null || NativeMethods.RunOperator(this.Engine, "Term");
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace RecoStar.Parameter.Imaging {
 /// <summary>
 /// ImageFileReader offers functionalities to open, read data from images and close for image files.
 /// </summary>
-public class ImageFileReader : ImageFile {
+public partial class ImageFileReader : ImageFile {
 private string m_FileFormat;
 private PInt m_ImageCount;
 /// <summary>
