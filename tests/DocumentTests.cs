@@ -15,13 +15,13 @@ namespace Tests
 {
     public class DocumentTests
     {
-        private static IntParallelogram Box(int x, int y, int w, int h)
+        internal static IntParallelogram Box(int x, int y, int w, int h)
         {
             return new IntParallelogram(x, y, x + w, y, x, y + h);
         }
 
         // One page, block, line and segment; each character of each text holds one OCR proposal.
-        private static TextBlock MakeBlock(Document doc, params string[] lines)
+        internal static TextBlock MakeBlock(Document doc, params string[] lines)
         {
             var page = new Page(300, 300, doc) { Geometry = Box(0, 0, 2000, 3000), PdfText = new EvroLia.PdfText.PdfText() };
             var block = new TextBlock(Box(10, 10, 500, 60 * lines.Length), page);
@@ -39,7 +39,7 @@ namespace Tests
             return block;
         }
 
-        private static string Text(IEnumerable<CharacterProposal> proposals)
+        internal static string Text(IEnumerable<CharacterProposal> proposals)
         {
             return new string(proposals.Select(p => p.Code).ToArray());
         }

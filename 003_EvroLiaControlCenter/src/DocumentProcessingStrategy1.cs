@@ -114,6 +114,15 @@ namespace EvroLia.ControlCenter
         #region Constructor
 
         /// <summary>
+        /// Fills the reference lists of FontMetricsHelper once, before the first page makes PDF
+        /// characters.
+        /// </summary>
+        static DocumentProcessingStrategy1()
+        {
+            FontMetricsHelper.Init();
+        }
+
+        /// <summary>
         /// Initializes the DocumentProcessingStrategy1 only with a result center reference where all the important
         /// fields and infos are stored, that we need to work with Strategy1.
         /// </summary>

@@ -6,12 +6,13 @@ namespace EvroLia.LogicalLayout
     public partial class FinalFontUpdater
     {
         /// <summary>
-        /// Settles the font of a word: a family that does not cover the word gives way to the first
-        /// reference family that does, and a mixed style or size to the word's representative one.
+        /// Settles the font of a word: a machine-print family that does not cover the word gives way
+        /// to the first reference family that does, and a mixed style or size to the word's
+        /// representative one.
         /// </summary>
         private void PolishWordFont(Word word, ref FontFamily family, ref FontStyle style, ref int size, ref FontSource source)
         {
-            if (!InstallationIndependentFontFamilyCharSetChecker.SupportsWord(word, family))
+            if (!FontFamilyHelper.IsHandwriting(family) && !InstallationIndependentFontFamilyCharSetChecker.SupportsWord(word, family))
             {
                 FontFamily supporting = InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenWord(word, _languages, word.Pitch > 0);
                 if (supporting != FontFamily.Unknown)

@@ -30,6 +30,16 @@ namespace EvroLia.DocumentObjects.Generic {
                 case MergeStrategy.ExtendAndKeepSourcesSeparately:
                     ExtendAndKeepSourcesSeparately(other, mergedList);
                     break;
+                // The other's elements come first, then this list's; equal data from another
+                // source stays a separate element.
+                case MergeStrategy.TakeOnly:
+                    other.ExtendAndKeepSourcesSeparately(this, mergedList);
+                    break;
+                // The other's elements come first and cover this list's elements of equal data.
+                case MergeStrategy.twin_overlays_char:
+                    mergedList.AddRange(other);
+                    mergedList.AddRange(FindAll(a => !other.Exists(b => b.HasEqualDataAs(a))));
+                    break;
                 default:
                     // Unlisted strategies keep only this list's elements.
                     mergedList.AddRange(this);

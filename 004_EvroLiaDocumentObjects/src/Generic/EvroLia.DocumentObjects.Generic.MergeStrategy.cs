@@ -30,8 +30,14 @@ namespace EvroLia.DocumentObjects.Generic
 		/// </summary>
 		AverageConfidence,
 
+		/// <summary>
+		/// The other's properties are taken in front of these, as the better alternatives; equal values from different sources are kept separately.
+		/// </summary>
 		TakeOnly,
 
+		/// <summary>
+		/// The other's properties overlay these: they come first, and only those of these whose values the other lacks stay behind them.
+		/// </summary>
 		twin_overlays_char,
 	}
 }

@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EvroLia.CharacterSetTools;
+using EvroLia.ControlCenter;
+using EvroLia.DocumentObjects;
+using EvroLia.DocumentObjects.Generic;
+using EvroLia.TextSync;
+using Xunit;
+using static Tests.DocumentTests;
+
+namespace Tests
+{
+    public class TextSyncTests
+    {
+        private static string Proposals(Character character)
+        {
+            return string.Join(",", character.Proposals.Select(p => p.Code + "/" + p.CodeSource));
+        }
+
+        private static EvroLia.PdfText.PdfText Pdf(string text)
+        {
+            var pdf = new EvroLia.PdfText.PdfText();
+            for (int i = 0; i < text.Length; i++)
+            {
+                pdf.AddCharacter(text[i], 100 + 22 * i, 200, 20, 12, 0.0, FontFamily.IndexedMachineFont0, FontStyle.Regular);
+            }
+            return pdf;
+        }
+
+        // A page whose OCR characters lie where the PDF page puts the characters of pdfText.
+        private static Page OcrPage(Document doc, EvroLia.PdfText.PdfText pdfText, string ocr)
+        {
+            var pdfSegment = ((TextBlock)new PdfTextToEvroLia(pdfText, Box(0, 0, 2000, 3000), null, false, new List<Language>()).GeneratePage(true, true).Blocks[0]).TextLines[0].TextLineSegments[0];
+            var page = new Page(300, 300, doc) { Geometry = Box(0, 0, 2000, 3000), PdfText = pdfText };
+            var segment = new TextLineSegment(pdfSegment.Geometry, new TextLine(pdfSegment.Geometry, new TextBlock(pdfSegment.Geometry, page)));
+            for (int i = 0; i < ocr.Length; i++)
+            {
+                new Character(pdfSegment.Characters[i].Geometry, segment).AddChild(
+                    new CharacterProposal(ocr[i], Source.Ocr, new CodeConfidence(200), new FontProperty(FontFamily.TimesNewRoman, FontStyle.Regular, 40), FontSource.OCR));
+            }
+            return page;
+        }
+
+        [Fact]
+        public void MergeStrategiesCombineAlternatives()
+        {
+            string Merge(MergeStrategy strategy)
+            {
+                var ocr = new Character(Box(0, 0, 10, 10));
+                ocr.AddChild(new CharacterProposal('1', Source.Ocr, new CodeConfidence(200)));
+                ocr.AddChild(new CharacterProposal('l', Source.Ocr, new CodeConfidence(150)));
+                var pdf = new Character(Box(0, 0, 10, 10));
+                pdf.AddChild(new CharacterProposal('l', Source.PDF, new CodeConfidence(255)));
+                ocr.Merge(pdf, strategy);
+                return Proposals(ocr);
+            }
+            // The twin's proposals go first; the twin that overlays the character covers its equal code.
+            Assert.Equal("l/PDF,1/Ocr,l/Ocr", Merge(MergeStrategy.TakeOnly));
+            Assert.Equal("l/PDF,1/Ocr", Merge(MergeStrategy.twin_overlays_char));
+            Assert.Equal("1/Ocr,l/PDF, Ocr", Merge(MergeStrategy.ExtendAndUpdateSourceInfo));
+            Assert.Equal("1/Ocr,l/Ocr", Merge(MergeStrategy.EnforceThis));
+        }
+
+        [Fact]
+        public void WrongOcrCharacterTakesThePdfCode()
+        {
+            var pdfText = Pdf("Hello");
+            Page ocrPage = OcrPage(new Document(), pdfText, "Hel1o");
+            Page pdfPage = new PdfTextToEvroLia(pdfText, Box(0, 0, 2000, 3000), null, false, new List<Language>()).GeneratePage(true, true);
+            new TextSynchronizer(ocrPage, pdfPage).SynchronizePages();
+            var characters = ((TextBlock)ocrPage.Blocks.Single()).TextLines[0].TextLineSegments[0].Characters;
+            Assert.Equal("Hello", Text(characters.Select(c => c.Proposals[0])));
+            Assert.Equal("l/PDF,1/Ocr", Proposals(characters[3]));
+        }
+
+        [Fact]
+        public void StrategyProcessesOcrAndPdfPageInEveryMode()
+        {
+            string statistics = Path.GetTempFileName();
+            try
+            {
+                foreach (ProcessingMode mode in new[] { ProcessingMode.OcrFromImage, ProcessingMode.ExtractFromEText, ProcessingMode.VoteOcrAndEText })
+                {
+                    var userParams = new UserParams(Encoding.Unicode, new RejectParams(), false, mode, false, Reader.ReaderVoter, 0,
+                        null, statistics, "", "", "", "", true, false, new List<char>(), new List<Language>());
+                    var resultCenter = new ResultCenter(userParams);
+                    var strategy = new DocumentProcessingStrategy1(resultCenter);
+                    resultCenter.Document = new Document();
+                    OcrPage(resultCenter.Document, Pdf("Hello world"), "Hel1o world");
+                    strategy.ProcessWholeDocument();
+
+                    var blocks = resultCenter.Document.Pages.Single().Blocks.Cast<TextBlock>().ToList();
+                    var segment = blocks.Last().TextLines[0].TextLineSegments[0];
+                    var words = segment.Words;
+                    // The font metrics started with the strategy give the PDF's x-height letter a lower box.
+                    Assert.True(segment.Characters[1].Geometry.GetHeight() < segment.Characters[0].Geometry.GetHeight());
+                    string result = string.Join(",", words.Where(w => !w.IsSpace()).Select(w => Text(w.Symbols) + "/" + w.FontProperties[0].FontFamily + "/" + w.FontSource));
+                    // OCR alone keeps its reading; the PDF text comes as a block of its own, its indexed font
+                    // replaced by a covering family; voting mends the OCR reading and names the indexed font by the OCR font.
+                    Assert.Equal(mode == ProcessingMode.OcrFromImage ? "Hel1o/TimesNewRoman/OCR,world/TimesNewRoman/OCR"
+                        : mode == ProcessingMode.ExtractFromEText ? "Hello/Arial/Replacement,world/Arial/Replacement"
+                        : "Hello/TimesNewRoman/OCRForUnknownElectronic,world/TimesNewRoman/OCRForUnknownElectronic", result);
+                    Assert.Equal(mode == ProcessingMode.ExtractFromEText ? 2 : 1, blocks.Count);
+                    Assert.Equal(0, resultCenter.GetExceptionCount());
+                }
+                // Only voting writes the PDF line font statistics.
+                Assert.NotEqual("", File.ReadAllText(statistics));
+            }
+            finally
+            {
+                File.Delete(statistics);
+            }
+        }
+    }
+}
