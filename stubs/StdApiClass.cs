@@ -65,6 +65,12 @@ namespace stdapi
 			"FilterColor,TiffTag:Folder", "SelectArea:Operator", "ProcessArea,ProtectArea:SelectArea", "LayoutOperator:Operator FindTextBlocks=Bool",
 			"MultipleImageReadOperator:Operator +FileName=File +FileFormat=String +Index=Int +Count=Int +WithoutRenderer=Bool",
 			"MultipleImageWriteOperator:Operator +FileName=OutputFile",
+			"FullPageOperator:Operator Country=String TextReading=Bool ResultGraphicalObjects=Bool", "FullPageField:FieldOperator", "BarCodeFieldCollection:_Collection",
+			"MetadataItemCollection,AttachmentItemCollection:_Collection", "MetadataItem:Folder MetadataValue=String",
+			"AttachmentItem:Folder Display=String FileName=File MimeType=String Description=String", "ResultOperator:Operator",
+			"SavePdfOperator:ResultOperator ImageFileName=File FileName=OutputFile SuppressMissingFontError=Bool +Metadata=MetadataItemCollection "
+				+ "+Attachments=AttachmentItemCollection",
+			"SaveTextOperator,SaveXmlOperator,SaveBdOperator,SaveDOKuStarResultXmlOperator:ResultOperator FileName=OutputFile",
 		};
 
 		static CClass()

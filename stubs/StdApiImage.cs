@@ -38,7 +38,7 @@ namespace stdapi
 			}
 			catch (ArgumentException e)
 			{
-				Fail("The image cannot be read: {0}", e.Message);
+				Fail(RecoStar.EMessageId.FileError, null, "The image cannot be read: {0}", e.Message);
 				return null;
 			}
 		}
@@ -125,7 +125,7 @@ namespace stdapi
 			else if (step == "Init" && read)
 			{
 				if (Source == null && !File.Exists(file))
-					return Fail("The image file '{0}' does not exist.", file);
+					return Fail(RecoStar.EMessageId.FileError, this, "The image file '{0}' does not exist.", file);
 				MemoryStream bytes = new MemoryStream();
 				if (Source != null)
 					Source.CopyTo(bytes);
@@ -139,7 +139,7 @@ namespace stdapi
 			else if (step == "Init" && write)
 			{
 				if (string.IsNullOrEmpty(file) || !Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(file))))
-					return Fail("Cannot write the image file '{0}': its folder does not exist.", file);
+					return Fail(RecoStar.EMessageId.FileError, this, "Cannot write the image file '{0}': its folder does not exist.", file);
 				m_Pages = new List<Bitmap>();
 			}
 			else if (step == "Work" && (read ? m_File == null : write && m_Pages == null))
@@ -164,7 +164,7 @@ namespace stdapi
 				}
 				catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
 				{
-					return Fail("Cannot write '{0}': {1}", file, e.Message);
+					return Fail(RecoStar.EMessageId.FileError, this, "Cannot write '{0}': {1}", file, e.Message);
 				}
 			}
 			else if (step == "Work")

@@ -21,11 +21,7 @@ namespace stdapi
 		/// <summary>Last error text of the engine; a failed call leaves it, ClearLastError empties it.</summary>
 		internal static string LastError = string.Empty;
 
-		internal static bool Fail(string format, params object[] args)
-		{
-			LastError = string.Format(format, args);
-			return false;
-		}
+		internal static bool Fail(string format, params object[] args) => Fail(RecoStar.EMessageId.Error, null, format, args);
 
 		internal CObject(CClass c, string name)
 		{
@@ -88,7 +84,7 @@ namespace stdapi
 				return Fail("'{0}' is a folder and holds no value.", Name);
 			string error = Class.Check(text ?? string.Empty);
 			if (error != null)
-				return Fail("Parameter '{0}' ({1}): {2}", Name, Class.Name, error);
+				return Fail(RecoStar.EMessageId.InvalidValue, this, "Parameter '{0}' ({1}): {2}", Name, Class.Name, error);
 			Value = text ?? string.Empty;
 			return true;
 		}
@@ -131,7 +127,7 @@ namespace stdapi
 			CClass c = CClass.Get(e.Name.Substring(colon + 1));
 			if (c == null || c.IsParameter)
 			{
-				Fail("Unknown class '{0}'.", e.Name);
+				Fail(RecoStar.EMessageId.UnknownClass, null, "Unknown class '{0}'.", e.Name);
 				return null;
 			}
 			CObject o = new CObject(c, e.GetAttribute("Name")) { Prefix = colon < 0 ? null : e.Name.Substring(0, colon) };
@@ -182,7 +178,7 @@ namespace stdapi
 		{
 			if (!File.Exists(fileName))
 			{
-				Fail("The file '{0}' does not exist.", fileName);
+				Fail(RecoStar.EMessageId.FileError, null, "The file '{0}' does not exist.", fileName);
 				return null;
 			}
 			CObject o = Parse(new XmlTextReader(fileName));

@@ -7,7 +7,7 @@ using stdapi;
 
 namespace RecoStar
 {
-	internal static class NativeMethods
+	internal static partial class NativeMethods
 	{
 		/// <summary>Licence library state: never loaded, as no licence is ever accepted.</summary>
 		internal static int IsLoaded;
@@ -33,9 +33,10 @@ namespace RecoStar
 			return CObject.Fail("The library '{0}' is not on the library path.", libraryName);
 		}
 
-		/// <summary>No operator runs in the stand-in, so there is nothing to abort.</summary>
+		/// <summary>Asks every thread that runs a phase of a background worker to cancel (StdApiThread.cs).</summary>
 		internal static void StdApiAbort()
 		{
+			RecoStar.Runtime.Module1.Abort();
 		}
 
 		internal static int OpenWithLicenseServer(string licenseConfiguration, string license)
@@ -50,13 +51,24 @@ namespace RecoStar
 			return RunOperator(op, step, null, out output);
 		}
 
-		/// <summary>An operator the engine does not implement fails as a missing capability; its Term succeeds, as nothing was initialised.</summary>
+		/// <summary>Runs an operator step between the engine's progress and batch count (StdApiMessages.cs).</summary>
 		internal static bool RunOperator(CObject op, string step, CObject input, out CObject output)
+		{
+			Module1.BeginStep(op, step);
+			bool done = RunStep(op, step, input, out output);
+			Module1.EndStep(op, step, done);
+			return done;
+		}
+
+		/// <summary>An operator the engine does not implement fails as a missing capability; its Term succeeds, as nothing was initialised.</summary>
+		private static bool RunStep(CObject op, string step, CObject input, out CObject output)
 		{
 			output = null;
 			if (op.IsImageOperator)
 				return op.RunImageOperator(step, input, out output);
-			return step == "Term" || CObject.Fail("{0} '{1}' ({2}): the engine stand-in implements no operator of this class.", step, op.Name, op.Class.Name);
+			if (op.IsRecognitionOperator)
+				return op.RunRecognitionOperator(step, input, out output);
+			return step == "Term" || CObject.Fail(EMessageId.NotSupported, op, "{0} '{1}' ({2}): the engine stand-in implements no operator of this class.", step, op.Name, op.Class.Name);
 		}
 
 		// Name, code page, type (1 country, 2 language), languages, courtesy amount reading (CDR), character set.

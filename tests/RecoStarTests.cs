@@ -133,8 +133,8 @@ public class RecoStarTests
 		b0.InsertMember("String", "CharacterSet");
 		b0.GetParameter("CharacterSet").StringValue = "0-9";
 		Assert.Equal("0-9", b0.GetCharacterSet());
-		Assert.False(((POperator)b0).Init());
-		Assert.Contains("implements no operator", LastError());
+		Assert.False(((POperator)b0).Work(null, false));
+		Assert.Contains("no input image", LastError());
 	}
 
 	[Fact]

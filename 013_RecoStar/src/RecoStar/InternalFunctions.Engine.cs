@@ -10,7 +10,7 @@ namespace RecoStar
 		{
 			CClass c = CClass.Get(className);
 			if (c == null)
-				return CObject.Fail("Unknown class '{0}'.", className);
+				return CObject.Fail(EMessageId.UnknownClass, null, "Unknown class '{0}'.", className);
 			wrapper.Set(new CObject(c, string.Empty).Handle);
 			return true;
 		}

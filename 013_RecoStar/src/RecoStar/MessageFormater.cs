@@ -154,7 +154,7 @@ namespace RecoStar {
       sb.Append( " "  );
       sb.Append( ( (EMessageId) message.m_MessageId ).ToString() );
       sb.Append( " (" );
-      sb.Append( message.m_MessageId );
+      sb.Append( (int) message.m_MessageId );
       sb.Append( ") : " );
       sb.Append( message.m_Description );
       AppendCRLF( sb );

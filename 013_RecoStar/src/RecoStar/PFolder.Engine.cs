@@ -48,7 +48,7 @@ namespace RecoStar
 			CClass c = CClass.Get(className);
 			if (c == null)
 			{
-				CObject.Fail("Unknown class '{0}'.", className);
+				CObject.Fail(EMessageId.UnknownClass, this.Engine, "Unknown class '{0}'.", className);
 				return null;
 			}
 			if (this.Engine == null || !this.Engine.Insert(new CObject(c, name)))

@@ -43,7 +43,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     private unsafe RecoStar.Runtime.HWND__* m_hWindow;
 
     internal static
-       System.Collections.Generic.Dictionary<int, RecoStar.Runtime.BackgroundWorker> g_BackgroundWorkerRegistry;
+       System.Collections.Generic.Dictionary<long, RecoStar.Runtime.BackgroundWorker> g_BackgroundWorkerRegistry;
 
     #endregion // BackgroundWorker member variables
 
@@ -431,11 +431,11 @@ public partial class BackgroundWorker : System.ComponentModel.Component
             g_BackgroundWorkerRegistry =
                new
                   System.Collections.Generic.Dictionary
-                     <int, RecoStar.Runtime.BackgroundWorker>();
+                     <long, RecoStar.Runtime.BackgroundWorker>();
 
         // Register self within the registry
         g_BackgroundWorkerRegistry.Add(
-           (int)
+           (long)
               m_pThread, (RecoStar.Runtime.BackgroundWorker)
                  this);
         return true;
@@ -447,15 +447,15 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     /// </summary>
     private unsafe void Unregister()
     {
-        if ((System.Collections.Generic.Dictionary<int,
+        if ((System.Collections.Generic.Dictionary<long,
              RecoStar.Runtime.BackgroundWorker>)null != g_BackgroundWorkerRegistry)
         {
             if (true ==
                 g_BackgroundWorkerRegistry.ContainsKey(
-                   (int)
+                   (long)
                       m_pThread))
                 g_BackgroundWorkerRegistry.Remove(
-                   (int)
+                   (long)
                       m_pThread);
             this.CloseHandles();
         }
@@ -467,9 +467,9 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     /// </summary>
     internal static unsafe BackgroundWorker GetBackgroundWorker(RecoStar.Runtime.CThread* pThread)
     {
-        if (true == g_BackgroundWorkerRegistry.ContainsKey((int)pThread))
+        if (true == g_BackgroundWorkerRegistry.ContainsKey((long)pThread))
         {
-            return g_BackgroundWorkerRegistry[(int)pThread];
+            return g_BackgroundWorkerRegistry[(long)pThread];
         }
 
         return (RecoStar.Runtime.BackgroundWorker)null;
@@ -495,7 +495,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
            (RecoStar.Runtime.HWND__*)
               m_hWindow, 1024,
               (uint)
-                 wParam, (uint)
+                 wParam, (long)
                     m_pThread);
     }
 

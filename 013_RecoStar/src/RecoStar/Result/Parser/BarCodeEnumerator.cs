@@ -7,7 +7,7 @@ namespace RecoStar.Result.Parser
     /// <summary>
     /// Enumerates barcodes, reusing one BarCodeParser as the current element for each record.
     /// </summary>
-    internal class BarCodeEnumerator : ResultEnumerator
+    internal partial class BarCodeEnumerator : ResultEnumerator
     {
         // Fields
         private BarCodes m_BarCodes;

@@ -8,7 +8,7 @@ namespace RecoStar.Result.Parser
     using System.Diagnostics.CodeAnalysis;
 
     [TypeConverter(typeof(ResultParserConverter))]
-    public class BarCodeParser : ResultParser, ICloneable
+    public partial class BarCodeParser : ResultParser, ICloneable
     {
         // Fields
         private string m_Text;

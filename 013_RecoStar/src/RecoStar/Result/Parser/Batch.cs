@@ -7,7 +7,7 @@ namespace RecoStar.Result.Parser
 	/// <summary>
 	/// Collection of DocumentParser objects.
 	/// </summary>
-	public class Batch : IDisposable
+	public partial class Batch : IDisposable
 	{
 		/// <summary>
 		/// Holds the documents added to the batch; disposing the batch disposes every document in

@@ -10,7 +10,7 @@ namespace RecoStar.Result.Parser
     /// One recognized character with confidence, reject flag, geometry and a list of alternatives.
     /// </summary>
     [TypeConverter(typeof(ExpandableResultParserConverter))]
-    public class CharacterParser : ResultParser, ICloneable
+    public partial class CharacterParser : ResultParser, ICloneable
     {
         private byte m_Confidence;
         private Geometry m_Geometry;

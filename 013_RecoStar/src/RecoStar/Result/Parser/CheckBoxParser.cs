@@ -4,7 +4,7 @@ using System.Collections;
 
 namespace RecoStar.Result.Parser
 {
-	public  class CheckBoxParser : ResultParser, ICloneable
+	public  partial class CheckBoxParser : ResultParser, ICloneable
 	{
 		TextLines					m_TextLines;
 
@@ -51,7 +51,7 @@ namespace RecoStar.Result.Parser
 		#endregion
 	}
 
-	internal class CheckBoxEnumerator : ResultEnumerator
+	internal partial class CheckBoxEnumerator : ResultEnumerator
 	{
 		CheckBoxes					m_CheckBoxes;
 		CheckBoxParser				m_CheckBoxParser;

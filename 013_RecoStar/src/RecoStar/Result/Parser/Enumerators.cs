@@ -2,7 +2,7 @@ using System;
 
 namespace  RecoStar.Result.Parser
 {
-	internal class SearchObjectEnumerator : ResultEnumerator
+	internal partial class SearchObjectEnumerator : ResultEnumerator
 	{
 		SearchObjects				m_SearchObjects;
 		SearchObjectParser			m_SearchObjectParser;
@@ -48,7 +48,7 @@ namespace  RecoStar.Result.Parser
 #pragma warning restore 0692
 	}
 
-	internal class PixelCounterEnumerator : ResultEnumerator
+	internal partial class PixelCounterEnumerator : ResultEnumerator
 	{
 		PixelCounters				m_PixelCounters;
 		PixelCounterParser			m_PixelCounterParser;

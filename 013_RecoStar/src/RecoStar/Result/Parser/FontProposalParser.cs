@@ -11,7 +11,7 @@ namespace RecoStar.Result.Parser
 /// </summary>
 [Browsable(true)]
 [TypeConverter(typeof(ExpandableResultParserConverter))]
-public class FontProposalParser : ResultParser, ICloneable
+public partial class FontProposalParser : ResultParser, ICloneable
 {
 	private byte				m_Confidence;
 	private EFontValue			m_FontValue;
@@ -104,7 +104,7 @@ public class FontProposalParser : ResultParser, ICloneable
 /// <summary>
 /// The enumerator for <see cref="FontProposalParser" />.
 /// </summary>
-internal class FontProposalEnumerator : ResultEnumerator
+internal partial class FontProposalEnumerator : ResultEnumerator
 {
 	private FontProposals		m_FontProposals;
 	private FontProposalParser	m_FontProposalParser;

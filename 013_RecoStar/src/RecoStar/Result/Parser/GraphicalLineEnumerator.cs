@@ -18,7 +18,7 @@ namespace RecoStar.Result.Parser
 	/// 
 	/// </code>
 	/// </example>
-	internal class GraphicalLineEnumerator : ResultEnumerator
+	internal partial class GraphicalLineEnumerator : ResultEnumerator
 	{
 		private GraphicalLines m_GraphicalLines;
 

@@ -8,7 +8,7 @@ namespace RecoStar.Result.Parser
 	/// Allocated by DocumentParser
 	/// </summary>
 	/// <remarks>Segaments with type NOISE are not included</remarks>
-	public class GraphicalLineParser : ResultParser, ICloneable
+	public partial class GraphicalLineParser : ResultParser, ICloneable
 	{
 		/// <summary>Supported properties for granphical lines.</summary>
 		/// <remarks>Supported properties for granphical lines.</remarks>

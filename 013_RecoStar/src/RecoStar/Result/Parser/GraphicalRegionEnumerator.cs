@@ -4,7 +4,7 @@ namespace RecoStar.Result.Parser
 	/// 
 	/// </summary>
 	/// <remarks>Access elements only in foreach loops.</remarks>
-	internal class GraphicalRegionEnumerator : ResultEnumerator
+	internal partial class GraphicalRegionEnumerator : ResultEnumerator
 	{
 		private GraphicalRegions m_GraphicalRegions;
 

@@ -5,7 +5,7 @@ namespace RecoStar.Result.Parser
 	/// <summary>
 	/// GraphicalRegion is used to display a selected region and to obtain information about selected lines.  
 	/// </summary>
-	public class GraphicalRegionParser : ResultParser, ICloneable
+	public partial class GraphicalRegionParser : ResultParser, ICloneable
 	{
 		private Geometry m_Geometry;
 

@@ -46,9 +46,9 @@ namespace RecoStar.Result.Parser
 			{
 				ReadAreaParser readArea = this[i];
 				// When two read areas share a number, the first in list order wins.
-				if (!m_DictionaryNumbers.ContainsKey(readArea.Number))
+				if (!m_DictionaryNumbers.ContainsKey((int)readArea.Number))
 				{
-					m_DictionaryNumbers.Add(readArea.Number, readArea);
+					m_DictionaryNumbers.Add((int)readArea.Number, readArea);
 				}
 			}
 		}
@@ -98,7 +98,7 @@ namespace RecoStar.Result.Parser
 		{
 			// Each read area is cloned before it is added, so this collection owns its copies and
 			// disposes them itself.
-			using (ReadAreaEnumerator readAreaEnumerator = readAreas.GetEnumerator())
+			using (ReadAreaEnumerator readAreaEnumerator = (ReadAreaEnumerator)readAreas.GetEnumerator())
 			{
 				readAreaEnumerator.Reset();
 				if (readAreaEnumerator.MoveNext())

@@ -541,7 +541,7 @@ namespace RecoStar.Result.Parser
 
   // TextLineEnumerator
 
-  internal class TextLineEnumerator : ResultEnumerator
+  internal partial class TextLineEnumerator : ResultEnumerator
   {
     /// <summary>
     /// MarshalAs U1 marshals the result as a one-byte boolean.
@@ -778,7 +778,7 @@ namespace RecoStar.Result.Parser
 
   // BlockEnumerator
 
-  internal class BlockEnumerator : ResultEnumerator
+  internal partial class BlockEnumerator : ResultEnumerator
   {
     #region Parse
 
@@ -867,7 +867,7 @@ namespace RecoStar.Result.Parser
 
   // SearchObjectCandidateEnumerator
 
-  internal class SearchObjectCandidateEnumerator : ResultEnumerator
+  internal partial class SearchObjectCandidateEnumerator : ResultEnumerator
   {
     #region Parse
 

@@ -8,7 +8,7 @@ namespace RecoStar.Result.Parser
     /// Base for enumerators that walk tagged records in native result memory; m_Position is an
     /// absolute address.
     /// </summary>
-    internal class ResultEnumerator : ResultParser, IEnumerator
+    internal partial class ResultEnumerator : ResultParser, IEnumerator
     {
         // Fields
         protected long m_Position;

@@ -13,7 +13,7 @@ namespace RecoStar.Result.Parser
 	/// Enumerates a word's characters through one CharacterParser. Only the parser is disposed by
 	/// this class; the characters collection is merely released.
 	/// </summary>
-	internal class CharacterEnumerator : ResultEnumerator
+	internal partial class CharacterEnumerator : ResultEnumerator
     {
         private Characters m_Characters;
 
@@ -108,7 +108,7 @@ namespace RecoStar.Result.Parser
 	/// <summary>
 	/// Holds one recognized word's attributes and its characters for display in a property grid.
 	/// </summary>
-	public class WordParser : ResultParser, ICloneable
+	public partial class WordParser : ResultParser, ICloneable
     {
         [SuppressMessage("Microsoft.Design", "CA1034:NestedTypesShouldNotBeVisible", Justification = "Nested enum types are allowed")]
         [SuppressMessage("Microsoft.Design", "CA1027:MarkEnumsWithFlags", Justification = "Values are not combinable")]

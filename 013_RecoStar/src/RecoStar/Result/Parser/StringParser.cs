@@ -13,7 +13,7 @@ namespace RecoStar.Result.Parser
 /// </summary>
 [TypeConverter(typeof(ExpandableResultParserConverter))]
 [Browsable(true)]
-public class StringParser : ResultParser, ICloneable
+public partial class StringParser : ResultParser, ICloneable
 {
 	/// <summary>
 	/// Recognition confidence as a percentage, 0 to 100.
@@ -139,7 +139,7 @@ public class StringParser : ResultParser, ICloneable
 /// <summary>
 /// The enumerator for <see cref="StringParser" />.
 /// </summary>
-internal class StringEnumerator : ResultEnumerator
+internal partial class StringEnumerator : ResultEnumerator
 {
 	private Strings			m_Strings;
 	private StringParser	m_StringParser;

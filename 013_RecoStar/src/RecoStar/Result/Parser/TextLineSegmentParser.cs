@@ -15,7 +15,7 @@ namespace RecoStar.Result.Parser
 ///</see> parent collection). 
 /// </summary>
 [TypeConverter(typeof(ExpandableResultParserConverter))]
-public class TextLineSegmentParser : ResultParser, ICloneable
+public partial class TextLineSegmentParser : ResultParser, ICloneable
 {
 	/// <summary>
 	/// The child collections are owned by this segment. Dispose releases them, and Clear empties
@@ -632,7 +632,7 @@ internal partial class TextLineSegments : ResultParser, ICloneable, System.Colle
 /// <summary>
 /// The enumerator for <see cref="TextLineSegmentParser" />.
 /// </summary>
-internal class TextLineSegmentEnumerator : ResultEnumerator
+internal partial class TextLineSegmentEnumerator : ResultEnumerator
 {
 	private TextLineSegments		m_TextLineSegments;
 	private TextLineSegmentParser	m_TextLineSegmentParser;

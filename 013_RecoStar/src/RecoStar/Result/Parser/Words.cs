@@ -184,7 +184,7 @@ internal partial class Words : ResultParser, ICloneable, System.Collections.ICol
 /// <summary>
 /// The enumerator for <see cref="WordParser" />.
 /// </summary>
-internal class WordEnumerator : ResultEnumerator
+internal partial class WordEnumerator : ResultEnumerator
 {
 	private Words			m_Words;
 	private WordParser		m_WordParser;
