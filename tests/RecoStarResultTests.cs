@@ -122,9 +122,12 @@ public class RecoStarResultTests
 		Assert.Equal(new object[] { "Form", "100 50", "NDcxMQ==" }, new object[] { (string)without.Attribute("Name"), (string)without.Attribute("PixelSize"),
 			(string)without.Descendants("BarCode").Single().Attribute("TextBase64") });
 		Assert.Equal(new[] { "\u00e4", "\u20ac" }, without.Descendants("Word").Single().Descendants("Character").Select(c => (string)c.Attribute("UnicodeChar")));
-		Assert.Equal("90 20", (string)without.Descendants("String").Single().Attribute("CharConfidences"));
+		Assert.Equal("90 20 ", (string)without.Descendants("String").Single().Element("CharConfidences").Attribute("Values"));
+		// A text line is written with its words, or with its segments, which hold the words.
 		Assert.Empty(without.Descendants("TextLineSegments"));
 		Assert.Single(with.Descendants("TextLineSegments"));
+		Assert.Single(without.Descendants("TextLine").Elements("Words"));
+		Assert.Empty(with.Descendants("TextLine").Elements("Words"));
 	}
 
 	[Fact]

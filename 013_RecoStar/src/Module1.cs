@@ -1055,66 +1055,6 @@ partial class Module1
         _atexit_m(&cdh);
     }
 
-    [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
-    [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1")]
-    [SuppressMessage("Microsoft.Design", "CA1502:AvoidExcessiveComplexity")]
-    internal static void WriteCollectionContentAsAttribute(System.Collections.ICollection collection, System.Xml.XmlTextWriter w, System.Reflection.PropertyInfo propInfo)
-    {
-        System.Text.StringBuilder sb = new System.Text.StringBuilder();
-
-        // The collection is joined into one attribute, each value followed by a space, so a
-        // non-empty result always ends with a space and an empty collection gives an empty
-        // attribute.
-        IEnumerator enumerator = collection.GetEnumerator();
-
-        enumerator.Reset();
-        if (enumerator.MoveNext())
-        {
-            do
-            {
-                sb.Append(enumerator.Current.ToString());
-                sb.Append(" ");
-            }
-            while (enumerator.MoveNext());
-        }
-
-        // Enumerators that implement IDisposable are disposed once enumeration finishes.
-        if (enumerator.GetType().GetInterface("IDisposable") != null)
-        {
-            System.IDisposable iDisposable = enumerator as System.IDisposable;
-            if (iDisposable != null)
-            {
-                iDisposable.Dispose();
-            }
-        }
-        w.WriteStartElement(propInfo.Name);
-        w.WriteAttributeString("Values", sb.ToString());
-        w.WriteEndElement();
-    }
-
-    [SuppressMessage("Microsoft.Globalization","CA1309:UseOrdinalStringComparison")]
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IgnoredDueToTextLineSegments(System.Reflection.PropertyInfo info, [MarshalAs(UnmanagedType.U1)] bool IncludeTextLineSegments)
-    {
-        // For text line parsers exactly one of "Words" and "TextLineSegments" is skipped: Words
-        // when segments are included, segments otherwise. Other properties and types are never
-        // skipped.
-        if (info.ReflectedType.Equals(typeof(RecoStar.Result.Parser.TextLineParser)))
-        {
-            if (string.CompareOrdinal("Words", info.Name) == 0)
-            {
-                return IncludeTextLineSegments;
-            }
-
-            if (string.CompareOrdinal("TextLineSegments", info.Name) == 0)
-            {
-                return !IncludeTextLineSegments;
-            }
-        }
-
-        return false;
-    }
-
     internal static unsafe void RegisterStaticCleanup09()
     {
         _atexit_m(&cdp);

@@ -6,6 +6,8 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Xml;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
 using stdapi;
 
 namespace RecoStar.Result.Parser
@@ -98,8 +100,8 @@ namespace RecoStar.Result.Parser
 		}
 
 		/// <summary>
-		/// Writes the object as an element named by its class (less "Parser"): its values as attributes (lists of plain values
-		/// joined by blanks), its other objects and collections as nested elements, empty collections left out.
+		/// Writes the object as an element named by its class (less "Parser"): its values as attributes, lists of plain values
+		/// as an element with their Values, its other objects and collections as nested elements, empty collections left out.
 		/// </summary>
 		internal static void WriteElement(XmlTextWriter w, object obj, bool IncludeTextLineSegments)
 		{
@@ -110,33 +112,36 @@ namespace RecoStar.Result.Parser
 		private static void WriteElement(XmlTextWriter w, object obj, bool IncludeTextLineSegments, string name)
 		{
 			w.WriteStartElement(name);
-			List<KeyValuePair<string, object>> nested = new List<KeyValuePair<string, object>>();
+			List<KeyValuePair<PropertyInfo, object>> nested = new List<KeyValuePair<PropertyInfo, object>>();
 			foreach (PropertyInfo info in obj.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public))
 			{
 				if (IsIndexedProperty(info) || Ignore(info, IncludeTextLineSegments))
 					continue;
 				object value = info.GetValue(obj, null);
-				ICollection list = value is ResultParser || value is IReadAreaCollection ? null : value as ICollection;
 				if (value == null || (value is ICollection && ((ICollection)value).Count == 0))
 					continue;
-				if (list != null && list.Cast<object>().All(IsPlain))
-					w.WriteAttributeString(info.Name, string.Join(" ", list.Cast<object>().Select(Plain)));
-				else if (IsPlain(value))
+				if (IsPlain(value))
 					w.WriteAttributeString(info.Name, Plain(value));
 				else
-					nested.Add(new KeyValuePair<string, object>(info.Name, value));
+					nested.Add(new KeyValuePair<PropertyInfo, object>(info, value));
 			}
 			MethodInfo additional = obj.GetType().GetMethod("WriteAdditionalAttributes", BindingFlags.Instance | BindingFlags.NonPublic);
 			if (additional != null)
 				additional.Invoke(obj, new object[] { w });
-			foreach (KeyValuePair<string, object> item in nested)
+			foreach (KeyValuePair<PropertyInfo, object> item in nested)
 			{
-				if (!(item.Value is ICollection))
+				ICollection list = item.Value is ResultParser || item.Value is IReadAreaCollection ? null : item.Value as ICollection;
+				if (list != null && list.Cast<object>().All(IsPlain))
 				{
-					WriteElement(w, item.Value, IncludeTextLineSegments, item.Key);
+					WriteCollectionContentAsAttribute(list, w, item.Key);
 					continue;
 				}
-				w.WriteStartElement(item.Key);
+				if (!(item.Value is ICollection))
+				{
+					WriteElement(w, item.Value, IncludeTextLineSegments, item.Key.Name);
+					continue;
+				}
+				w.WriteStartElement(item.Key.Name);
 				IEnumerator e = ((ICollection)item.Value).GetEnumerator();
 				try
 				{
@@ -166,10 +171,65 @@ namespace RecoStar.Result.Parser
 			return Convert.ToString(value, CultureInfo.InvariantCulture);
 		}
 
-		internal static bool IgnoredDueToTextLineSegments(PropertyInfo info, bool IncludeTextLineSegments)
-		{
-			return !IncludeTextLineSegments && info.Name == "TextLineSegments";
-		}
+    [SuppressMessage("Microsoft.Globalization","CA1309:UseOrdinalStringComparison")]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IgnoredDueToTextLineSegments(System.Reflection.PropertyInfo info, [MarshalAs(UnmanagedType.U1)] bool IncludeTextLineSegments)
+    {
+        // For text line parsers exactly one of "Words" and "TextLineSegments" is skipped: Words
+        // when segments are included, segments otherwise. Other properties and types are never
+        // skipped.
+        if (info.ReflectedType.Equals(typeof(RecoStar.Result.Parser.TextLineParser)))
+        {
+            if (string.CompareOrdinal("Words", info.Name) == 0)
+            {
+                return IncludeTextLineSegments;
+            }
+
+            if (string.CompareOrdinal("TextLineSegments", info.Name) == 0)
+            {
+                return !IncludeTextLineSegments;
+            }
+        }
+
+        return false;
+    }
+
+    [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
+    [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1")]
+    [SuppressMessage("Microsoft.Design", "CA1502:AvoidExcessiveComplexity")]
+    internal static void WriteCollectionContentAsAttribute(System.Collections.ICollection collection, System.Xml.XmlTextWriter w, System.Reflection.PropertyInfo propInfo)
+    {
+        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+
+        // The collection is joined into one attribute, each value followed by a space, so a
+        // non-empty result always ends with a space and an empty collection gives an empty
+        // attribute.
+        IEnumerator enumerator = collection.GetEnumerator();
+
+        enumerator.Reset();
+        if (enumerator.MoveNext())
+        {
+            do
+            {
+                sb.Append(enumerator.Current.ToString());
+                sb.Append(" ");
+            }
+            while (enumerator.MoveNext());
+        }
+
+        // Enumerators that implement IDisposable are disposed once enumeration finishes.
+        if (enumerator.GetType().GetInterface("IDisposable") != null)
+        {
+            System.IDisposable iDisposable = enumerator as System.IDisposable;
+            if (iDisposable != null)
+            {
+                iDisposable.Dispose();
+            }
+        }
+        w.WriteStartElement(propInfo.Name);
+        w.WriteAttributeString("Values", sb.ToString());
+        w.WriteEndElement();
+    }
 	}
 
 	public partial class Batch
