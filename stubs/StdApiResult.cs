@@ -123,7 +123,7 @@ namespace stdapi
 		/// <summary>
 		/// Work writes the document record of the input image: the operator's name (a form operator's: the default form
 		/// type, else its first form), the image's pixel size and resolution, orientation 0, and a read area for each
-		/// recognition operator in it (a form operator's: in that form), numbered from 1, with its zone in pixels.
+		/// recognition and registration operator in it (a form operator's: in that form), numbered from 1, with its zone in pixels.
 		/// </summary>
 		internal bool RunRecognitionOperator(string step, CObject input, out CObject output)
 		{
@@ -148,7 +148,7 @@ namespace stdapi
 			{
 				string fullName = field.Name;
 				for (CObject o = field.Parent; o != null; o = o.Parent)
-					if (o.Class.Is("RecoOperator"))
+					if (o.HasReadArea)
 						fullName = o.Name + "." + fullName;
 				document.Add(new XElement("ReadArea", new XAttribute("Name", field.Name), new XAttribute("FullName", fullName),
 					new XAttribute("Number", document.Elements().Count() + 1), new XAttribute("Type", field.Class.Is("BarCodeField") ? 2 : 1),
@@ -159,9 +159,11 @@ namespace stdapi
 			return true;
 		}
 
+		private bool HasReadArea => Class.Is("RecoOperator") || Class.Is("RegistrationOperator");
+
 		private static IEnumerable<CObject> Fields(CObject o)
 		{
-			if (o.Class.Is("RecoOperator"))
+			if (o.HasReadArea)
 				yield return o;
 			foreach (CObject m in o.Members.Where(m => !m.IsParameter))
 				foreach (CObject field in Fields(m))

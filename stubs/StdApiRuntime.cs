@@ -60,10 +60,12 @@ namespace RecoStar
 			return done;
 		}
 
-		/// <summary>An operator the engine does not implement fails as a missing capability; its Term succeeds, as nothing was initialised.</summary>
+		/// <summary>A project runs as its Operator. An operator the engine does not implement fails as a missing capability; its Term succeeds, as nothing was initialised.</summary>
 		private static bool RunStep(CObject op, string step, CObject input, out CObject output)
 		{
 			output = null;
+			if (op.Class.Is("_Project") && op.Find("Operator") != null)
+				return RunStep(op.Find("Operator"), step, input, out output);
 			if (op.IsImageOperator)
 				return op.RunImageOperator(step, input, out output);
 			if (op.IsRecognitionOperator)

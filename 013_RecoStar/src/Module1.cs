@@ -1032,14 +1032,6 @@ partial class Module1
         _atexit_m(&cda);
     }
 
-    [SuppressMessage("Microsoft.Design", "CA1059:MembersShouldNotExposeCertainConcreteTypes", MessageId = "RecoStar.POperator")]
-    [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ContainsTextFormtypeFeature(RecoStar.POperator pOperator)
-    {
-        return false;
-    }
-
     internal static unsafe stdapi.IErrorInfo* GetInterface(stdapi.db* a)
     {
         return *(stdapi.IErrorInfo**)a;

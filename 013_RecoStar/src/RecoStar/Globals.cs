@@ -1,3 +1,5 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
 using stdapi;
 namespace RecoStar
 {
@@ -15,5 +17,13 @@ namespace RecoStar
 		{
 			return CObject.LastError.ToCharArray();
 		}
+
+    [SuppressMessage("Microsoft.Design", "CA1059:MembersShouldNotExposeCertainConcreteTypes", MessageId = "RecoStar.POperator")]
+    [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ContainsTextFormtypeFeature(RecoStar.POperator pOperator)
+    {
+        return false;
+    }
 	}
 }

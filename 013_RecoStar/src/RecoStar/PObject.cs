@@ -134,7 +134,7 @@ namespace RecoStar
 		/// Walks up from start to the first object whose class tests as "RootElement" and returns
 		/// its directory; returns null when no ancestor qualifies.
 		/// </summary>
-		private static string GetProjectDirectory(PObject start)
+		internal static string GetProjectDirectory(PObject start)
 		{
 			if (!start.TestClass("RootElement"))
 			{
