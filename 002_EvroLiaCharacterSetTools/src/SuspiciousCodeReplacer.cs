@@ -307,7 +307,7 @@ namespace EvroLia.CharacterSetTools
             character.RemoveChild(0);  
             FontFamily fontFam = InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenCharacter(bestReplacement, _languages, false);
             FontSource fontSource;
-            // If no installed font supports the character, the symbol font is marked as emulated.
+            // If no installed font supports the character, the symbol font source is marked as unknown.
             if ( fontFam == FontFamily.Unknown)
             {
                 fontSource = FontSource.Unknown;
