@@ -19,7 +19,8 @@ namespace stdapi
 		private static readonly Dictionary<string, CClass> g_Classes = new Dictionary<string, CClass>();
 
 		// "Class:Base [Min Max]" or "Class:Base Member=Class ..."; an enum member lists its elements as Member=Enum{Name=Value,...}.
-		// Classes listed as "A,B:Base" share the line; a member marked "+Member=Class" is created with each object of the class.
+		// Classes listed as "A,B:Base" share the line. Each object is created with the parameters that its class and its bases
+		// list, and with the folders marked "+Member=Class".
 		private static readonly string[] g_Table =
 		{
 			"Object", "Parameter:Object", "String:Parameter", "Bool:Parameter", "Int:Parameter", "Float:Parameter",
@@ -27,20 +28,32 @@ namespace stdapi
 			"Zone:Parameter", "Geometry:Parameter", "GeometryMillimeter:Geometry", "Position:Parameter", "PositionMillimeter:Position",
 			"RegularExpression:String", "FieldName:String", "File:String", "OutputFile:File", "SetupFile:File", "Dir:File",
 			"ImageWorkItem:Object", "BinaryImageWorkItem:ImageWorkItem", "_Blob:Object", "Folder:Object", "_Collection:Folder", "_Flags:Folder", "_Library:Folder Type=String BaseName=String",
-			"Operator:Folder", "RootElement:Operator", "_Project:RootElement",
-			"RecoOperator:Operator Zone=Zone CharacterSet=String Country=String FieldName=FieldName Geometry=GeometryMillimeter",
+			"Operator:Folder", "RootElement:Operator", "_Project:RootElement", "FileListItemCollection:_Collection",
+			"_FileList:RootElement +Items=FileListItemCollection", "_FileListItem:Folder FileName=File Description=String",
+			"RecoOperator:Operator Zone=Zone CharacterSet=String Country=String Geometry=GeometryMillimeter",
 			"RegistrationOperator:Operator Zone=Zone Geometry=GeometryMillimeter ResultGeometry=GeometryMillimeter CharacterSet=String",
 			"SearchOperator:RegistrationOperator PassThrough=String",
-			"FieldOperator:RecoOperator PassThrough=String MinConfidence=Percent MaxCharacters=Int",
+			"FieldOperator:RecoOperator PassThrough=String",
 			"IcrField:FieldOperator Pattern=RegularExpression DictionaryFileName=File",
-			"BoxReadField:FieldOperator BoxCount=Int",
+			"BoxReadField,PixelCountField,CheckBoxField,DetectHandWritingField,FrCarStandardField:FieldOperator",
 			"BarCodeField:FieldOperator VerifyChecksum=Bool FixedLength=Bool HorizontalBarCodes=Bool VerticalBarCodes=Bool SkewedBarCodes=Bool "
-				+ "SpotFilter=Enum{NoFiltering=0,Spot1x1Filter=1,Spot2x1Filter=2} QuietZone=EnumMillimeter{Auto=-1}",
+				+ "SpotFilter=Enum{NoFiltering=0,Spot1x1Filter=1,Spot2x1Filter=2}",
+			"RegularExpressionField:FieldOperator Pattern=RegularExpression ReferenceField=FieldName",
+			"RegExpFormatter:FieldOperator Input=FieldName Pattern=RegularExpression MatchOutput=String NonMatchOutput=String",
+			"CombineField:FieldOperator CombineList=String",
+			"CodeLineUSCheckField,CodeLineCMC7Field,ATMField:FieldOperator Classifiers=String Pattern=RegularExpression",
+			"CheckBoxDistanceDescription:Folder", "CheckBoxDistanceDescriptionCollection:_Collection",
 			"SubformRecoOperator:RecoOperator", "RecoOperatorCollection:_Collection", "IgnoreAreaCollection:_Collection",
 			"FormRecoOperator:Operator", "FormRecoOperatorCollection:_Collection",
 			"FormOperator:Operator FormReading=Bool DefaultFormType=String Country=String ResultGraphicalObjects=Bool",
 			"FormTypeFeature:Operator", "FormTypeFeatureCollection:_Collection",
-			"TextFormTypeFeature:FormTypeFeature SetupImageFileName=SetupFile",
+			"TextFormTypeFeature:FormTypeFeature SetupImageFileName=SetupFile", "FormTypeFeatureInt,FormTypeFeatureFloat:FormTypeFeature",
+			"PageWidthFormTypeFeature,PageHeightFormTypeFeature:FormTypeFeatureFloat",
+			"BlackPixelCountFormTypeFeature,OrientationPixelCountFormTypeFeature:FormTypeFeatureFloat Zone=Zone ClassifierFileName=File",
+			"TiffTagFormTypeFeature,GraphicLayoutFormTypeFeature:FormTypeFeatureInt", "LayoutArea:Operator Zone=Zone", "LayoutAreaCollection:_Collection",
+			"FormTypeDefinition:Folder Condition=String FormType=String ImageFileName=File", "FormTypeDefinitionCollection:_Collection",
+			"Dictionary:Operator", "InternalDictionary:Dictionary WordList=String", "ExternalDictionary:Dictionary FileName=File Separator=String",
+			"DictionaryCollection:_Collection",
 			"FormIdentificationOperator:Operator FormType=String CalcAllFeatures=Bool RegisterImage=Bool Geometry=Geometry",
 			"ImageOperator:Operator Zone=Zone RegionOfInterest=Zone SearchRegion=Zone Geometry=Geometry AutoRotate=Bool DashedLines=Bool DetectBlackFrame=Bool "
 				+ "DetectColor=Bool DetectMatrix=Bool DetectTextSkew=Bool DoubleResolution=Bool FindGap=Bool HorizontalLines=Bool IgnoreHoles=Bool IgnorePalette=Bool "
@@ -63,8 +76,8 @@ namespace stdapi
 			"BinaryImageOperatorCollection,GrayImageOperatorCollection,ColorImageOperatorCollection,FilterColorCollection,SelectAreaCollection,"
 				+ "ProcessAreaCollection,TiffTagCollection:_Collection",
 			"FilterColor,TiffTag:Folder", "SelectArea:Operator", "ProcessArea,ProtectArea:SelectArea", "LayoutOperator:Operator FindTextBlocks=Bool",
-			"MultipleImageReadOperator:Operator +FileName=File +FileFormat=String +Index=Int +Count=Int +WithoutRenderer=Bool",
-			"MultipleImageWriteOperator:Operator +FileName=OutputFile",
+			"MultipleImageReadOperator:Operator FileName=File FileFormat=String Index=Int Count=Int WithoutRenderer=Bool",
+			"MultipleImageWriteOperator:Operator FileName=OutputFile",
 			"FullPageOperator:Operator Country=String TextReading=Bool ResultGraphicalObjects=Bool", "FullPageField:FieldOperator", "BarCodeFieldCollection:_Collection",
 			"MetadataItemCollection,AttachmentItemCollection:_Collection", "MetadataItem:Folder MetadataValue=String",
 			"AttachmentItem:Folder Display=String FileName=File MimeType=String Description=String", "ResultOperator:Operator",
@@ -116,8 +129,8 @@ namespace stdapi
 					if (brace >= 0)
 						mc.Default = mc.Elements[0].Value.ToString(CultureInfo.InvariantCulture);
 					c.m_Members[kv[0].TrimStart('+')] = mc;
-					if (kv[0].StartsWith("+"))
-						c.m_Created.Add(kv[0].Substring(1));
+					if (kv[0].StartsWith("+") || mc.IsParameter)
+						c.m_Created.Add(kv[0].TrimStart('+'));
 				}
 			c.Default = c.Is("Bool") || c.Is("Int") || c.Is("Float") ? "0" : c.Is("Zone") ? "0 0 0 0 -1 0" : c.Is("Geometry") ? "0 0 0 0 0 0" : c.Is("Position") ? "0 0" : string.Empty;
 			g_Classes[c.Name] = c;
@@ -135,7 +148,7 @@ namespace stdapi
 
 		internal bool IsParameter => Is("Parameter");
 
-		/// <summary>The members that each object of the class is created with, its bases' first.</summary>
+		/// <summary>The members that each object of the class is created with, its bases' first: its parameters and the folders marked +.</summary>
 		internal IEnumerable<string> CreatedMembers => (Base?.CreatedMembers ?? Enumerable.Empty<string>()).Concat(m_Created);
 
 		internal bool IsFolder => Is("Folder");

@@ -33,6 +33,21 @@ namespace stdapi
 
 		internal bool IsParameter => Class.IsParameter;
 
+		/// <summary>A new object of the class, with the members that its class creates with each object.</summary>
+		internal static CObject New(CClass c, string name)
+		{
+			CObject o = new CObject(c, name);
+			o.CreateMembers();
+			return o;
+		}
+
+		private void CreateMembers()
+		{
+			foreach (string name in Class.CreatedMembers)
+				if (Find(name) == null)
+					Insert(New(Class.MemberClass(name), name));
+		}
+
 		internal unsafe IObject* Handle
 		{
 			get
@@ -145,9 +160,7 @@ namespace stdapi
 				if (n is XmlElement && (m == null || !o.Insert(m)))
 					return null;
 			}
-			foreach (string name in c.CreatedMembers)
-				if (o.Find(name) == null)
-					o.Insert(new CObject(c.MemberClass(name), name));
+			o.CreateMembers();
 			return o;
 		}
 

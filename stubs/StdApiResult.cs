@@ -170,16 +170,48 @@ namespace stdapi
 					yield return field;
 		}
 
-		/// <summary>Left, top, width and height of the Zone (in 1 mm, 0.1 mm or 0.01 inch by its unit, else pixels) as a pixel geometry.</summary>
+		/// <summary>
+		/// The Zone as a pixel geometry, read as the wrapper's PZone.ToRectangle reads it: left, top, width and height in
+		/// 0.1 mm (MM_1), 0.01 mm (MM_01) or 1/254 mm (INCH_001) from the reference corner that its offset names; a zone of
+		/// another unit has no size and lies at that corner.
+		/// </summary>
 		private string ZoneInPixels(Bitmap image)
 		{
-			int[] zone = (Find("Zone")?.Value ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
-				.Select(n => int.Parse(n, CultureInfo.InvariantCulture)).Concat(new[] { 0, 0, 0, 0 }).ToArray();
-			int unit = zone.Length > 8 ? zone[4] : -1;
-			double per = unit == 0 ? 25.4 : unit == 1 ? 254 : unit == 2 ? 100 : 0;
-			Func<int, float, int> px = (v, dpi) => per == 0 ? v : (int)Math.Round(v * dpi / per);
-			return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} 0 0 {3}", px(zone[0], image.HorizontalResolution),
-				px(zone[1], image.VerticalResolution), px(zone[2], image.HorizontalResolution), px(zone[3], image.VerticalResolution));
+			int[] zone = Items("Zone", 0, 0, 0, 0, -1, 0);
+			float unit = zone[4] == 0 ? 0.1f : zone[4] == 1 ? 0.01f : zone[4] == 2 ? 0.003937008f : 0;
+			PointF corner = ReferencePosition(image, zone[5]);
+			Func<double, float, int> px = (mm, dpi) => Convert.ToInt32(mm * dpi / 25.4);
+			return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} 0 0 {3}", px((float)(corner.X + zone[0] * unit), image.HorizontalResolution),
+				px((float)(corner.Y + zone[1] * unit), image.VerticalResolution), px(zone[2] * unit, image.HorizontalResolution), px(zone[3] * unit, image.VerticalResolution));
+		}
+
+		/// <summary>
+		/// The reference position in millimetres by the wrapper's rule (PFolder, PRegistrationOperator): the image corner
+		/// that the offset names (0 upper left, 1 upper right, 2 lower right, 3 lower left), taken from a FieldRegistration
+		/// that stands before the object among its folder's members, else from the folder. A registration operator asks its
+		/// folder for the corner of its own Zone's offset and adds its ResultGeometry (with the corner of the geometry that
+		/// the offset names) or its ResultPosition, in 0.01 mm.
+		/// </summary>
+		private PointF ReferencePosition(Bitmap image, int offset)
+		{
+			if (Parent == null)
+				return new PointF(offset == 1 || offset == 2 ? (float)(image.Width * 25.4 / image.HorizontalResolution) : 0,
+					offset == 2 || offset == 3 ? (float)(image.Height * 25.4 / image.VerticalResolution) : 0);
+			if (!Class.Is("RegistrationOperator"))
+				return (Parent.Members.TakeWhile(m => m != this).FirstOrDefault(m => m.Name == "FieldRegistration") ?? Parent).ReferencePosition(image, offset);
+			PointF at = Parent.ReferencePosition(image, Find("Zone") == null ? offset : Items("Zone", 0, 0, 0, 0, -1, 0)[5]);
+			int[] g = Find("ResultGeometry") != null ? Items("ResultGeometry", 0, 0, 0, 0, 0, 0) : Items("ResultPosition", 0, 0);
+			bool geometry = g.Length == 6;
+			return new PointF(at.X + (g[0] + (geometry && (offset == 1 || offset == 2) ? g[2] : 0)) / 100f,
+				at.Y + (g[1] + (geometry && (offset == 2 || offset == 3) ? g[5] : 0)) / 100f);
+		}
+
+		/// <summary>The numbers of a member's value, followed by the missing ones from the defaults.</summary>
+		private int[] Items(string member, params int[] defaults)
+		{
+			int[] items = (Find(member)?.Value ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
+				.Select(n => int.Parse(n, CultureInfo.InvariantCulture)).ToArray();
+			return items.Concat(defaults.Skip(items.Length)).ToArray();
 		}
 	}
 }
@@ -210,7 +242,7 @@ namespace RecoStar
 		{
 			if (!File.Exists(fileName))
 			{
-				CObject.Fail("The result file '{0}' does not exist.", fileName);
+				CObject.Fail(EMessageId.FileError, null, "The result file '{0}' does not exist.", fileName);
 				return null;
 			}
 			byte[] file = File.ReadAllBytes(fileName);

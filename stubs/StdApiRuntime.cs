@@ -10,7 +10,7 @@ namespace RecoStar
 	internal static partial class NativeMethods
 	{
 		/// <summary>Licence library state: never loaded, as no licence is ever accepted.</summary>
-		internal static int IsLoaded;
+		internal const int IsLoaded = 0;
 
 		/// <summary>Directories searched for libraries, separated by ';'.</summary>
 		internal static string LibraryPath = string.Empty;
@@ -73,18 +73,18 @@ namespace RecoStar
 			return step == "Term" || CObject.Fail(EMessageId.NotSupported, op, "{0} '{1}' ({2}): the engine stand-in implements no operator of this class.", step, op.Name, op.Class.Name);
 		}
 
-		// Name, code page, type (1 country, 2 language), languages, courtesy amount reading (CDR), character set.
+		// Name, courtesy amount reading (CDR), character set.
 		private static readonly object[][] g_Countries =
 		{
-			new object[] { "Germany", 1252, 1, "German", false, "0-9A-Za-z\u00c4\u00d6\u00dc\u00e4\u00f6\u00fc\u00df" },
-			new object[] { "France", 1252, 1, "French", true, "0-9A-Za-z\u00c0\u00c2\u00c7\u00c8\u00c9\u00ca\u00e0\u00e2\u00e7\u00e8\u00e9\u00ea" },
-			new object[] { "USA", 1252, 1, "English", true, "0-9A-Za-z$" },
-			new object[] { "English", 1252, 2, "English", false, "0-9A-Za-z" },
+			new object[] { "Germany", false, "0-9A-Za-z\u00c4\u00d6\u00dc\u00e4\u00f6\u00fc\u00df" },
+			new object[] { "France", true, "0-9A-Za-z\u00c0\u00c2\u00c7\u00c8\u00c9\u00ca\u00e0\u00e2\u00e7\u00e8\u00e9\u00ea" },
+			new object[] { "USA", true, "0-9A-Za-z$" },
+			new object[] { "English", false, "0-9A-Za-z" },
 		};
 
 		internal static List<string> GetCountryList(bool cdrOnly)
 		{
-			return g_Countries.Where(c => !cdrOnly || (bool)c[4]).Select(c => (string)c[0]).ToList();
+			return g_Countries.Where(c => !cdrOnly || (bool)c[1]).Select(c => (string)c[0]).ToList();
 		}
 
 		/// <summary>Maximum: the set of the operator's country (its own or the nearest ancestor's); default: its CharacterSet, else the maximum.</summary>
@@ -94,7 +94,7 @@ namespace RecoStar
 			for (CObject o = op; o != null && string.IsNullOrEmpty(country); o = o.Parent)
 				country = o.Find("Country")?.Value;
 			object[] entry = g_Countries.FirstOrDefault(c => (string)c[0] == country);
-			string maximum = entry == null ? "0-9A-Za-z" : (string)entry[5];
+			string maximum = entry == null ? "0-9A-Za-z" : (string)entry[2];
 			string own = op.Find("CharacterSet")?.Value;
 			return new[] { string.IsNullOrEmpty(own) ? maximum : own, maximum };
 		}

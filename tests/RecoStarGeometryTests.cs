@@ -15,7 +15,7 @@ public class RecoStarGeometryTests
 		Directory.CreateDirectory(dir);
 		new Bitmap(600, 400, PixelFormat.Format24bppRgb).Save(Path.Combine(dir, "setup.png"), ImageFormat.Png);
 		File.WriteAllText(Path.Combine(dir, "project.xml"), "<_Project><FormOperator Name='Operator' DefaultFormType=''><FormRecoOperatorCollection Name='Forms'>"
-			+ "<FormRecoOperator Name='Other'/><FormRecoOperator Name='Invoice' SetupImageFileName='setup.png'><SearchOperator Name='FieldRegistration' Zone='10 20 30 40'/>"
+			+ "<FormRecoOperator Name='Other'/><FormRecoOperator Name='Invoice' SetupImageFileName='setup.png'><SearchOperator Name='FieldRegistration' Zone='254 508 762 1016 0 0'/>"
 			+ "<RecoOperatorCollection Name='RecoOperators'><IcrField Name='Amount' Zone='1 2 3 4'/></RecoOperatorCollection>"
 			+ "</FormRecoOperator></FormRecoOperatorCollection></FormOperator></_Project>");
 		FormOperator op = (FormOperator)PProject.LoadFromFile(Path.Combine(dir, "project.xml")).Operator;
@@ -27,8 +27,8 @@ public class RecoStarGeometryTests
 				return type.GetMethod(name).Invoke(detect, new object[] { field });
 		};
 
-		Assert.Equal("10 20 30 0 0 40", call("GetResultGeometry", form.FieldRegistration));
-		Assert.Equal("10 20", call("GetResultPosition", form.FieldRegistration));
+		Assert.Equal("96 192 288 0 0 384", call("GetResultGeometry", form.FieldRegistration));
+		Assert.Equal("96 192", call("GetResultPosition", form.FieldRegistration));
 		Assert.Equal(new[] { 2, 1 }, new[] { op.Forms.Count, form.RecoOperators.Count });
 
 		form.GetParameter("SetupImageFileName").StringValue = "";

@@ -66,10 +66,10 @@ public class RecoStarImageTests
 	public void ZoneConvertsRectanglesInEachUnitFromItsCorner()
 	{
 		PImageWorkItem image = Image(600, 400, 300, 200);
-		PZone zone = ((BarCodeField)PFolder.FromString("<BarCodeField Name='F' Zone='0 0 0 0 1 0'/>")).Zone;
+		PZone zone = ((BarCodeField)PFolder.FromString("<BarCodeField Name='F' Zone='150 80 600 50'/>")).Zone;
 		var rectangle = new Rectangle(60, 40, 120, 80);
 		zone.FromRectangle(image, rectangle);
-		Assert.Equal(new[] { 508, 508, 1016, 1016 }, new[] { zone.Left, zone.Top, zone.Width, zone.Height });
+		Assert.Equal("508 508 1016 1016 1 0", zone.StringValue);
 		foreach (PZone.EUnit unit in new[] { PZone.EUnit.MM_1, PZone.EUnit.MM_01, PZone.EUnit.INCH_001 })
 			foreach (PZone.EOffset offset in new[] { PZone.EOffset.UpperLeft, PZone.EOffset.LowerRight })
 			{

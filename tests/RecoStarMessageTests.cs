@@ -42,25 +42,25 @@ public class RecoStarMessageTests
 		(Message)Activator.CreateInstance(typeof(Message), BindingFlags.Instance | BindingFlags.NonPublic, null,
 			new object[] { category, id, description, sourceClassName, "" }, null);
 
-	static PFloat MinConfidence() => (PFloat)((BarCodeField)((PRecoOperatorCollection)PProject.FromString(
-		"<_Project Name='P'><FormOperator Name='Operator'><RecoOperatorCollection Name='Fields'><BarCodeField Name='B0' MinConfidence='50'/>" +
-		"</RecoOperatorCollection></FormOperator></_Project>").Operator["Fields"])["B0"])["MinConfidence"];
+	static PEnum SpotFilter() => (PEnum)((BarCodeField)((PRecoOperatorCollection)PProject.FromString(
+		"<_Project Name='P'><FormOperator Name='Operator'><RecoOperatorCollection Name='Fields'><BarCodeField Name='B0' SpotFilter='1'/>" +
+		"</RecoOperatorCollection></FormOperator></_Project>").Operator["Fields"])["B0"])["SpotFilter"];
 
 	[Fact]
 	public void RefusedValueReachesTheRegisteredHandlerAndIsFormatted()
 	{
 		var handler = new Collector();
 		Assert.True(handler.Register());
-		PFloat confidence = MinConfidence();
-		Assert.Throws<PropertyException>(() => confidence.Value = 150);
+		PEnum spot = SpotFilter();
+		Assert.Throws<PropertyException>(() => spot.Value = 7);
 		Message m = Assert.Single(handler.Messages);
-		const string Text = "Parameter 'MinConfidence' (Percent): 150 is outside 0 .. 100.";
-		Assert.Equal(new object[] { EMessageCategory.Error, EMessageId.InvalidValue, Text, "Percent", "P/Operator/Fields/B0/MinConfidence" },
+		const string Text = "Parameter 'SpotFilter' (Enum): 7 is no element of this enumeration.";
+		Assert.Equal(new object[] { EMessageCategory.Error, EMessageId.InvalidValue, Text, "Enum", "P/Operator/Fields/B0/SpotFilter" },
 			new object[] { m.Category, m.MessageId, m.Description, m.SourceClassName, m.SourcePath });
-		Assert.Equal("Category = Error MessageId = InvalidValue Description = '" + Text + "' SourceClassName = 'Percent'", m.ToString());
+		Assert.Equal("Category = Error MessageId = InvalidValue Description = '" + Text + "' SourceClassName = 'Enum'", m.ToString());
 
 		object messages = Collection(handler.Messages);
-		string formatted = "Error InvalidValue (5) : " + Text + "\r\nSource <Percent> P/Operator/Fields/B0/MinConfidence";
+		string formatted = "Error InvalidValue (5) : " + Text + "\r\nSource <Enum> P/Operator/Fields/B0/SpotFilter";
 		Assert.Equal(formatted + "\r\n\r\n", Format("GetFormatedMessage", messages));
 		Assert.Equal(new List<string> { formatted }, Format("GetMessageList", messages));
 		object[] args = { messages, EMessageCategory.Ok, EMessageId.None };
@@ -68,7 +68,7 @@ public class RecoStarMessageTests
 		Assert.Equal(new object[] { EMessageCategory.Error, EMessageId.InvalidValue }, new[] { args[1], args[2] });
 
 		Assert.True(handler.Unregister());
-		Assert.Throws<PropertyException>(() => confidence.Value = 101);
+		Assert.Throws<PropertyException>(() => spot.Value = 8);
 		Assert.Single(handler.Messages);
 		Assert.False(handler.Unregister());
 	}

@@ -55,20 +55,24 @@ public class RecoStarResultTests
 	{
 		FormOperator op = FormOperator.FromString("<FormOperator Name='Op' DefaultFormType='Invoice'><FormRecoOperatorCollection Name='Forms'>"
 			+ "<FormRecoOperator Name='Other'/><FormRecoOperator Name='Invoice'><RecoOperatorCollection Name='RecoOperators'>"
-			+ "<IcrField Name='Amount' Zone='10 20 30 40' PassThrough='x'/><BarCodeField Name='Code' Zone='10 20 30 40 0 0'/>"
+			+ "<IcrField Name='Amount' PassThrough='x'/><BarCodeField Name='Code' Zone='0 0 0 0 2 2'/>"
 			+ "</RecoOperatorCollection></FormRecoOperator></FormRecoOperatorCollection></FormOperator>");
 		var stream = new MemoryStream();
 		new Bitmap(600, 400, PixelFormat.Format24bppRgb).Save(stream, ImageFormat.Jpeg);
 		byte[] jpeg = stream.ToArray();
 		new byte[] { 1, 1, 44, 0, 200 }.CopyTo(jpeg, 13); // JFIF density: 300 x 200 DPI
+		PImageWorkItem image = PImageWorkItem.LoadFromMemoryStream(new MemoryStream(jpeg));
+		PRecoOperatorCollection fields = op.Forms["Invoice"].RecoOperators;
+		((PZone)fields["Amount"]["Zone"]).FromRectangle(image, new Rectangle(100, 50, 200, 80));
+		((BarCodeField)fields["Code"]).Zone.FromRectangle(image, new Rectangle(450, 300, 120, 60));
 		Assert.True(op.CheckRequirements() && op.Init());
-		Assert.True(op.Work(PImageWorkItem.LoadFromMemoryStream(new MemoryStream(jpeg)), false));
+		Assert.True(op.Work(image, false));
 
 		DocumentParser document = op.OutputDocument;
 		Assert.Equal(new object[] { "Invoice", new Size(600, 400), new Point(300, 200), 0, DocumentParser.EDocumentInfo.None },
 			new object[] { document.Name, document.PixelSize, document.Resolution, document.Orientation, document.Info });
 		var areas = Items(document.ReadAreas).Cast<ReadAreaParser>().ToArray();
-		Assert.Equal(new[] { "Amount:1:TextLine:x:10 20 30 40", "Code:2:BarCode::118 157 354 315" }, areas.Select(a => string.Join(":", a.Name, (int)a.Number, a.Type,
+		Assert.Equal(new[] { "Amount:1:TextLine:x:100 50 200 80", "Code:2:BarCode::450 300 120 60" }, areas.Select(a => string.Join(":", a.Name, (int)a.Number, a.Type,
 			a.PassThrough, string.Join(" ", a.Geometry.Position.X, a.Geometry.Position.Y, a.Geometry.Horizontal.X, a.Geometry.Vertical.Y))));
 		Assert.Equal("Code", document.ReadAreas.GetReadAreaByNumber(2).Name);
 		Assert.All(areas, a => Assert.Equal(0, a.TextLines.Count + a.BarCodes.Count));

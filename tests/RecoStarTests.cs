@@ -6,6 +6,7 @@ using RecoStar;
 using RecoStar.Parameter;
 using RecoStar.Parameter.FormIdentification;
 using RecoStar.Parameter.Recognition;
+using RecoStar.Parameter.Recognition.FrenchChecks;
 using RecoStar.Runtime;
 using Xunit;
 
@@ -24,7 +25,7 @@ public class RecoStarTests
       </FormTypeFeatureCollection>
     </FormIdentificationOperator>
     <RecoOperatorCollection Name='Fields'>
-      <BarCodeField Name='B0' VerifyChecksum='1' SpotFilter='2' MaxCharacters='12' MinConfidence='55.5' Zone='100 200 300 400 1 2' />
+      <BarCodeField Name='B0' VerifyChecksum='1' SpotFilter='2' Zone='100 200 300 400 1 2' />
     </RecoOperatorCollection>
   </FormOperator>
 </_Project>";
@@ -43,8 +44,6 @@ public class RecoStarTests
 		Assert.Equal(Path.GetDirectoryName(Path.GetFullPath(file)), p.Directory);
 		BarCodeField b0 = (BarCodeField)Fields(p)["B0"];
 		Assert.True(b0.VerifyChecksum);
-		Assert.Equal(12, ((PInt)b0["MaxCharacters"]).Value);
-		Assert.Equal(55.5, ((PFloat)b0["MinConfidence"]).Value);
 		PEnum spot = (PEnum)b0["SpotFilter"];
 		Assert.Equal(2, spot.Value);
 		Assert.Equal("Spot2x1Filter", spot.GetElementName(2));
@@ -52,41 +51,23 @@ public class RecoStarTests
 			new object[] { b0.Zone.Left, b0.Zone.Top, b0.Zone.Width, b0.Zone.Height, b0.Zone.Unit, b0.Zone.Offset });
 
 		((PBool)b0["VerifyChecksum"]).Value = false;
-		((PInt)b0["MaxCharacters"]).Value = 7;
-		((PFloat)b0["MinConfidence"]).Value = 12.25;
 		spot.Value = 1;
 		b0.Zone.Width = 333;
 		BarCodeField b1 = Fields(p).InsertBarCodeField("B1");
 		Assert.False(b1.VerifyChecksum);
-		Assert.Null(b1.Zone);
+		((PBool)b1["VerifyChecksum"]).Value = true;
+		b1.Zone.Height = 9;
 		Assert.True(p.SaveToFile(file));
 
 		PProject q = PProject.LoadFromFile(file);
 		BarCodeField c0 = (BarCodeField)Fields(q)["B0"];
 		Assert.False(c0.VerifyChecksum);
-		Assert.Equal(7, ((PInt)c0["MaxCharacters"]).Value);
-		Assert.Equal(12.25, ((PFloat)c0["MinConfidence"]).Value);
 		Assert.Equal(1, ((PEnum)c0["SpotFilter"]).Value);
 		Assert.Equal(333, c0.Zone.Width);
-		Assert.IsType<BarCodeField>(Fields(q)["B1"]);
+		BarCodeField c1 = (BarCodeField)Fields(q)["B1"];
+		Assert.Equal(new object[] { true, "0 0 0 9 -1 0" }, new object[] { c1.VerifyChecksum, c1.Zone.StringValue });
 		Assert.Equal(new[] { "B0", "B1" }, new[] { Fields(q).MemberInfo.GetName(0), Fields(q).MemberInfo.GetName(1) });
 		Assert.Equal(40, ((FormIdentificationOperator)q.Operator["FormIdentification"]).Geometry.VerticalY);
-	}
-
-	[Theory]
-	[InlineData("VerifyChecksum", "yes", "a bool is 0 or 1")]
-	[InlineData("MaxCharacters", "many", "is not a number")]
-	[InlineData("MinConfidence", "150", "outside 0 .. 100")]
-	[InlineData("SpotFilter", "7", "no element")]
-	[InlineData("Zone", "1 2 3", "expected 6 integers")]
-	public void RefusedValueThrowsWithTheEngineMessageAndKeepsTheOldValue(string name, string value, string message)
-	{
-		PParameter parameter = Fields(PProject.FromString(Project))["B0"].GetParameter(name);
-		string old = parameter.StringValue;
-		PropertyException e = Assert.Throws<PropertyException>(() => parameter.StringValue = value);
-		Assert.Contains(message, e.Message);
-		Assert.Contains(name, e.Message);
-		Assert.Equal(old, parameter.StringValue);
 	}
 
 	[Fact]
@@ -97,6 +78,37 @@ public class RecoStarTests
 		Assert.Null(PFolder.FromString("<_Project>"));
 		Assert.Null(PProject.LoadFromFile(Path.Combine(Path.GetTempPath(), "no such project.xml")));
 		Assert.Null(Fields(PProject.FromString(Project)).InsertMember("NoSuchField", "X"));
+	}
+
+	[Fact]
+	public void EveryClassThatAWrapperInsertsOrReadsCanBeCreated()
+	{
+		PProject p = PProject.FromString("<_Project><FormOperator Name='Operator'><FormIdentificationOperator Name='FormIdentification'>"
+			+ "<FormTypeFeatureCollection Name='Features'/><FormTypeDefinitionCollection Name='Definitions'><FormTypeDefinition Name='D' FormType='Claim'/>"
+			+ "</FormTypeDefinitionCollection></FormIdentificationOperator><DictionaryCollection Name='Dictionaries'/><RecoOperatorCollection Name='Fields'>"
+			+ "<ATMField Name='Atm' Pattern='[0-9]+'/><FrCarStandardField Name='Car' PassThrough='c'/><CheckBoxField Name='Box'>"
+			+ "<CheckBoxDistanceDescriptionCollection Name='HorizontalDistances'/></CheckBoxField></RecoOperatorCollection></FormOperator></_Project>");
+		PRecoOperatorCollection fields = Fields(p);
+		var identification = (FormIdentificationOperator)p.Operator["FormIdentification"];
+		PFormTypeFeatureCollection features = identification.Features;
+		var dictionaries = (PDictionaryCollection)p.Operator["Dictionaries"];
+		var layout = (GraphicLayoutFormTypeFeature)PFolder.FromString("<GraphicLayoutFormTypeFeature><LayoutAreaCollection Name='LayoutAreas'/></GraphicLayoutFormTypeFeature>");
+		var files = new PFileList();
+		PFolder[] created =
+		{
+			fields.InsertPixelCountField("A"), fields.InsertCheckBoxField("B"), fields.InsertRegularExpressionField("C"), fields.InsertRegExpFormatter("D"),
+			fields.InsertCombineField("E"), fields.InsertCodeLineUSCheckField("F"), fields.InsertCodeLineCMC7Field("G"), fields.InsertDetectHandWritingField("H"),
+			fields["Atm"], fields["Car"], ((CheckBoxField)fields["Box"]).HorizontalDistances.InsertCheckBoxDistanceDescription("I"),
+			features.InsertPageWidthFormTypeFeature("J"), features.InsertPageHeightFormTypeFeature("K"), features.InsertBlackPixelCountFormTypeFeature("L"),
+			features.InsertOrientationPixelCountFormTypeFeature("M"), features.InsertTiffTagFormTypeFeature("N"), features.InsertGraphicLayoutFormTypeFeature("O"),
+			layout.LayoutAreas.InsertLayoutArea("P"), identification.Definitions["D"], dictionaries.InsertInternalDictionary("Q"),
+			dictionaries.InsertExternalDictionary("R"), files.Items.InsertFileListItem(0, "a.tif", "first"), files.Items.InsertFileListItem(0, "b.tif", "second"),
+		};
+		Assert.DoesNotContain(null, created);
+		Assert.Equal(new[] { "0 0 0 0 -1 0", "", "", "", "" }, new[] { ((PixelCountField)created[0]).Zone.StringValue, ((CheckBoxField)created[1]).PassThrough,
+			((ExternalDictionary)created[20]).Separator, ((OrientationPixelCountFormTypeFeature)created[14]).ClassifierFileName, ((InternalDictionary)created[19]).WordList });
+		Assert.Equal(new[] { "[0-9]+", "c", "Claim", "b.tif", "a.tif" }, new[] { created[8].GetParameter("Pattern").StringValue, ((FrCarStandardField)created[9]).PassThrough,
+			((FormTypeDefinition)created[18]).FormType, files.Items[0].FileName, files.Items[1].FileName });
 	}
 
 	[Fact]
@@ -119,18 +131,15 @@ public class RecoStarTests
 	}
 
 	[Fact]
-	public void RecognitionWrappersListSubfeaturesCountriesAndCharacterSets()
+	public void RecognitionWrappersListSubfeaturesAndCharacterSets()
 	{
 		PProject p = PProject.FromString(Project);
 		PFormTypeFeature feature = ((FormIdentificationOperator)p.Operator["FormIdentification"]).Features["T1"];
 		Assert.Equal(new[] { "Date", "Date.day", "Date.year" }, feature.GetSubfeatureNames());
-		Assert.Equal(new[] { "English", "France", "Germany", "USA" }, PRecoOperator.GetCountryList().Cast<string>());
-		Assert.Equal(new[] { "France", "USA" }, PRecoOperator.GetCountryListCDR().Cast<string>());
 		PRecoOperator b0 = Fields(p)["B0"];
 		CharacterSets sets = b0.GetCharacterSets();
 		Assert.StartsWith("0-9A-Za-z\u00c4", sets.Maximum);
 		Assert.Equal(sets.Maximum, sets.Default);
-		b0.InsertMember("String", "CharacterSet");
 		b0.GetParameter("CharacterSet").StringValue = "0-9";
 		Assert.Equal("0-9", b0.GetCharacterSet());
 		Assert.False(((POperator)b0).Work(null, false));

@@ -11,7 +11,7 @@ namespace RecoStar
 			CClass c = CClass.Get(className);
 			if (c == null)
 				return CObject.Fail(EMessageId.UnknownClass, null, "Unknown class '{0}'.", className);
-			wrapper.Set(new CObject(c, string.Empty).Handle);
+			wrapper.Set(CObject.New(c, string.Empty).Handle);
 			return true;
 		}
 

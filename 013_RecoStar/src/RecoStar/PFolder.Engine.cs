@@ -51,9 +51,11 @@ namespace RecoStar
 				CObject.Fail(EMessageId.UnknownClass, this.Engine, "Unknown class '{0}'.", className);
 				return null;
 			}
-			if (this.Engine == null || !this.Engine.Insert(new CObject(c, name)))
+			CObject member = CObject.New(c, name);
+			if (this.Engine == null || !this.Engine.Insert(member))
 				return null;
-			return this.__GetMember(name);
+			// Members without a name (file list items) are not found by name.
+			return string.IsNullOrEmpty(name) ? PObject.Wrap(member, this) : this.__GetMember(name);
 		}
 
 		/// <summary>

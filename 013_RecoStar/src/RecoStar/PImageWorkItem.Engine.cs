@@ -29,7 +29,7 @@ namespace RecoStar
 		{
 			if (!File.Exists(fileName))
 			{
-				CObject.Fail("The image file '{0}' does not exist.", fileName);
+				CObject.Fail(EMessageId.FileError, null, "The image file '{0}' does not exist.", fileName);
 				return null;
 			}
 			return PImageWorkItem.LoadFromMemoryStream(new MemoryStream(File.ReadAllBytes(fileName)), fileFormat);

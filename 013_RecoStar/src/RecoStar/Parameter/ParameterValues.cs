@@ -37,8 +37,10 @@ namespace RecoStar.Parameter
     internal void SetItem(int index, int value)
     {
       var items = GetStringValue().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+      if (items.Count == 4 && index >= 4)
+        items.AddRange(new[] { "-1", "0" });
       while (items.Count <= index)
-        items.Add(items.Count == 4 ? "-1" : "0");
+        items.Add("0");
       items[index] = value.ToString(CultureInfo.InvariantCulture);
       SetChecked(string.Join(" ", items));
     }

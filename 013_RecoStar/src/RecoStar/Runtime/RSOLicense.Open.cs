@@ -5,7 +5,7 @@ namespace RecoStar.Runtime
 		/// <summary>
 		/// Asks the licence library to open the licence through the licence server; false when it refuses.
 		/// </summary>
-		public static bool OpenWithLicenseServer(string licenseConfiguration, string license)
+		private static bool OpenWithLicenseServer(string licenseConfiguration, string license)
 		{
 			return NativeMethods.OpenWithLicenseServer(licenseConfiguration, license) != 0;
 		}

@@ -18,7 +18,8 @@ namespace RecoStar.Runtime {
       return new PResultOperator();
     }
 
-    internal PResultOperator() {
+    internal unsafe PResultOperator() {
+      this.m_Pointer = null;
     }
   }
 
@@ -27,7 +28,8 @@ namespace RecoStar.Runtime {
       return new MetadataItem();
     }
 
-    internal MetadataItem() {
+    internal unsafe MetadataItem() {
+      this.m_Pointer = null;
     }
 
     public virtual string MetadataValue {
@@ -56,7 +58,8 @@ namespace RecoStar.Runtime {
       return new PMetadataItemCollection();
     }
 
-    internal PMetadataItemCollection() {
+    internal unsafe PMetadataItemCollection() {
+      this.m_Pointer = null;
     }
 
     public static PMetadataItemCollection FromString(string serial) {
@@ -98,7 +101,8 @@ namespace RecoStar.Runtime {
       return new AttachmentItem();
     }
 
-    internal AttachmentItem() {
+    internal unsafe AttachmentItem() {
+      this.m_Pointer = null;
     }
 
     public virtual string Display {
@@ -143,7 +147,8 @@ namespace RecoStar.Runtime {
       return new PAttachmentItemCollection();
     }
 
-    internal PAttachmentItemCollection() {
+    internal unsafe PAttachmentItemCollection() {
+      this.m_Pointer = null;
     }
 
     public static PAttachmentItemCollection FromString(string serial) {
@@ -178,7 +183,8 @@ namespace RecoStar.Runtime {
       return new SavePdfOperator();
     }
 
-    internal SavePdfOperator() {
+    internal unsafe SavePdfOperator() {
+      this.m_Pointer = null;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -321,7 +327,8 @@ namespace RecoStar.Runtime {
       return new SaveTextOperator();
     }
 
-    internal SaveTextOperator() {
+    internal unsafe SaveTextOperator() {
+      this.m_Pointer = null;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -340,7 +347,8 @@ namespace RecoStar.Runtime {
       return new SaveXmlOperator();
     }
 
-    internal SaveXmlOperator() {
+    internal unsafe SaveXmlOperator() {
+      this.m_Pointer = null;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -359,7 +367,8 @@ namespace RecoStar.Runtime {
       return new SaveBdOperator();
     }
 
-    internal SaveBdOperator() {
+    internal unsafe SaveBdOperator() {
+      this.m_Pointer = null;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]
@@ -378,7 +387,8 @@ namespace RecoStar.Runtime {
       return new SaveDOKuStarResultXmlOperator();
     }
 
-    internal SaveDOKuStarResultXmlOperator() {
+    internal unsafe SaveDOKuStarResultXmlOperator() {
+      this.m_Pointer = null;
     }
 
     [Editor(typeof(FileNameEditor), typeof(UITypeEditor))]

@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new BinarizeEdgeAdaptiveOperator();
         }
 
-        internal BinarizeEdgeAdaptiveOperator ()
+        internal unsafe BinarizeEdgeAdaptiveOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

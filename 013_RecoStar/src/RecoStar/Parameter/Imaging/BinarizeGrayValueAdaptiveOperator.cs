@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new BinarizeGrayValueAdaptiveOperator();
         }
 
-        internal BinarizeGrayValueAdaptiveOperator ()
+        internal unsafe BinarizeGrayValueAdaptiveOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new BinarizeSimpleOperator();
         }
 
-        internal BinarizeSimpleOperator ()
+        internal unsafe BinarizeSimpleOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

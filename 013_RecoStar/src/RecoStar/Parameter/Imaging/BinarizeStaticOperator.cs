@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new BinarizeStaticOperator();
         }
 
-        internal BinarizeStaticOperator ()
+        internal unsafe BinarizeStaticOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new BinarizeTextOperator();
         }
 
-        internal BinarizeTextOperator ()
+        internal unsafe BinarizeTextOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

@@ -60,11 +60,12 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "BoAutoRotateBinOp.dox" for a description.
         /// </devdoc>
-        internal BinaryAutoRotateOperator()
+        internal unsafe BinaryAutoRotateOperator()
             : base()
         {
             // Starts unbound, with a zero pointer; real instances are produced by parsing or
             // cloning.
+            this.m_Pointer = null;
         }
 
         /// <summary>

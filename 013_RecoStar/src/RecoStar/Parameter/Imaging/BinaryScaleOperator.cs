@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new BinaryScaleOperator();
         }
 
-        internal BinaryScaleOperator ()
+        internal unsafe BinaryScaleOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

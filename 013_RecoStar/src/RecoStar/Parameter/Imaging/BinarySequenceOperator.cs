@@ -12,10 +12,11 @@ namespace RecoStar.Parameter.Imaging
             return new BinarySequenceOperator();
         }
 
-        internal BinarySequenceOperator ()
+        internal unsafe BinarySequenceOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

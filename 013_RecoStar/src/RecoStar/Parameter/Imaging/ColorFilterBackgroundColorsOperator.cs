@@ -18,10 +18,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PcaColorFilterBackgroundColorsOp.dox" for a description.
         /// </devdoc>
-        internal ColorFilterBackgroundColorsOperator()
+        internal unsafe ColorFilterBackgroundColorsOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

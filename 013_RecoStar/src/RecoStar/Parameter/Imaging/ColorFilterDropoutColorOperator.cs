@@ -55,10 +55,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PcaColorFilterDropoutColorOp.dox" for a description.
         /// </devdoc>
-        internal ColorFilterDropoutColorOperator()
+        internal unsafe ColorFilterDropoutColorOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

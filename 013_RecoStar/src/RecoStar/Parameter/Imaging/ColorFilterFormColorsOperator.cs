@@ -21,10 +21,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PcaColorFilterFormColorsOp.dox" for a description.
         /// </devdoc>
-        internal ColorFilterFormColorsOperator()
+        internal unsafe ColorFilterFormColorsOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -48,11 +48,12 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "GoDetectPaperAreaBinOp.dox" for a description.
         /// </devdoc>
-        internal DetectPaperAreaOperator()
+        internal unsafe DetectPaperAreaOperator()
             : base()
         {
             // Starts unbound, with a zero pointer; real instances are produced by parsing or
             // cloning.
+            this.m_Pointer = null;
         }
 
         /// <summary>

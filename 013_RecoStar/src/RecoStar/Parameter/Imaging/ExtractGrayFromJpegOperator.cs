@@ -20,10 +20,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PcaExtractGrayFromJpegOp.dox" for a description.
         /// </devdoc>
-        internal ExtractGrayFromJpegOperator()
+        internal unsafe ExtractGrayFromJpegOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -21,10 +21,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PcaExtractGrayFromRgbOp.dox" for a description.
         /// </devdoc>
-        internal ExtractGrayFromRgbOperator()
+        internal unsafe ExtractGrayFromRgbOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

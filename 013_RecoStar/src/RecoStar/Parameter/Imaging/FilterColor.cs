@@ -48,9 +48,10 @@ namespace RecoStar.Parameter.Imaging {
         /// <devdoc>
         /// Member constructor.
         /// </devdoc>
-        internal FilterColor() : 
+        internal unsafe FilterColor() : 
                 base() {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
         
         /// <summary>

@@ -20,10 +20,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "BoGrowErodeOp.dox" for a description.
         /// </devdoc>
-        internal GrowErodeOperator()
+        internal unsafe GrowErodeOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

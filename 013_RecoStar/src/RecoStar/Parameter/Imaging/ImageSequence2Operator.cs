@@ -15,10 +15,11 @@ namespace RecoStar.Parameter.Imaging
         /// <summary>
         /// Only the library creates instances; the native pointer is attached after construction.
         /// </summary>
-        internal ImageSequence2Operator ()
+        internal unsafe ImageSequence2Operator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

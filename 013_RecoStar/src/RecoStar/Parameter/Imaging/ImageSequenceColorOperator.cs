@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new ImageSequenceColorOperator();
         }
 
-        internal ImageSequenceColorOperator ()
+        internal unsafe ImageSequenceColorOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

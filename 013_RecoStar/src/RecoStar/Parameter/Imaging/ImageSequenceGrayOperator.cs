@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new ImageSequenceGrayOperator();
         }
 
-        internal ImageSequenceGrayOperator ()
+        internal unsafe ImageSequenceGrayOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

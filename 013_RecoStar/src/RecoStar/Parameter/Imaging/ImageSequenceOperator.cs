@@ -12,10 +12,11 @@ namespace RecoStar.Parameter.Imaging
             return new ImageSequenceOperator();
         }
 
-        internal ImageSequenceOperator ()
+        internal unsafe ImageSequenceOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

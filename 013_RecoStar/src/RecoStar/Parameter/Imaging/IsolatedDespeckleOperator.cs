@@ -20,10 +20,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "BoSmallIslandsOut.dox" for a description.
         /// </devdoc>
-        internal IsolatedDespeckleOperator()
+        internal unsafe IsolatedDespeckleOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new LayoutOperator();
         }
 
-        internal LayoutOperator ()
+        internal unsafe LayoutOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

@@ -79,10 +79,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PaLoadImagePImOp.dox" for a description.
         /// </devdoc>
-        internal LoadImageOperator()
+        internal unsafe LoadImageOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -11,10 +11,11 @@ namespace RecoStar.Parameter.Imaging
             return new LocalImageSequenceOperator();
         }
 
-        internal LocalImageSequenceOperator ()
+        internal unsafe LocalImageSequenceOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

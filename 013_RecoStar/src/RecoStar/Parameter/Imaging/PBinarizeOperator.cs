@@ -12,10 +12,11 @@ namespace RecoStar.Parameter.Imaging
             return new PBinarizeOperator();
         }
 
-        internal PBinarizeOperator ()
+        internal unsafe PBinarizeOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

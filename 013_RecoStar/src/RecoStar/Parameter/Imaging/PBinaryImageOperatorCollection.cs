@@ -14,10 +14,11 @@ namespace RecoStar.Parameter.Imaging
         /// <summary>
         /// Only the library creates instances; the native pointer is attached after construction.
         /// </summary>
-        internal PBinaryImageOperatorCollection ()
+        internal unsafe PBinaryImageOperatorCollection ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

@@ -21,9 +21,10 @@ namespace RecoStar.Parameter.Imaging
         /// Starts unbound, with a zero pointer; the constructor is internal, so instances come only
         /// from cloning or parsing.
         /// </summary>
-        internal PColorFilterOperator()
+        internal unsafe PColorFilterOperator()
             : base()
         {
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -17,9 +17,10 @@ namespace RecoStar.Parameter.Imaging {
         /// <devdoc>
         /// Member constructor.
         /// </devdoc>
-        internal PColorImageOperatorCollection() : 
+        internal unsafe PColorImageOperatorCollection() : 
                 base() {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
         
         /// <summary>

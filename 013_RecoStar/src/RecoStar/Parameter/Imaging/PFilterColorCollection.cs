@@ -18,9 +18,10 @@ namespace RecoStar.Parameter.Imaging {
         /// <devdoc>
         /// Member constructor.
         /// </devdoc>
-        internal PFilterColorCollection() : 
+        internal unsafe PFilterColorCollection() : 
                 base() {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
         
         /// <summary>

@@ -19,12 +19,13 @@ namespace RecoStar.Parameter.Imaging
         /// Only the library creates instances; callers get them from a parent folder, an insert
         /// call or FromString.
         /// </summary>
-        internal PGrayImageOperatorCollection ()
+        internal unsafe PGrayImageOperatorCollection ()
         {
             try
             {
                 // Starts unbound; the native pointer is attached later by the code that creates
                 // the wrapper.
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

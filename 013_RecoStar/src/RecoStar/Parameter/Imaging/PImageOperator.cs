@@ -14,13 +14,14 @@ public class PImageOperator : POperator {
 internal override PObject CloneWrapper() {
 return new PImageOperator();
 }
-internal PImageOperator() {
+internal unsafe PImageOperator() {
 // Assigning the pointer inside a finally block keeps a thread abort from interrupting the
 // assignment, so the wrapper always starts with a zero pointer.
 try {
 }
 finally {
 // A zero pointer marks the wrapper as not yet bound to a native object.
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -82,10 +83,11 @@ public class PColorImageOperator : PImageOperator {
 internal override PObject CloneWrapper() {
 return new PColorImageOperator();
 }
-internal PColorImageOperator() {
+internal unsafe PColorImageOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -107,10 +109,11 @@ public class PGrayImageOperator : PImageOperator {
 internal override PObject CloneWrapper() {
 return new PGrayImageOperator();
 }
-internal PGrayImageOperator() {
+internal unsafe PGrayImageOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -130,10 +133,11 @@ public class PBinaryImageOperator : PImageOperator {
 internal override PObject CloneWrapper() {
 return new PBinaryImageOperator();
 }
-internal PBinaryImageOperator() {
+internal unsafe PBinaryImageOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -153,10 +157,11 @@ public class BinaryCutOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new BinaryCutOperator();
 }
-internal BinaryCutOperator() {
+internal unsafe BinaryCutOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -186,10 +191,11 @@ public class ColorCutOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorCutOperator();
 }
-internal ColorCutOperator() {
+internal unsafe ColorCutOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -219,10 +225,11 @@ public class ColorDoubleResolutionOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorDoubleResolutionOperator();
 }
-internal ColorDoubleResolutionOperator() {
+internal unsafe ColorDoubleResolutionOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -242,10 +249,11 @@ public class ColorScaleOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorScaleOperator();
 }
-internal ColorScaleOperator() {
+internal unsafe ColorScaleOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -306,10 +314,11 @@ public class ColorLookupColorOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorLookupColorOperator();
 }
-internal ColorLookupColorOperator() {
+internal unsafe ColorLookupColorOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -341,10 +350,11 @@ public class ColorJpegOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorJpegOperator();
 }
-internal ColorJpegOperator() {
+internal unsafe ColorJpegOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -391,10 +401,11 @@ public class GrayCutOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayCutOperator();
 }
-internal GrayCutOperator() {
+internal unsafe GrayCutOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -423,10 +434,11 @@ public class GrayDespeckleOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayDespeckleOperator();
 }
-internal GrayDespeckleOperator() {
+internal unsafe GrayDespeckleOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -468,10 +480,11 @@ public class GrayDespeckle2Operator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayDespeckle2Operator();
 }
-internal GrayDespeckle2Operator() {
+internal unsafe GrayDespeckle2Operator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -491,10 +504,11 @@ public class GrayEnhanceContrastOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayEnhanceContrastOperator();
 }
-internal GrayEnhanceContrastOperator() {
+internal unsafe GrayEnhanceContrastOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -545,10 +559,11 @@ public class GrayJpegOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayJpegOperator();
 }
-internal GrayJpegOperator() {
+internal unsafe GrayJpegOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -580,10 +595,11 @@ public class BinaryRotateOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new BinaryRotateOperator();
 }
-internal BinaryRotateOperator() {
+internal unsafe BinaryRotateOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -603,10 +619,11 @@ public class BinaryRemoveScannerDropoutLinesOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new BinaryRemoveScannerDropoutLinesOperator();
 }
-internal BinaryRemoveScannerDropoutLinesOperator() {
+internal unsafe BinaryRemoveScannerDropoutLinesOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -626,10 +643,11 @@ public class ColorRotateOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorRotateOperator();
 }
-internal ColorRotateOperator() {
+internal unsafe ColorRotateOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -649,10 +667,11 @@ public class ColorHalveResolutionOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorHalveResolutionOperator();
 }
-internal ColorHalveResolutionOperator() {
+internal unsafe ColorHalveResolutionOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -672,10 +691,11 @@ public class ColorSmoothOperator : PColorImageOperator {
 internal override PObject CloneWrapper() {
 return new ColorSmoothOperator();
 }
-internal ColorSmoothOperator() {
+internal unsafe ColorSmoothOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -695,10 +715,11 @@ public class GrayRotateOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayRotateOperator();
 }
-internal GrayRotateOperator() {
+internal unsafe GrayRotateOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -718,10 +739,11 @@ public class GrayDoubleResolutionOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayDoubleResolutionOperator();
 }
-internal GrayDoubleResolutionOperator() {
+internal unsafe GrayDoubleResolutionOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -741,10 +763,11 @@ public class GrayScaleOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayScaleOperator();
 }
-internal GrayScaleOperator() {
+internal unsafe GrayScaleOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -805,10 +828,11 @@ public class GrayHalveResolutionOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GrayHalveResolutionOperator();
 }
-internal GrayHalveResolutionOperator() {
+internal unsafe GrayHalveResolutionOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -828,10 +852,11 @@ public class GraySmoothOperator : PGrayImageOperator {
 internal override PObject CloneWrapper() {
 return new GraySmoothOperator();
 }
-internal GraySmoothOperator() {
+internal unsafe GraySmoothOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -851,10 +876,11 @@ public class RemoveShadingOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new RemoveShadingOperator();
 }
-internal RemoveShadingOperator() {
+internal unsafe RemoveShadingOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -874,10 +900,11 @@ public class RepairMatrixOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new RepairMatrixOperator();
 }
-internal RepairMatrixOperator() {
+internal unsafe RepairMatrixOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -897,10 +924,11 @@ public class RemoveBlackSpecklesOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new RemoveBlackSpecklesOperator();
 }
-internal RemoveBlackSpecklesOperator() {
+internal unsafe RemoveBlackSpecklesOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -953,10 +981,11 @@ public class RemoveWhiteSpecklesOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new RemoveWhiteSpecklesOperator();
 }
-internal RemoveWhiteSpecklesOperator() {
+internal unsafe RemoveWhiteSpecklesOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -994,10 +1023,11 @@ public class PSelectArea : POperator {
 internal override PObject CloneWrapper() {
 return new PSelectArea();
 }
-internal PSelectArea() {
+internal unsafe PSelectArea() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1017,10 +1047,11 @@ public class ProtectArea : PSelectArea {
 internal override PObject CloneWrapper() {
 return new ProtectArea();
 }
-internal ProtectArea() {
+internal unsafe ProtectArea() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1063,10 +1094,11 @@ public class ProcessArea : PSelectArea {
 internal override PObject CloneWrapper() {
 return new ProcessArea();
 }
-internal ProcessArea() {
+internal unsafe ProcessArea() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1109,10 +1141,11 @@ public class PSelectAreaCollection : PCollection {
 internal override PObject CloneWrapper() {
 return new PSelectAreaCollection();
 }
-internal PSelectAreaCollection() {
+internal unsafe PSelectAreaCollection() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1183,10 +1216,11 @@ public class ProtectAreaOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new ProtectAreaOperator();
 }
-internal ProtectAreaOperator() {
+internal unsafe ProtectAreaOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1223,10 +1257,11 @@ public class PProcessAreaCollection : PCollection {
 internal override PObject CloneWrapper() {
 return new PProcessAreaCollection();
 }
-internal PProcessAreaCollection() {
+internal unsafe PProcessAreaCollection() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1293,10 +1328,11 @@ public class BinaryMaskOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new BinaryMaskOperator();
 }
-internal BinaryMaskOperator() {
+internal unsafe BinaryMaskOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1331,10 +1367,11 @@ public class BinaryBoxOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new BinaryBoxOperator();
 }
-internal BinaryBoxOperator() {
+internal unsafe BinaryBoxOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>
@@ -1370,10 +1407,11 @@ public class RemoveGraphicLinesOperator : PBinaryImageOperator {
 internal override PObject CloneWrapper() {
 return new RemoveGraphicLinesOperator();
 }
-internal RemoveGraphicLinesOperator() {
+internal unsafe RemoveGraphicLinesOperator() {
 try {
 }
 finally {
+this.m_Pointer = null;
 }
 }
 /// <summary>

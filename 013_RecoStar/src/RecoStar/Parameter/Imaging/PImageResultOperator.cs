@@ -20,10 +20,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// Constructs an  PImageResultOperator.
         /// </devdoc>
-        internal PImageResultOperator()
+        internal unsafe PImageResultOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -22,10 +22,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// Constructs an  PImageSourceOperator.
         /// </devdoc>
-        internal PImageSourceOperator()
+        internal unsafe PImageSourceOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -20,9 +20,10 @@ namespace RecoStar.Parameter.Imaging {
         /// <devdoc>
         /// Member constructor.
         /// </devdoc>
-        internal PTiffTagCollection() : 
+        internal unsafe PTiffTagCollection() : 
                 base() {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
         
         /// <summary>

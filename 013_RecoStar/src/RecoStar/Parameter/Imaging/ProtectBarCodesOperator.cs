@@ -50,10 +50,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PaProtectBarcodesPImOp.dox" for a description.
         /// </devdoc>
-        internal ProtectBarCodesOperator()
+        internal unsafe ProtectBarCodesOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -42,10 +42,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "BoRegisterImageOp.dox" for a description.
         /// </devdoc>
-        internal RegisterImageOperator()
+        internal unsafe RegisterImageOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -48,10 +48,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PaRemoveBarCodesPImOp.dox" for a description.
         /// </devdoc>
-        internal RemoveBarCodesOperator()
+        internal unsafe RemoveBarCodesOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

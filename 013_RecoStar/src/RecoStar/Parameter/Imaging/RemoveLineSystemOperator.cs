@@ -136,11 +136,12 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "CleanupContoursOperator.dox" for a description.
         /// </devdoc>
-        internal RemoveLineSystemOperator()
+        internal unsafe RemoveLineSystemOperator()
             : base()
         {
             // A zero pointer marks a wrapper that is not yet bound to any underlying object, which
             // is why the constructor is internal and instances come from cloning or parsing.
+            this.m_Pointer = null;
         }
 
         /// <summary>

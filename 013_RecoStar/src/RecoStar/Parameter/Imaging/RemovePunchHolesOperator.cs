@@ -48,10 +48,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "BoRemovePunchHolesBinOp.dox" for a description.
         /// </devdoc>
-        internal RemovePunchHolesOperator()
+        internal unsafe RemovePunchHolesOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -47,10 +47,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PaSaveImagePImOp.dox" for a description.
         /// </devdoc>
-        internal SaveImageOperator()
+        internal unsafe SaveImageOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -21,10 +21,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PgaSaveJfifPImOp.dox" for a description.
         /// </devdoc>
-        internal SaveJfifOperator()
+        internal unsafe SaveJfifOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

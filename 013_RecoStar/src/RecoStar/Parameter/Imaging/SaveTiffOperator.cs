@@ -21,10 +21,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "PaSaveTiffPImOp.dox" for a description.
         /// </devdoc>
-        internal SaveTiffOperator()
+        internal unsafe SaveTiffOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

@@ -20,10 +20,11 @@ namespace RecoStar.Parameter.Imaging
         /// <devdoc>
         /// See "BoSmoothOutlinesOp.dox" for a description.
         /// </devdoc>
-        internal SmoothContourOperator()
+        internal unsafe SmoothContourOperator()
             : base()
         {
             // Starts unbound, with a zero pointer.
+            this.m_Pointer = null;
         }
 
         /// <summary>

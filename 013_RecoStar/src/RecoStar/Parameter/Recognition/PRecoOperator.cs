@@ -17,10 +17,11 @@ namespace RecoStar.Parameter.Recognition
             return new PRecoOperator();
         }
 
-        internal PRecoOperator ()
+        internal unsafe PRecoOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

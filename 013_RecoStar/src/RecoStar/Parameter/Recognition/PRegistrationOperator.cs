@@ -14,10 +14,11 @@ namespace RecoStar.Parameter.Recognition
             return new PRegistrationOperator();
         }
 
-        internal PRegistrationOperator ()
+        internal unsafe PRegistrationOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

@@ -16,10 +16,11 @@ namespace RecoStar.Parameter.Recognition
             return new PSearchOperator();
         }
 
-        internal PSearchOperator ()
+        internal unsafe PSearchOperator ()
         {
             try
             {
+                this.m_Pointer = null;
             }
             catch (System.Exception)
             {

@@ -24,7 +24,8 @@ namespace RecoStar.Parameter.Recognition {
       return new FormOperator();
     }
 
-    internal FormOperator() {
+    internal unsafe FormOperator() {
+      this.m_Pointer = null;
     }
 
     /// <summary>

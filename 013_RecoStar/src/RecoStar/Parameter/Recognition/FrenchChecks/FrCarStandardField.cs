@@ -62,6 +62,7 @@ namespace RecoStar.Parameter.Recognition.FrenchChecks
 			bool constructionSucceeded = false;
 			try
 			{
+				this.m_Pointer = null;
 				constructionSucceeded = true;
 			}
 			finally

@@ -151,6 +151,7 @@ namespace RecoStar.Parameter.Recognition.UsChecks
 			bool constructionSucceeded = false;
 			try
 			{
+				this.m_Pointer = null;
 				constructionSucceeded = true;
 			}
 			finally
