@@ -92,6 +92,37 @@ namespace Tests
         }
 
         [Fact]
+        public void LogicalUnitsRoundTripThroughXml()
+        {
+            var doc = new Document { LogicalRoot = new LogicalUnit() };
+            var segment = MakeBlock(doc, "Ab").TextLines[0].TextLineSegments[0];
+            var article = new Article();
+            article.AddParagraph().AddTextLineSegment(segment);
+            var table = new Table();
+            table.AddHeadingRow().AddCell();
+            TableRow row = table.AddDataRow();
+            row.AddCell();
+            row.AddCell();
+            doc.LogicalRoot.AddChild(article);
+            doc.LogicalRoot.AddChild(table);
+            string file = Path.Combine(Path.GetTempPath(), "evrolia-units-" + System.Guid.NewGuid() + ".xml");
+            try
+            {
+                XmlStore.ToFile(file, doc);
+                Document back = Document.ReadFromXmlFile(file);
+                var units = back.LogicalRoot.Children.ToList();
+                Assert.Equal(new[] { typeof(Article), typeof(Table) }, units.Select(u => u.GetType()));
+                Paragraph paragraph = (Paragraph)((Article)units[0]).Children.Single();
+                Assert.Same(((TextBlock)back.Pages[0].Blocks[0]).TextLines[0].TextLineSegments[0], paragraph.TextLineSegments.Single<PhysicalUnit>());
+                Assert.Equal(new[] { 1, 2 }, ((Table)units[1]).Children.Select(r => ((TableRow)r).CellCount));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void PdfFontNamesAreStandardised()
         {
             FontFamilyHelper.CompileNamesToRegEx();

@@ -180,7 +180,7 @@ namespace EvroLia.DocumentObjects
             get { return _pages; }
         }
 
-        [XmlReferenceList]
+        [XmlElement]
         public LogicalUnit LogicalRoot
         {
             get { return _logicalRoot; }

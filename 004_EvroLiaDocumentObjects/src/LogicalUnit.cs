@@ -220,8 +220,8 @@ namespace EvroLia.DocumentObjects
     }
 
     /// <summary>
-    /// Every cell created by AddCell has the cell type given at construction, which is either
-    /// heading or data.
+    /// Every cell created by AddCell has the cell type given at construction, which is heading or
+    /// data, or Unknown for a row made by the parameterless constructor (as XmlStore reads it).
     /// </summary>
     [XmlSerializable("TableRow")]
     public class TableRow : LogicalUnit
@@ -229,6 +229,11 @@ namespace EvroLia.DocumentObjects
         private LogicalUnitType _cellType;
 
         #region constructors
+        public TableRow()
+            : this(LogicalUnitType.Unknown)
+        {
+        }
+
         public TableRow(LogicalUnitType cellType)
             : base(LogicalUnitType.TableRow, "TR")
         {

@@ -7,6 +7,8 @@ namespace EvroLia.DocumentObjects
     [XmlSerializable("LogicalUnitText")]
     public class LogicalUnitText : LogicalUnit
     {
+        public LogicalUnitText() { }
+
         public LogicalUnitText(LogicalUnitType type) : base(type) { }
 
         public LogicalUnitText(LogicalUnitType type, string xmlElementName) : base(type, xmlElementName) { }
@@ -30,12 +32,22 @@ namespace EvroLia.DocumentObjects
         {
             return (TextLineSegment)_physicalCounterparts[i];
         }
+
+        [XmlReferenceList]
+        public DocumentObjectList<PhysicalUnit> TextLineSegments
+        {
+            get { return _physicalCounterparts; }
+        }
         #endregion
     }
 
     [XmlSerializable("TableCell")]
     public class TableCell : LogicalUnitText
     {
+        public TableCell()
+        {
+        }
+
         /// <summary>
         /// The XML name is TD for data cells and TH for heading cells; any other type keeps a null
         /// element name.
