@@ -220,6 +220,7 @@ namespace Tests
             Assert.Equal(BlockType.Enumeration, info.BlockTypeProposals.Single());
 
             // The analyzer reports into its fixed file; the indented item is one level deeper.
+            bool madeFolder = !Directory.Exists("D:/TMP");
             Directory.CreateDirectory("D:/TMP");
             try
             {
@@ -230,7 +231,11 @@ namespace Tests
             }
             finally
             {
-                Directory.Delete("D:", true);
+                File.Delete("D:/TMP/EnumerationEvaluation.txt");
+                if (madeFolder)
+                {
+                    Directory.Delete("D:/TMP");
+                }
             }
         }
 
