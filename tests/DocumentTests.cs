@@ -170,8 +170,7 @@ namespace Tests
             Assert.Equal("/", new string(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { '/' }))));
             Assert.Null(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { 'a' })));
 
-            Assert.Equal("SourceHanSansJP,Serif", string.Join(",", LanguageData.GetFavoriteFontsFor(new List<Language> { Language.Japanese, Language.Unknown })));
-            Assert.Equal(FontFamily.Monospaced, LanguageData.GetFavoriteFontsFor(Language.Unknown, true).Single());
+            Assert.Equal("SourceHanSansJP,Ubuntu", string.Join(",", LanguageData.GetFavoriteFontsFor(new List<Language> { Language.Japanese, Language.Greek })));
             Assert.True(LanguageData.WithAsian(new List<Language> { Language.Greek, Language.Korean }));
         }
 

@@ -5,7 +5,6 @@ namespace EvroLia.CharacterSetTools
     /// </summary>
     public enum Language
     {
-        Unknown,
         ChineseSimplified,
         ChineseTraditional,
         ChineseTraditionalHK,
