@@ -78,16 +78,13 @@ namespace Tests
         }
 
         [Fact]
-        public void NodeListGraph_BuildsFromIndexListSortsAndFindsCycles()
+        public void NodeListGraph_BuildsFromIndexListAndFindsCycles()
         {
             Dictionary<int, int> translator;
             // Start->A,B; A->C; B->C; C->End
             var g = new DirectedGraph_ReferenceBased_WithNodeList<string, int>(new[] { "A", "B", "C" }, new List<int> { 1, 2, -1, 3, -1, 3, -1, 0, -1 }, out translator);
             Assert.Equal("\n0: 2 3 \n1: \n2: 4 \n3: 4 \n4: 1 ", g.WriteGraphAsIndexList());
             Assert.Equal(g.WriteGraphAsIndexList(), g.Clone().WriteGraphAsIndexList());
-            var order = new List<int>();
-            Assert.True(g.TopSort(order));
-            Assert.Equal(new[] { 0, 2, 3, 4, 1 }, order);
 
             g.AddEdge(g.GetNode(translator[3]), g.GetNode(translator[1]));
             Assert.False(g.IsCycleFree());

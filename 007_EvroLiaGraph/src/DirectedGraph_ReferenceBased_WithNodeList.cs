@@ -252,7 +252,8 @@ namespace EvroLia.Graph
             var addForIntersect  = new List<int>();
             int i;
             // Indices collected here refer to the clone's _nodes; the translator's key k stands for
-            // this graph's slot k + 1, so each is mapped back before it is handed out.
+            // this graph's slot k + 1, so each is mapped back before it is handed out. Start and End
+            // hold slots 0 and 1 in both graphs and have no translator entry, so they pass unchanged.
             for (i = 0; i < GraphCopy._nodes.Count; i++)
             {
 	            var copyNodesPredecessors = GraphCopy._nodes[i].Predecessors;
