@@ -20,8 +20,8 @@ namespace EvroLia.LogicalLayout
             // A null block is ignored and gets no proposal.
             if (blockInfo != null)
             {
-                // A single line with an item symbol is enough for a List proposal. Calling this
-                // twice adds List twice, because there is no duplicate check.
+                // A single line with an item symbol is enough for an Enumeration proposal. Calling
+                // this twice adds Enumeration twice, because there is no duplicate check.
                 if (blockInfo.LineNumber_ItemSymbol.Count > 0)
                 {
                     blockInfo.BlockTypeProposals.Add(BlockType.Enumeration);

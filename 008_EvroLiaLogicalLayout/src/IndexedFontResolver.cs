@@ -79,7 +79,7 @@ namespace EvroLia.LogicalLayout
             }
 
             // This rewrites the documents' fonts in place and runs last, so it sees the finished
-            // mapping. An indexed font with no mapping entry is set to Arial with NoOCR_Default.
+            // mapping. An indexed font with no mapping entry is set to Arial with Unknown.
             ResolveCharacterFonts(doc);
         }
 
@@ -506,7 +506,7 @@ namespace EvroLia.LogicalLayout
                 // steers the dictionary choice.
                 FontFamily machineFont = InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenCharSet(_fontIndexToCharacterSet[indexedFont], _languages, rvFont);
                 fontPlusSource.FontFamily = machineFont;
-                // An Arial result keeps the preset NoOCR_Default source.
+                // An Arial result keeps the preset Unknown source.
                 if (machineFont != FontFamily.Arial)
                 {
                     fontPlusSource.FontSource = FontSource.Replacement;

@@ -210,8 +210,8 @@ namespace EvroLia.LogicalLayout
 			uint FontFamilyStyle = pdfProposal.FontProperties[0].FontFamilyStyle;
 			FontFamily family = FontFamilyStyleHelper.ExtractFamily(FontFamilyStyle);
 			bool ret = true;
-			// Families at or below Unknown, or at or above Last, are treated as invalid and not
-			// counted.
+			// Families at or below Unknown, or at or above LastIndexedMachineFont, are treated as
+			// invalid and not counted.
 			if (family <= FontFamily.Unknown || family >= FontFamily.LastIndexedMachineFont)
 				ret = false;
 			if (ret)
