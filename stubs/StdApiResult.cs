@@ -152,7 +152,7 @@ namespace stdapi
 						fullName = o.Name + "." + fullName;
 				document.Add(new XElement("ReadArea", new XAttribute("Name", field.Name), new XAttribute("FullName", fullName),
 					new XAttribute("Number", document.Elements().Count() + 1), new XAttribute("Type", field.Class.Is("BarCodeField") ? 2 : 1),
-					new XAttribute("Encoding", 1252), new XAttribute("Geometry", field.ZoneInPixels(image)),
+					new XAttribute("Encoding", 1252), new XAttribute("Geometry", field.ZoneInPixels(input)),
 					new XAttribute("PassThrough", field.Find("PassThrough")?.Value ?? string.Empty)));
 			}
 			output = NewResult(WriteResult(document));
@@ -170,48 +170,17 @@ namespace stdapi
 					yield return field;
 		}
 
-		/// <summary>
-		/// The Zone as a pixel geometry, read as the wrapper's PZone.ToRectangle reads it: left, top, width and height in
-		/// 0.1 mm (MM_1), 0.01 mm (MM_01) or 1/254 mm (INCH_001) from the reference corner that its offset names; a zone of
-		/// another unit has no size and lies at that corner.
-		/// </summary>
-		private string ZoneInPixels(Bitmap image)
+		/// <summary>The Zone as a pixel geometry on the image, as the wrapper's PZone.ToRectangle reads it.</summary>
+		private string ZoneInPixels(CObject image)
 		{
-			int[] zone = Items("Zone", 0, 0, 0, 0, -1, 0);
-			float unit = zone[4] == 0 ? 0.1f : zone[4] == 1 ? 0.01f : zone[4] == 2 ? 0.003937008f : 0;
-			PointF corner = ReferencePosition(image, zone[5]);
-			Func<double, float, int> px = (mm, dpi) => Convert.ToInt32(mm * dpi / 25.4);
-			return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} 0 0 {3}", px((float)(corner.X + zone[0] * unit), image.HorizontalResolution),
-				px((float)(corner.Y + zone[1] * unit), image.VerticalResolution), px(zone[2] * unit, image.HorizontalResolution), px(zone[3] * unit, image.VerticalResolution));
-		}
-
-		/// <summary>
-		/// The reference position in millimetres by the wrapper's rule (PFolder, PRegistrationOperator): the image corner
-		/// that the offset names (0 upper left, 1 upper right, 2 lower right, 3 lower left), taken from a FieldRegistration
-		/// that stands before the object among its folder's members, else from the folder. A registration operator asks its
-		/// folder for the corner of its own Zone's offset and adds its ResultGeometry (with the corner of the geometry that
-		/// the offset names) or its ResultPosition, in 0.01 mm.
-		/// </summary>
-		private PointF ReferencePosition(Bitmap image, int offset)
-		{
-			if (Parent == null)
-				return new PointF(offset == 1 || offset == 2 ? (float)(image.Width * 25.4 / image.HorizontalResolution) : 0,
-					offset == 2 || offset == 3 ? (float)(image.Height * 25.4 / image.VerticalResolution) : 0);
-			if (!Class.Is("RegistrationOperator"))
-				return (Parent.Members.TakeWhile(m => m != this).FirstOrDefault(m => m.Name == "FieldRegistration") ?? Parent).ReferencePosition(image, offset);
-			PointF at = Parent.ReferencePosition(image, Find("Zone") == null ? offset : Items("Zone", 0, 0, 0, 0, -1, 0)[5]);
-			int[] g = Find("ResultGeometry") != null ? Items("ResultGeometry", 0, 0, 0, 0, 0, 0) : Items("ResultPosition", 0, 0);
-			bool geometry = g.Length == 6;
-			return new PointF(at.X + (g[0] + (geometry && (offset == 1 || offset == 2) ? g[2] : 0)) / 100f,
-				at.Y + (g[1] + (geometry && (offset == 2 || offset == 3) ? g[5] : 0)) / 100f);
-		}
-
-		/// <summary>The numbers of a member's value, followed by the missing ones from the defaults.</summary>
-		private int[] Items(string member, params int[] defaults)
-		{
-			int[] items = (Find(member)?.Value ?? string.Empty).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)
-				.Select(n => int.Parse(n, CultureInfo.InvariantCulture)).ToArray();
-			return items.Concat(defaults.Skip(items.Length)).ToArray();
+			var path = new Stack<CObject>();
+			for (CObject o = this; o != null; o = o.Parent)
+				path.Push(o);
+			RecoStar.PObject wrapper = RecoStar.PObject.Wrap(path.Pop(), null);
+			while (path.Count > 0)
+				wrapper = wrapper[path.Pop().Name];
+			Rectangle r = (wrapper["Zone"] as RecoStar.Parameter.PZone)?.ToRectangle((RecoStar.PImageWorkItem)RecoStar.PObject.Wrap(image, null)) ?? Rectangle.Empty;
+			return string.Format(CultureInfo.InvariantCulture, "{0} {1} {2} 0 0 {3}", r.X, r.Y, r.Width, r.Height);
 		}
 	}
 }
