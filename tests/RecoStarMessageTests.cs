@@ -51,6 +51,8 @@ public class RecoStarMessageTests
 	{
 		var handler = new Collector();
 		Assert.True(handler.Register());
+		Assert.NotNull(((FullPageOperator)POperator.FromString("<FullPageOperator Name='Page'/>")).InsertFullPageField());
+		Assert.Empty(handler.Messages);
 		PEnum spot = SpotFilter();
 		Assert.Throws<PropertyException>(() => spot.Value = 7);
 		Message m = Assert.Single(handler.Messages);

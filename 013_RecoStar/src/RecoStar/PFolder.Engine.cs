@@ -72,9 +72,12 @@ namespace RecoStar
 
 		public override bool RemoveMember(string memberName)
 		{
-			int index = this.Engine == null ? -1 : this.Engine.IndexOf(memberName);
-			if (index < 0)
+			if (this.Engine == null)
 				return CObject.Fail("'{0}' has no member '{1}'.", this.Name, memberName);
+			// The Insert… wrappers remove a member before they insert it, whether it is there or not.
+			int index = this.Engine.IndexOf(memberName);
+			if (index < 0)
+				return false;
 			this.RemoveMemberEx(memberName);
 			return this.Engine.Remove(index);
 		}
