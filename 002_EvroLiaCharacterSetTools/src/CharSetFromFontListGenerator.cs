@@ -54,7 +54,11 @@ namespace EvroLia.CharacterSetTools
             foreach (int codec in glyphTypeface.CharacterToGlyphMap.Keys)
             {
                 // The cast keeps only the low 16 bits, so a code above the Basic Multilingual
-                // Plane lands on an unrelated char.
+                // Plane would land on an unrelated char; such codes are skipped.
+                if (codec > 0xFFFF)
+                {
+                    continue;
+                }
                 character = (char)codec;
                 resultSet.Add(character);
             }
