@@ -43,18 +43,18 @@ namespace EvroLia.CharacterSetTools
         public CharacterSet(char min, char max)
         {
             _characterHashSet = new HashSet<char>();
-            for (char c = min; c <= max; c++)
+            for (int c = min; c <= max; c++)
             {
-                _characterHashSet.Add(c);
+                _characterHashSet.Add((char)c);
             }
         }
 
         public CharacterSet(CodeInterval interval)
         {
             _characterHashSet = new HashSet<char>();
-            for (char c = interval.Min; c <= interval.Max; c++)
+            for (int c = interval.Min; c <= interval.Max; c++)
             {
-                _characterHashSet.Add(c);
+                _characterHashSet.Add((char)c);
             }
         }
 
@@ -65,9 +65,9 @@ namespace EvroLia.CharacterSetTools
             foreach (CodeInterval interval in intervals)
             {
                 // Intervals may overlap, because the hash set drops duplicates.
-                for (char c = interval.Min; c <= interval.Max; c++)
+                for (int c = interval.Min; c <= interval.Max; c++)
                 {
-                    _characterHashSet.Add(c);
+                    _characterHashSet.Add((char)c);
                 }
             }
         }
