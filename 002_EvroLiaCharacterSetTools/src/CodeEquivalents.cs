@@ -72,8 +72,8 @@ namespace EvroLia.CharacterSetTools {
                 { (char)0x2015, new char[][] { new char[] {'\x2D'}}},   // horizontal bar -> dash
                 { (char)0x2018, new char[][] { new char[] {'\x27'}}},   // left single quote -> '
                 { (char)0x2019, new char[][] { new char[] {'\x27'}}},   // right single quote -> '
-                { (char)0x201A, new char[][] { new char[] {'\x18'}, new char[] {'\x27'}}},   // low single quote -> '
-                { (char)0x201B, new char[][] { new char[] {'\x18'}, new char[] {'\x27'}}},   // high reversed single quote -> '
+                { (char)0x201A, new char[][] { new char[] {'\x2018'}, new char[] {'\x27'}}},   // low single quote -> '
+                { (char)0x201B, new char[][] { new char[] {'\x2018'}, new char[] {'\x27'}}},   // high reversed single quote -> '
                 { (char)0x201C, new char[][] { new char[] {'\x22'}}},   // left double quote -> "
                 { (char)0x201D, new char[][] { new char[] {'\x22'}}},   // right double quote -> "
                 { (char)0x201E, new char[][] { new char[] {'\x201C'}, new char[] {'\x22'}}},   // left double quote low, possibly referring to left or right?
