@@ -67,14 +67,18 @@ namespace EvroLia.CharacterSetTools
             }
 
             // Family names are looked up under en-US so the match does not depend on the machine's
-            // culture. A font without an en-US name makes the indexer throw.
+            // culture. A font without an en-US name is skipped.
             CultureInfo enUsaCult = CultureInfo.CreateSpecificCulture("en-US");
 
             foreach (var filePath in fFilePaths)
             {
                 Uri fFile = new Uri(filePath);
                 GlyphTypeface glyphTypeface = new GlyphTypeface(fFile, StyleSimulations.None);
-                string fontName = glyphTypeface.FamilyNames[enUsaCult];
+                string fontName;
+                if (!glyphTypeface.FamilyNames.TryGetValue(enUsaCult, out fontName))
+                {
+                    continue;
+                }
                 // Spaces are removed, so a family key must be written without spaces to match.
                 string canonicalFontName = fontName.Replace(" ", "");
                 foreach (FontFamily key in _fontFamilyToRegExDictionary.Keys)
