@@ -397,8 +397,8 @@ namespace EvroLia.CharacterSetTools
         public static List<char> GetUnsupportedSubset(List<char> givenCharSet, FontFamily family)
         {
             List<char> unsupportedChar = new List<char>();
-            // A family missing from the table returns an empty list, which reads as "nothing
-            // unsupported"; callers must check the family separately.
+            // A family missing from the table supports nothing, so every given character is
+            // returned as unsupported.
             if (_fontFamilyCharSetDictionary.ContainsKey(family))
             {
                 CharacterSet charSet_of_a_FontFamilyStyle = _fontFamilyCharSetDictionary[family];
@@ -409,6 +409,10 @@ namespace EvroLia.CharacterSetTools
                         unsupportedChar.Add(c);
                     }
                 }
+            }
+            else
+            {
+                unsupportedChar.AddRange(givenCharSet);
             }
             return unsupportedChar;
         }
@@ -434,6 +438,13 @@ namespace EvroLia.CharacterSetTools
                     }
                 }
             }
+            else
+            {
+                foreach (char c in givenCharSet.CharSetIterator())
+                {
+                    unsupportedChars.Add(c);
+                }
+            }
             return unsupportedChars;
         }
 
@@ -447,7 +458,7 @@ namespace EvroLia.CharacterSetTools
         public static CharacterSet GetUnsupportedSubset(Word word, FontFamily family)
         {
             // As in the other GetUnsupportedSubset overloads, a family missing from the table
-            // gives an empty set even though it supports nothing.
+            // supports nothing, so every character of the word is returned as unsupported.
             CharacterSet unsupportedChars = new CharacterSet(true);    // empty character set
             if (_fontFamilyCharSetDictionary.ContainsKey(family))
             {
@@ -458,6 +469,13 @@ namespace EvroLia.CharacterSetTools
                     {
                         unsupportedChars.Add(cp.Code);
                     }
+                }
+            }
+            else
+            {
+                foreach (CharacterProposal cp in word.Symbols)
+                {
+                    unsupportedChars.Add(cp.Code);
                 }
             }
             return unsupportedChars;
