@@ -165,7 +165,7 @@ namespace EvroLia.CharacterSetTools
                 {
                     int nextX_old = next.X + next.Width;
 
-                    if (nextX_old == next.X || nextX_old == next.X + next.Width)    // character 'ff'  on tt view 6 Q 102 ' ' on the 15 end of textline has the same x-pos but has width = 0!!!          
+                    if (next.X == act.X || nextX_old == act.X + act.Width)    // character 'ff'  on tt view 6 Q 102 ' ' on the 15 end of textline has the same x-pos but has width = 0!!!          
                     {
                         // Example: act.X 100 and width 11 become width 5, then next.X 105 and
                         // width 5. Integer division drops the odd unit.
