@@ -1069,7 +1069,7 @@ namespace EvroLia.CharacterSetTools
             {
                 isR = false;
             }
-            else if (IsThai(block2) && !IsThai(block1))
+            else if (IsThai(block1) != IsThai(block2))
             {
                 isR = false;
             }
