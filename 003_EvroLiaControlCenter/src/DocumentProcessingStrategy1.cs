@@ -225,9 +225,13 @@ namespace EvroLia.ControlCenter
                         Page SyncPage = new Page();
                         foreach (IBlock auxBlock in _resultCenter.Document.Pages[0].Blocks)
                         {
-                            // The cast is unchecked, so any non-text block on the page makes this
-                            // throw. The exception ends up wrapped as a Hint by the outer catch.
-                            TextBlock currentTextBlock = (TextBlock)auxBlock;
+                            // Only text blocks are cloned into the observation page. Non-text
+                            // blocks are skipped.
+                            TextBlock currentTextBlock = auxBlock as TextBlock;
+                            if (currentTextBlock == null)
+                            {
+                                continue;
+                            }
                             TextBlock clonedTextBlock = currentTextBlock.CloneData() as TextBlock;
                             SyncPage.AddChild(clonedTextBlock);
                         }
