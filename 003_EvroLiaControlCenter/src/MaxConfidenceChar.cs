@@ -39,13 +39,14 @@ namespace EvroLia.ControlCenter
         {
             // Only the largest single cost is kept; the quality of a path is its best character,
             // not its sum.
-            if (costs > this._max)
+            MaxConfidenceChar extended = new MaxConfidenceChar();
+            extended._max = this._max;
+            if (costs > extended._max)
             {
-                this._max = costs;
+                extended._max = costs;
             }
-            // Returns this and changes it in place, so paths that share this instance also share
-            // the max from every extension made through it.
-            return this;
+            // Returns a new instance, so each extension keeps its own max.
+            return extended;
         }
     }
 }
