@@ -36,13 +36,11 @@ namespace EvroLia.ControlCenter
         public IPathInformation<CharacterProposalWithGraphInfo, int> GetInfoOfExtensionWith(CharacterProposalWithGraphInfo data, int costs)
         {
             // Keeps the highest cost seen along the path.
-            if (costs > this._max)
-            {
-                this._max = costs;
-            }
-            // Changes this object and returns it; every branch extended from it sees the same
+            MaxConfidenceProposal extended = new MaxConfidenceProposal();
+            extended._max = costs > this._max ? costs : this._max;
+            // Returns a new object; each branch extended from this one keeps its own
             // running maximum.
-            return this;
+            return extended;
         }
     }
 }
