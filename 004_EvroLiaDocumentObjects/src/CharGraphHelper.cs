@@ -259,12 +259,13 @@ namespace EvroLia.DocumentObjects
 
                     Character nextCharacter = characters[characterListIndex];
                     List<int> graphIndices = new List<int>();
-                    foreach (CharacterProposalWithGraphInfo proposal in nextCharacter.Children)
+                    bool hasNonSpaceParallel = GenerateNoSpaceParallelDictionary(characters, new List<int>())[nextCharacter];
+                    foreach (CharacterProposal proposal in nextCharacter.Children)
                     {
 
                         // These nodes are not linked here; edges come later when a positive index
                         // names their character.
-                        proposalGraph.InsertNode(proposal);
+                        proposalGraph.InsertNode(new CharacterProposalWithGraphInfo(proposal, hasNonSpaceParallel));
                         int currentIndex = proposalGraph.GetTotalNumberOfNodes() - 1;
                         graphIndices.Add(currentIndex);
                     }
