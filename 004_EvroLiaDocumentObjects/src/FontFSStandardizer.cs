@@ -320,9 +320,9 @@ namespace EvroLia.DocumentObjects {
                     Match currentMatch = currentStyleRegEx.Match(inputFontStyle);
                     if(currentMatch.Success) {
                         FontStyle matchStyle = FontStyle.Unset;
-                        if(currentMatch.Value == "ItWeb") {
+                        if(String.Equals(currentMatch.Value, "ItWeb", StringComparison.OrdinalIgnoreCase)) {
                             matchStyle = FontStyle.Italic;
-                        } else if(currentMatch.Value == "BdWeb") {
+                        } else if(String.Equals(currentMatch.Value, "BdWeb", StringComparison.OrdinalIgnoreCase)) {
                             matchStyle = FontStyle.Bold;
                         } else {
                             // Parses the matched text back to the enum ignoring case, so each
