@@ -46,8 +46,12 @@ namespace EvroLia.DocumentObjects.Generic
 
         if (withChildren != null)
         {
-          foreach (IDocumentObjectWithChildrenAndGeometry child in withChildren.Children)
-            child.UpdateRecursively();
+          foreach (object item in withChildren.Children)
+          {
+            IDocumentObjectWithChildrenAndGeometry child = item as IDocumentObjectWithChildrenAndGeometry;
+            if (child != null)
+              child.UpdateRecursively();
+          }
         }
 
         UpdateLocalProperties();
