@@ -49,9 +49,11 @@ namespace EvroLia.DocumentObjects.Generic
                 IDocumentObjectWithChildrenAndGeometry self = this;
                 if (self != null)
                 {
-                    foreach (IDocumentObjectWithChildrenAndGeometry child in self.Children)
+                    foreach (var item in self.Children)
                     {
-                        child.UpdateRecursively();
+                        IDocumentObjectWithChildrenAndGeometry child = item as IDocumentObjectWithChildrenAndGeometry;
+                        if (child != null)
+                            child.UpdateRecursively();
                     }
 
                 }
