@@ -28,12 +28,12 @@ namespace EvroLia.DocumentObjects
     #region IDocumentObject Member
 
     /// <summary>
-    /// The clone is created with the parameterless constructor, so it has neither the geometry nor
-    /// the parent of this block.
+    /// The clone is created with the geometry of this block, but without its parent.
     /// </summary>
     public override IDocumentObject CloneData()
     {
       PhotoBlock clone = new PhotoBlock();
+      clone.Geometry = Geometry;
       return clone;
     }
 
