@@ -287,7 +287,7 @@ namespace EvroLia.DocumentObjects
                 } // end inner loop (index)
 
                 // boundary protection:
-                if (index == lastNonSpaceWord + 1)
+                if (index >= lastNonSpaceWord + 1)
                 {
                     // no further segment start found - the rest forms the last segment.
                     break;
