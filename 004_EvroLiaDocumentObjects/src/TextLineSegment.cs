@@ -145,9 +145,9 @@ namespace EvroLia.DocumentObjects
                 Character cloneOfChar = ( Character ) chr.CloneData();
                 cloned.AddChild( cloneOfChar ); // add cloned character to cloned textlineseg
             }
-            // The clone shares the same topology list instance as this segment, so later edits to
-            // either graph affect both.
-            cloned._graphTopology = _graphTopology;
+            // The clone gets its own copy of the topology list, so later edits to one graph do not
+            // affect the other.
+            cloned._graphTopology = new List<int>( _graphTopology );
             return cloned;
         }
 
@@ -1378,8 +1378,11 @@ namespace EvroLia.DocumentObjects
                     if( numbSucc == 0 ) // in this case, the predecessor c, which also is a successor of the removed node was the only node in the sublist.
                     {
                         _graphTopology.RemoveAt( currentGraphPosition );
-                        --startIndexInGraphTopology;
-                        --endIndexInGraphTopology;
+                        if( currentGraphPosition < startIndexInGraphTopology )
+                        {
+                            --startIndexInGraphTopology;
+                            --endIndexInGraphTopology;
+                        }
                         // don't increment, because we just removed an element
                     }
                     else
