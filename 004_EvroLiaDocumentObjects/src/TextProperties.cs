@@ -41,9 +41,9 @@ namespace EvroLia.DocumentObjects
             // Adding 360 keeps the direction value non-negative before it is packed, e.g. -90
             // becomes 270 and 0 becomes 360.
             short direction = (short)(textProperty.Direction + 360);
-            // This key puts the combined family/style value into bits 48 and up, unlike the key
-            // built in GetOrAddTextProperty, so the same settings can give two different keys.
-            key.SizeDirFont = ((ulong)textProperty.FontFamilyStyle << 48) | (((ulong)textProperty.FontSize) << 16) | ((ulong)direction);
+            // This key puts the combined family/style value into bits 32 and up, the same layout
+            // as the key built in GetOrAddTextProperty, so the same settings give the same key.
+            key.SizeDirFont = ((ulong)textProperty.FontFamilyStyle << 32) | (((ulong)textProperty.FontSize) << 16) | ((ulong)direction);
 
             if (!_Registry.ContainsKey(key))
             {
@@ -65,10 +65,10 @@ namespace EvroLia.DocumentObjects
 
             TextPropertyKey key = new TextPropertyKey();
             short directionShort = (short)(direction + 360);
-            // Layout: family in bits 48 and up, style in bits 32 to 47, size in bits 16 to 31,
+            // Layout: combined family/style value in bits 32 and up, size in bits 16 to 31,
             // shifted direction in the low 16 bits. Fractional directions are cut to whole
             // degrees, so 10.2 and 10.7 share one key.
-            key.SizeDirFont = ((ulong)fontFamily << 48) | ((ulong)style << 32) | (((ulong)fontSize) << 16) | ((ulong)(directionShort));
+            key.SizeDirFont = ((ulong)FontFamilyStyleHelper.ReturnFamilyStyle(fontFamily, style) << 32) | (((ulong)fontSize) << 16) | ((ulong)(directionShort));
             if (_Registry.ContainsKey(key))
             {
                 textProperty = (_Registry[key] as TextProperty);
