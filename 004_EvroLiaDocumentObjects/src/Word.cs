@@ -283,7 +283,7 @@ namespace EvroLia.DocumentObjects
           lineBottomPoints.Add(P3);
           lineLeftPoints.Add(P0);
           lineLeftPoints.Add(P2);
-          lineRightPoints.Add(P2);
+          lineRightPoints.Add(P1);
           lineRightPoints.Add(P3);          
         }
 
