@@ -563,8 +563,8 @@ namespace EvroLia.Geometry
                 else
                 {
                     // For an acute angle P0 stays fixed while P1 is moved back and P2 forward
-                    // along E2 by sin * |E1|, where sin = sqrt(1 - cos^2).
-                    var shift_Length = System.Math.Sqrt(1 - taub * taub) * E1_norm;
+                    // along E2 by |cos| * |E1|, the projection of E1 onto E2.
+                    var shift_Length = taub * E1_norm;
 
                     var P1_corrected_x = P1.X - (shift_Length / E2_norm) * E2.X;
                     var P1_corrected_y = P1.Y - (shift_Length / E2_norm) * E2.Y;
@@ -766,12 +766,13 @@ namespace EvroLia.Geometry
         /// <returns></returns>
         public DoubleParaxialRectangle GetSurroundingRectangleInLocalReferenceSystem(DoubleParallelogram inputParallelogram)
         {
-            // Only three corners are transformed. The transform is linear, so the fourth corner's
-            // local image equals corner1 + corner2 - corner0 and is not included in these
+            // All four corners are transformed. The transform is linear, so the fourth corner's
+            // local image equals corner1 + corner2 - corner0 and is included in these
             // extremes.
             DoubleVector2D corner0 = this.GetCoordinatesInLocalReferenceSystem(inputParallelogram.P0);
             DoubleVector2D corner1 = this.GetCoordinatesInLocalReferenceSystem(inputParallelogram.P1);
             DoubleVector2D corner2 = this.GetCoordinatesInLocalReferenceSystem(inputParallelogram.P2);
+            DoubleVector2D corner3 = this.GetCoordinatesInLocalReferenceSystem(inputParallelogram.P3);
 
             double minX = corner0.X;
             double maxX = corner0.X;
@@ -787,6 +788,11 @@ namespace EvroLia.Geometry
             maxX = corner2.X > maxX ? corner2.X : maxX;
             minY = corner2.Y < minY ? corner2.Y : minY;
             maxY = corner2.Y > maxY ? corner2.Y : maxY;
+
+            minX = corner3.X < minX ? corner3.X : minX;
+            maxX = corner3.X > maxX ? corner3.X : maxX;
+            minY = corner3.Y < minY ? corner3.Y : minY;
+            maxY = corner3.Y > maxY ? corner3.Y : maxY;
 
             DoubleParaxialRectangle returnRectangle = new DoubleParaxialRectangle(minX, maxX, minY, maxY);
 
