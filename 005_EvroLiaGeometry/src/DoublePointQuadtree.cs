@@ -23,7 +23,7 @@ namespace EvroLia.Geometry
         /// </summary>
         protected DoublePointQuadtree[] _children = new DoublePointQuadtree[4];
 
-        private List<DoubleVector2D> _points;
+        private List<DoubleVector2D> _points = new List<DoubleVector2D>();
 
         public DoublePointQuadtree()
         {
@@ -113,8 +113,9 @@ namespace EvroLia.Geometry
             _points = points;
             // Splitting recurses through the child constructors until each leaf holds at most
             // _capacity points. Many identical points all land in one quadrant each time, so they
-            // keep splitting while the count stays above capacity.
-            if (_points.Count > _capacity)
+            // keep splitting until the cell can no longer be halved in floating point.
+            if (_points.Count > _capacity &&
+                (_center.X + _halfWidth / 2.0 != _center.X || _center.Y + _halfHeight / 2.0 != _center.Y))
             {
                 Subdivide();
             }
