@@ -480,7 +480,9 @@ namespace EvroLia.Geometry
 
     public override int GetHashCode()
     {
-      return base.GetHashCode();
+      // Equality allows a tolerance, so vectors that compare equal can differ in their bits. All
+      // vectors therefore share one hash code.
+      return 0;
     }
 
     /// <summary>
