@@ -828,8 +828,9 @@ namespace EvroLia.Geometry
             DoubleVector2D inputP0 = GetCoordinatesInLocalReferenceSystem(inputParallelogram.P0);
             DoubleVector2D corner1 = GetCoordinatesInLocalReferenceSystem(inputParallelogram.P1);
             DoubleVector2D corner2 = GetCoordinatesInLocalReferenceSystem(inputParallelogram.P2);
+            DoubleVector2D corner3 = GetCoordinatesInLocalReferenceSystem(inputParallelogram.P3);
 
-            // inputP0 is assumed to be a corner of the surrounding rectangle until checked with the two other corners
+            // inputP0 is assumed to be a corner of the surrounding rectangle until checked with the three other corners
             double left = inputP0.X;
             double right = inputP0.X;
             double top = inputP0.Y;
@@ -845,6 +846,11 @@ namespace EvroLia.Geometry
             right = Constants.IsGreaterWithTolerance(corner2.X, right) ? corner2.X : right;
             top = Constants.IsLessWithTolerance(corner2.Y, top) ? corner2.Y : top;
             bottom = Constants.IsGreaterWithTolerance(corner2.Y, bottom) ? corner2.Y : bottom;
+
+            left = Constants.IsLessWithTolerance(corner3.X, left) ? corner3.X : left;
+            right = Constants.IsGreaterWithTolerance(corner3.X, right) ? corner3.X : right;
+            top = Constants.IsLessWithTolerance(corner3.Y, top) ? corner3.Y : top;
+            bottom = Constants.IsGreaterWithTolerance(corner3.Y, bottom) ? corner3.Y : bottom;
 
             // calculated coordinates of surrounding paraxial rectangle in local reference system
             DoubleParaxialRectangle surroundingRectangle = new DoubleParaxialRectangle(left, right, top, bottom);
