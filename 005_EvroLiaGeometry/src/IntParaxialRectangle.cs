@@ -588,6 +588,8 @@ namespace EvroLia.Geometry
             relPos = RelativePosition.OtherInThis;
          }
          else if (info.OtherEnclosesThisCorner[0]
+            || info.OtherEnclosesThisCorner[1]
+            || info.OtherEnclosesThisCorner[2]
             || info.OtherEnclosesThisCorner[3]
             || info.ThisEnclosesOtherCorner[0]
             || info.ThisEnclosesOtherCorner[1]
