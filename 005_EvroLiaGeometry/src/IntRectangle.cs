@@ -122,7 +122,7 @@ namespace EvroLia.Geometry
                 IntVector2D ret;
 
                 IntVector2D E1 = this.E1;
-                if (E1.Y > 0)
+                if (E1.Y != 0)
                 {
                     // E1y * (_p2.x - p0x) = E2y * (p2y - p0y)
                     // (p2.x, p2y) = _p2
@@ -133,11 +133,11 @@ namespace EvroLia.Geometry
                     p2y = _p0.Y - E1.X * (_p2_coordinate - _p0.X) / E1.Y;
                     ret = new IntVector2D(_p2_coordinate, p2y);
                 }
-                else // as E1y shouldbe positive
+                else // E1y is zero
                 {
                     // p2x - p0x = 0;
                     int p2x = _p0.X;
-                    // When E1.Y is not positive, p2 is taken straight across from p0 with the same
+                    // When E1.Y is zero, p2 is taken straight across from p0 with the same
                     // X.
                     ret = new IntVector2D(p2x, _p2_coordinate);
                 }
