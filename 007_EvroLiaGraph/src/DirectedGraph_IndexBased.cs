@@ -275,6 +275,8 @@ namespace EvroLia.Graph
             // add nodes with no predecessor to no pred list
             for (i = 0; i < _nodes.Count; i++)
             {
+                if (_removedNodeIndices.Contains(i))
+                    continue;
                 if (_nodes[i].Predecessors != null)
                 {
                     if (_nodes[i].Predecessors.Count == 0)
