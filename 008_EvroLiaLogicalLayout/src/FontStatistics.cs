@@ -117,13 +117,12 @@ namespace EvroLia.LogicalLayout {
     }
 
     /// <summary>
-    /// Uses the same IsHandwriting test as GetHandwritingCount, so both methods return the same
-    /// number.
+    /// Counts distinct styles that are neither handwriting nor completely unspecific.
     /// </summary>
     public UInt64 GetMachineprintCount() {
       UInt64 count = 0;
       foreach (UInt32 fFS in _fontFamilyStyleStatistics.Keys) {
-        if (FontFamilyStyleHelper.IsHandwriting(fFS)) {
+        if (!FontFamilyStyleHelper.IsHandwriting(fFS) && !FontFamilyStyleHelper.IsCompletelyUnspecific(fFS)) {
           ++count;
         }
       }
@@ -139,6 +138,16 @@ namespace EvroLia.LogicalLayout {
       }
 
       return count;
+    }
+
+    private UInt64 GetUnspecificFontFamilyStyleWeight() {
+      UInt64 weight = 0;
+      foreach (KeyValuePair<UInt32, UInt64> entry in _fontFamilyStyleStatistics) {
+        if (FontFamilyStyleHelper.IsCompletelyUnspecific(entry.Key) || FontFamilyStyleHelper.IsUnknownMachineprint(entry.Key) || FontFamilyStyleHelper.IsUnknownHandwriting(entry.Key)) {
+          weight += entry.Value;
+        }
+      }
+      return weight;
     }
 
     public UInt64 GetUnsetFontSizeCount() {
@@ -275,9 +284,9 @@ namespace EvroLia.LogicalLayout {
     public UInt32 GetRepresentativeFontFamilyStyle(Single uniqueFontFamilyStyleThreshold = 0, Single handMachineThreshold = 0) {
       UInt32 mostFrequent = 131071u;
       UInt64 numberOfEntries = GetNumberOfFontFamilyStyleContributions();
-      UInt64 unspecificFontFamilyStyleCount = GetUnspecificFontFamilyStyleCount();
-      // Mixes units: the minuend is summed weights while the subtrahend counts distinct keys;
-      // unsigned subtraction wraps if the second exceeds the first.
+      UInt64 unspecificFontFamilyStyleCount = GetUnspecificFontFamilyStyleWeight();
+      // Both terms are summed weights and the unspecific weight is part of the total, so the
+      // unsigned subtraction cannot wrap.
       UInt64 relevantFontFamilyStyleCount = numberOfEntries - unspecificFontFamilyStyleCount;
       UInt64 mostFrequentSpecificFontFamilyStyle = GetMostFrequentSpecificFontFamilyStyle(ref mostFrequent);
       // A zero divisor produces infinity or NaN in float arithmetic rather than an exception.
@@ -285,7 +294,7 @@ namespace EvroLia.LogicalLayout {
       // Only when no specific style dominates does it fall back to an unknown handwriting or
       // machineprint style, and only if exactly one of the two exceeds handMachineThreshold;
       // otherwise 131071 or the best specific style is kept.
-      if (mostFrequentContribution <= uniqueFontFamilyStyleThreshold) {
+      if (relevantFontFamilyStyleCount == 0 || mostFrequentContribution <= uniqueFontFamilyStyleThreshold) {
         UInt64 numberOfHandwritingFontFamilies = GetHandwritingCount();
         UInt64 numberOfMachineprintFontFamilies = GetMachineprintCount();
         Single handwritingContribution = (Single)numberOfHandwritingFontFamilies / (Single)relevantFontFamilyStyleCount;
