@@ -327,6 +327,10 @@ namespace EvroLia.LogicalLayout
             // included here.
             first = true;
             UpdateClusterStatistics(ref clusterStatistics, newEntry);
+            if (newEntry.Key == cluster.Max)
+            {
+              break;
+            }
           }
         }
         else if (first)
