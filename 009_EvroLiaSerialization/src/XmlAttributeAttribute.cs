@@ -88,7 +88,7 @@ namespace EvroLia.Serialization
             }
             else
             {
-                xmlString = value.ToString();
+                xmlString = value != null ? value.ToString() : null;
             }
 
             // A null result means no attribute is written, and on reading the member keeps its
