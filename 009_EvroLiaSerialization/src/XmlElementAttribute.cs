@@ -46,7 +46,7 @@ namespace EvroLia.Serialization
             object valueObject = GetValue(instance);
             if (valueObject != null)
             {
-                m_XmlSerializableAttribute.RunPreWriteSteps(writer, valueObject);
+                GetSerializerFor(valueObject).RunPreWriteSteps(writer, valueObject);
             }
         }
 		public override void WriteTo(XmlWriter writer, object instance)
@@ -55,7 +55,7 @@ namespace EvroLia.Serialization
             if (valueObject != null)
             {
                 writer.Writer.WriteStartElement(MemberName);
-                m_XmlSerializableAttribute.WriteTo(writer, valueObject);
+                GetSerializerFor(valueObject).WriteTo(writer, valueObject);
                 writer.Writer.WriteEndElement();
             }
         }
@@ -89,5 +89,15 @@ namespace EvroLia.Serialization
             reader.Reader.Read();
         }
         #endregion
+
+        private XmlSerializableAttribute GetSerializerFor(object valueObject)
+        {
+            Type runtimeType = valueObject.GetType();
+            if (runtimeType == m_ValueType)
+            {
+                return m_XmlSerializableAttribute;
+            }
+            return XmlStore.GetOrCreateXmlSerializer(runtimeType);
+        }
     }
 }
