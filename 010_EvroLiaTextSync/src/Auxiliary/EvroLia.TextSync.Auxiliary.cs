@@ -29,12 +29,12 @@ namespace EvroLia.TextSync.Auxiliary
         /// <param name="textLine">The text line.</param>
         public static void ClearTwins(ref List<SyncCharacter> syncCharList,ref TextLine textLine)
         {
-            // Every character is assumed to sit in a segment, or the Parent access throws.
+            // Characters that do not sit in a segment are skipped.
             foreach (SyncCharacter syncChar in syncCharList)
             {
                 TextLineSegment act_textSegm = syncChar.SourceCharacter.Parent as TextLineSegment;
 
-                if(act_textSegm.Parent == textLine)
+                if(act_textSegm != null && act_textSegm.Parent == textLine)
                     syncChar.Twins.Clear();
 
             }
