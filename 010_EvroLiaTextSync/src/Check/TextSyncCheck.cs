@@ -389,7 +389,7 @@ namespace EvroLia.TextSync.Check
 						for (j = i - 1; j >= 0 && SyncCharBList[j].SourceCharacter.Parent == SyncCharBList[i].SourceCharacter.Parent && SyncCharBList[j].Twins.Count == 0; --j) { }
 						// An earlier character of this segment has twins, so the segment cannot
 						// count and the scan moves on by one.
-						if (j >= 0 && SyncCharBList[j].Twins.Count > 0) {
+						if (j >= 0 && SyncCharBList[j].SourceCharacter.Parent == SyncCharBList[i].SourceCharacter.Parent && SyncCharBList[j].Twins.Count > 0) {
 							i++;
 						}
 						else {
