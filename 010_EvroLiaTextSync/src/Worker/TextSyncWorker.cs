@@ -259,7 +259,7 @@ namespace EvroLia.TextSync.Worker
                         newTlSegm.SetLinearTopology();
 
                         charNo = AddNextCharacterToSegm(sourceCharNo, newTlSegm, sourceCharacterList,
-                             tlSegm, sourceTextSegmNo);
+                             tlSegm, sourceCharacterList[sourceCharNo].SegmNo);
                         // The scan resumes after the last character copied into the new segment.
                         sourceCharNo = charNo;
                     }
