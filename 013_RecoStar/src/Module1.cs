@@ -1064,14 +1064,19 @@ partial class Module1
 
     /// <summary>
     /// Both copies refer to the same image afterwards, so the reference count is raised; the
-    /// previous value in a is overwritten without being released.
+    /// previous value in a is released after the new one is linked.
     /// </summary>
     [SpecialName]
     internal static unsafe PImgData* Assign(PImgData* a, PImgData* Image)
     {
         ImgData* b = *(ImgData**)Image;
+        ImgData* old = *(ImgData**)a;
         *(ImgData**)a = b;
         ImgDataLink(b);
+        if (old != null)
+        {
+            ImgDataUnlink(old);
+        }
         return a;
     }
 
