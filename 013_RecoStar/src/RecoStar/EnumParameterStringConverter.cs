@@ -92,12 +92,11 @@ namespace RecoStar {
             int cnt = ((PEnum)p).ElementCount;
             for ( jj = 0; jj < cnt; jj ++ ) {
               // Case-sensitive match; the element's numeric value is mapped back to the enum
-              // member name.
+              // value.
               if ( string.Compare( pp.GetElementName( jj ), s, StringComparison.Ordinal ) == 0 ) {
                 int i = pp.GetElementValue( jj );
-                // Returns the member name string, not an enum value, and null if no member has
-                // that value.
-                o = Enum.GetName( pi.PropertyType, i );
+                // Returns the enum value of the property's type for that numeric value.
+                o = Enum.ToObject( pi.PropertyType, i );
                 return o;
               }
             }
