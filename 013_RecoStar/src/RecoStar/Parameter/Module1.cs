@@ -196,7 +196,7 @@ namespace RecoStar.Parameter
 
       // determine conversion factor
       float Factor; // units per millimeter
-      // Factor is in zone units per millimetre, so 254 for INCH_001 means 1/100 inch.
+      // Factor is in zone units per millimetre; for INCH_001 (1/1000 inch) it is 1000 / 25.4.
       switch (this.Unit)
       {
         case EUnit.MM_1:
@@ -204,7 +204,7 @@ namespace RecoStar.Parameter
         case EUnit.MM_01:
           Factor = 100; break;
         case EUnit.INCH_001:
-          Factor = 254; break;
+          Factor = 1000f / 25.4f; break;
         default:
           // A zone with an unknown, hidden or undefined unit is switched to MM_01 before the
           // values are written.
@@ -250,7 +250,7 @@ namespace RecoStar.Parameter
         case EUnit.MM_01:
           Factor = 0.01f; break;
         case EUnit.INCH_001:
-          Factor = 0.003937008f; break;
+          Factor = 0.0254f; break;
       }
       double horizontalMillimeters = ((float)this.Left) * Factor;
       double verticalMillimeters = ((float)this.Top) * Factor;
