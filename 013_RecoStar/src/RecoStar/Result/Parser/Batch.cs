@@ -74,6 +74,10 @@ namespace RecoStar.Result.Parser
 
 		private void MyDispose()
 		{
+			if (m_DocumentsArray == null)
+			{
+				return;
+			}
 			// Null entries are skipped, because Add does not reject null.
 			for (int i = 0; i < m_DocumentsArray.Count; ++i)
 			{
