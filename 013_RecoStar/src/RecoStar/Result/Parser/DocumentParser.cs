@@ -400,8 +400,8 @@ namespace RecoStar.Result.Parser
 		}
 
 		/// <summary>
-		/// Per-property caches of reflection results, shared by all instances and filled without
-		/// locking.
+		/// Per-property caches of reflection results, shared by all instances and accessed under
+		/// g_CacheLock.
 		/// </summary>
 		internal static Dictionary<PropertyInfo, bool> g_IsIndexedProperty = null;
 		internal static Dictionary<PropertyInfo, bool> g_XmlIgnoreAttribute = null;
@@ -411,13 +411,18 @@ namespace RecoStar.Result.Parser
 		/// </summary>
 		internal static Dictionary<PropertyInfo, bool> g_XmlIgnoreAttribute2 = null;
 
+		private static readonly object g_CacheLock = new object();
+
 		internal static void AssertInitialized()
 		{
-			if (g_IsIndexedProperty == null)
+			lock (g_CacheLock)
 			{
-				g_IsIndexedProperty = new Dictionary<PropertyInfo, bool>();
-				g_XmlIgnoreAttribute = new Dictionary<PropertyInfo, bool>();
-				g_XmlIgnoreAttribute2 = new Dictionary<PropertyInfo, bool>();
+				if (g_IsIndexedProperty == null)
+				{
+					g_IsIndexedProperty = new Dictionary<PropertyInfo, bool>();
+					g_XmlIgnoreAttribute = new Dictionary<PropertyInfo, bool>();
+					g_XmlIgnoreAttribute2 = new Dictionary<PropertyInfo, bool>();
+				}
 			}
 		}
 
@@ -429,52 +434,58 @@ namespace RecoStar.Result.Parser
 		[return: MarshalAs(UnmanagedType.U1)]
 		internal static bool Ignore(PropertyInfo info, [MarshalAs(UnmanagedType.U1)] bool IncludeTextLineSegments)
 		{
-			// The cache is chosen by the flag, so the same property can be ignored in one mode and
-			// written in the other.
-			Dictionary<PropertyInfo, bool> dictionary = g_XmlIgnoreAttribute;
-			if (IncludeTextLineSegments == true)
+			lock (g_CacheLock)
 			{
-				dictionary = g_XmlIgnoreAttribute2;
-			}
-			if (dictionary.ContainsKey(info))
-			{
-				return dictionary[info];
-			}
-			IEnumerator attributes = info.GetCustomAttributes(true).GetEnumerator();
-			attributes.Reset();
-			while (attributes.MoveNext())
-			{
-				// Only an exact XmlIgnoreAttribute matches; derived attribute types are not
-				// treated as ignore.
-				if (attributes.Current.GetType() == typeof(XmlIgnoreAttribute))
+				// The cache is chosen by the flag, so the same property can be ignored in one mode and
+				// written in the other.
+				Dictionary<PropertyInfo, bool> dictionary = g_XmlIgnoreAttribute;
+				if (IncludeTextLineSegments == true)
 				{
-					dictionary.Add(info, true);
-					return true;
+					dictionary = g_XmlIgnoreAttribute2;
 				}
+				if (dictionary.ContainsKey(info))
+				{
+					return dictionary[info];
+				}
+				IEnumerator attributes = info.GetCustomAttributes(true).GetEnumerator();
+				attributes.Reset();
+				while (attributes.MoveNext())
+				{
+					// Only an exact XmlIgnoreAttribute matches; derived attribute types are not
+					// treated as ignore.
+					if (attributes.Current.GetType() == typeof(XmlIgnoreAttribute))
+					{
+						dictionary.Add(info, true);
+						return true;
+					}
+				}
+				// TextLineSegment only available if IncludeTextLineSegments was spcified during SaveToXml
+				bool segmentsIgnored = IgnoredDueToTextLineSegments(info, IncludeTextLineSegments);
+				dictionary.Add(info, segmentsIgnored);
+				return segmentsIgnored;
 			}
-			// TextLineSegment only available if IncludeTextLineSegments was spcified during SaveToXml
-			bool segmentsIgnored = IgnoredDueToTextLineSegments(info, IncludeTextLineSegments);
-			dictionary.Add(info, segmentsIgnored);
-			return segmentsIgnored;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
 		internal static bool IsIndexedProperty(PropertyInfo info)
 		{
-			// Requires AssertInitialized to have run first, otherwise the cache is null.
-			if (g_IsIndexedProperty.ContainsKey(info))
+			lock (g_CacheLock)
 			{
-				return g_IsIndexedProperty[info];
+				// Requires AssertInitialized to have run first, otherwise the cache is null.
+				if (g_IsIndexedProperty.ContainsKey(info))
+				{
+					return g_IsIndexedProperty[info];
+				}
+				// A property with index parameters, such as an indexer, cannot be read without
+				// arguments, so it is flagged.
+				if (info.GetIndexParameters().GetLength(0) == 0)
+				{
+					g_IsIndexedProperty.Add(info, false);
+					return false;
+				}
+				g_IsIndexedProperty.Add(info, true);
+				return true;
 			}
-			// A property with index parameters, such as an indexer, cannot be read without
-			// arguments, so it is flagged.
-			if (info.GetIndexParameters().GetLength(0) == 0)
-			{
-				g_IsIndexedProperty.Add(info, false);
-				return false;
-			}
-			g_IsIndexedProperty.Add(info, true);
-			return true;			
 		}
 
 		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
