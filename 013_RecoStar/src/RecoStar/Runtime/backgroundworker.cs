@@ -226,6 +226,10 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     /// </summary>
     public unsafe void StartThread()
     {
+        if (null == m_pThread)
+        {
+            return;
+        }
         if (null == m_hWindow)
         {
             // The window must exist before the thread runs, because results come back as messages
@@ -956,12 +960,13 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     }
 
     /// <summary>
-    /// Suppresses finalization and runs the finalizer path, which closes handles but leaves this
-    /// worker in the registry.
+    /// Suppresses finalization, removes this worker from the registry and runs the finalizer path,
+    /// which closes handles.
     /// </summary>
     public void FinalizeNow()
     {
         System.GC.SuppressFinalize(this);
+        Unregister();
         Dispose(false);
     }
 
