@@ -21,8 +21,10 @@ namespace EvroLia.TextSync.Worker
             int segmNo = 0, lineNo = 0;
             foreach (IBlock block in TextPage.Blocks)
             {
-                // The cast throws if the page holds a block that is not a TextBlock.
-                TextBlock tb = (TextBlock)block;
+                // Blocks that are not text blocks, such as photo blocks, hold no characters.
+                TextBlock tb = block as TextBlock;
+                if (tb == null)
+                    continue;
 
                 // When a list for twisted blocks is given, only blocks whose direction is
                 // Compass.East are flattened; all others are set aside in that list. Without a list,
