@@ -407,9 +407,7 @@ namespace EvroLia.DocumentObjects
 
                         leftOutlineBasePoints.Add( topLeftCoord );
                         leftOutlineBasePoints.Add( bottomLeftCoord );
-                        // The right outline takes both bottom corners rather than the top right
-                        // corner.
-                        rightOutlineBasePoints.Add( bottomLeftCoord );
+                        rightOutlineBasePoints.Add( topRightCoord );
                         rightOutlineBasePoints.Add( bottomRightCoord );
                     }
 
