@@ -84,6 +84,14 @@ namespace Tests
                 Assert.Equal(FontFamily.Arial, back.Characters[0].Proposals[0].FontProperties[0].FontFamily);
                 Assert.Equal("10 10 28 10 10 60", back.Characters[0].Geometry.ToString());
                 Assert.Same(back.Characters[1].Proposals[0], back.Words[0].Symbols[1]);
+
+                // Text properties read back keep apart by family and are found again by their settings.
+                var arial = new TextProperties().GetOrAddTextProperty(10, 0, FontFamily.Arial, FontStyle.Bold);
+                var loaded = new TextProperties();
+                loaded.Add(arial);
+                loaded.Add(new TextProperties().GetOrAddTextProperty(10, 0, FontFamily.TimesNewRoman, FontStyle.Bold));
+                Assert.Equal(2, loaded.Registry.Count());
+                Assert.Same(arial, loaded.GetOrAddTextProperty(10, 0, FontFamily.Arial, FontStyle.Bold));
             }
             finally
             {
@@ -136,6 +144,7 @@ namespace Tests
             Assert.True(FontFamilyHelper.IsMachineFontKnownByName(FontFamily.Ubuntu));
             Assert.False(FontFamilyHelper.IsMachineFontKnownByName(FontFamily.LastTrueFontFamily));
             Assert.Equal(FontFamily.UnknownMachineprint, FontFamilyHelper.StandardizeFontFamily("Foo"));
+            Assert.Equal(FontStyle.Italic, FontStyleHelper.StandardizeFontStyle("Foo-itweb", out position));
         }
 
         [Fact]
@@ -154,6 +163,13 @@ namespace Tests
             new FinalPDFProposalMerger().MergeFinally(ref first);
             Assert.Equal("PDF,Ocr", string.Join(",", first.Proposals.Select(p => p.CodeSource)));
             Assert.Equal("HN", Text(first.Proposals));
+
+            // A narrow character where it belongs, after a wide one, keeps its place and width.
+            var pdf = new EvroLia.PdfText.PdfText();
+            pdf.AddCharacter('W', 100, 200, 20, 12, 0.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('i', 122, 200, 2, 12, 0.0, FontFamily.Arial, FontStyle.Regular);
+            new PdfTextToEvroLia(pdf, null, null, false, new List<Language>()).GeneratePage(false, false);
+            Assert.Equal(new[] { 100, 20, 122, 2 }, new[] { pdf.TextLines[0].Characters[0].X, pdf.TextLines[0].Characters[0].Width, pdf.TextLines[0].Characters[1].X, pdf.TextLines[0].Characters[1].Width });
         }
 
         [Fact]
@@ -169,6 +185,7 @@ namespace Tests
 
             Assert.Equal("/", new string(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { '/' }))));
             Assert.Null(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { 'a' })));
+            Assert.Equal("'", new string(CodeEquivalents.GetBestEquivalentFromCharSet('\u201A', new CharacterSet('\0', '\x7F'))));
 
             Assert.Equal("SourceHanSansJP,Ubuntu", string.Join(",", LanguageData.GetFavoriteFontsFor(new List<Language> { Language.Japanese, Language.Greek })));
             Assert.True(LanguageData.WithAsian(new List<Language> { Language.Greek, Language.Korean }));
@@ -185,6 +202,18 @@ namespace Tests
 
             strategy.SegmentContext(segment);
             Assert.Equal(new[] { "Hello", " ", "12" }, segment.Words.Select(w => Text(w.Symbols)));
+
+            // A topology that reaches the second character first.
+            var reversed = MakeBlock(doc, "ab").TextLines[0].TextLineSegments[0];
+            reversed.GraphTopology = new List<int> { 2, -1, 0, -1, 1, -1 };
+            Assert.Equal("ba", Text(strategy.FindBestCharacterProposalStrings(reversed).First().Select(p => p.CharacterProposal)));
+
+            // A line of punctuation keeps all its words.
+            var line = MakeBlock(doc, ". ;").TextLines[0];
+            foreach (Character c in line.TextLineSegments[0].Characters)
+                line.TextLineSegments[0].AddWord(new Word(new List<CharacterProposal> { c.Proposals[0] }));
+            line.BuildFinalSegmentList();
+            Assert.Equal(". ;", string.Concat(line.TextLineSegments.SelectMany(s => s.Words).Select(w => Text(w.Symbols))));
         }
 
         [Fact]

@@ -17,7 +17,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ShippedFamiliesAnswerCoverageQueries()
+        public async System.Threading.Tasks.Task ShippedFamiliesAnswerCoverageQueries()
         {
             Assert.True(InstallationIndependentFontFamilyCharSetChecker.SupportsCharacter('A', FontFamily.Arial));
             Assert.False(InstallationIndependentFontFamilyCharSetChecker.SupportsCharacter('\u4E2D', FontFamily.Arial));
@@ -26,6 +26,10 @@ namespace Tests
             // The languages' favourite family goes first; a code no family has finds none.
             Assert.Equal(FontFamily.SourceHanSansJP, InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenCharSet(new List<char> { '\u4E2D' }, new List<Language> { Language.Japanese }));
             Assert.Equal(FontFamily.Unknown, InstallationIndependentFontFamilyCharSetChecker.FindFirstFontFromDictionarySupportingGivenCharSet(new List<char> { '\u0870' }, new List<Language>()));
+            // A set that ends at the highest char is built.
+            var highest = System.Threading.Tasks.Task.Run(() => new CharacterSet('\uFFFE', '\uFFFF').Count);
+            Assert.Same(highest, await System.Threading.Tasks.Task.WhenAny(highest, System.Threading.Tasks.Task.Delay(10000)));
+            Assert.Equal(2, await highest);
         }
 
         [Fact]

@@ -71,6 +71,10 @@ namespace Tests
             Assert.Equal(RelativePosition.ThisInOther, inner.GetRelativePosition(p, out info));
             Assert.Equal(RelativePosition.Disjoint, inner.GetRelativePosition(new IntParaxialRectangle(20, 30, 20, 30), out info));
             Assert.Equal(RelativePosition.PartialOverlap, new DoubleParaxialRectangle(0, 4, 0, 4).GetRelativePosition(new DoubleParaxialRectangle(2, 6, 2, 6), out info));
+            // The other rectangle holds only this one's upper right corner inside.
+            Assert.Equal(RelativePosition.PartialOverlap, new IntParaxialRectangle(0, 4, 0, 4).GetRelativePosition(new IntParaxialRectangle(2, 6, -2, 4), out info));
+            // A diamond's fourth corner is its lowest point.
+            Assert.Equal(6.0, new IntParallelogram(0, 0, 10, 0, 0, 10).GetSurroundingRectangleInLocalReferenceSystem(new IntParallelogram(5, 0, 8, 3, 2, 3)).Bottom, 9);
 
             DoubleParallelogram d = new DoubleParallelogram(new DoubleVector2D(0, 0), new DoubleVector2D(4, 0), new DoubleVector2D(0, 2));
             Assert.Equal(8.0, d.GetArea(), 9);
@@ -128,6 +132,15 @@ namespace Tests
             hits.Clear();
             tree.FindAllPointsInsideWindow(new DoubleParaxialRectangle(2, 5, 2, 5), true, ref hits);
             Assert.Equal(4, hits.Count);
+
+            // More equal points than a cell holds, and an empty tree.
+            hits.Clear();
+            new DoublePointQuadtree(2, new DoubleVector2D(5, 5), 5, 5, new List<DoubleVector2D> { new DoubleVector2D(1, 1), new DoubleVector2D(1, 1), new DoubleVector2D(1, 1) })
+                .FindAllPointsInsideWindow(new DoubleParaxialRectangle(0, 2, 0, 2), false, ref hits);
+            Assert.Equal(3, hits.Count);
+            hits.Clear();
+            new DoublePointQuadtree().FindAllPointsInsideWindow(new DoubleParaxialRectangle(-1, 1, -1, 1), true, ref hits);
+            Assert.Empty(hits);
         }
 
         [Fact]

@@ -50,6 +50,9 @@ namespace Tests
             Assert.Equal("A M B C", Join(g.DepthFirstDataIterator().Cast<object>()));
 
             g.RemoveNode(4);
+            order.Clear();
+            Assert.True(g.TopSort(order));
+            Assert.Equal(new[] { 0, 2, 3, 5, 1 }, order);
             Assert.Equal(new[] { 5 }, g.GetSuccessors(3));
             Assert.Equal(new[] { 2, 3 }, g.GetPredecessors(5));
             g.AddEdge(2, g.AddNode("X"));

@@ -81,6 +81,11 @@ public class RecoStarImageTests
 		zone.Unit = PZone.EUnit.MM_01;
 		zone.FromRectangle(image, rectangle);
 		Assert.Equal(new[] { -4572, -4572, 1016, 1016 }, new[] { zone.Left, zone.Top, zone.Width, zone.Height });
+		// One INCH_001 unit is 1/1000 inch: 60 pixels at 300 dpi are 200 units.
+		zone.Unit = PZone.EUnit.INCH_001;
+		zone.Offset = PZone.EOffset.UpperLeft;
+		zone.FromRectangle(image, rectangle);
+		Assert.Equal(new[] { 200, 200, 400, 400 }, new[] { zone.Left, zone.Top, zone.Width, zone.Height });
 		zone.Offset = (PZone.EOffset)4;
 		Assert.Contains("invalid offset", Assert.ThrowsAny<Exception>(() => zone.ToRectangle(image)).Message);
 	}

@@ -38,6 +38,13 @@ namespace Tests
         public Book Sequel;
     }
 
+    [XmlSerializable("Novel")]
+    public class Novel : Book
+    {
+        [XmlAttribute]
+        public int Pages;
+    }
+
     public class SerializationTests
     {
         private static Shelf MakeShelf()
@@ -46,9 +53,10 @@ namespace Tests
             var first = new Book { Title = "One", Mark = 'a', Sequel = second };
             var shelf = new Shelf { Label = "A&B <top>", Level = 3, Box = new IntParallelogram(0, 0, 10, 0, 0, 5) };
             // A lone surrogate is no valid XML text and goes through the hex form.
-            shelf.Featured = new Book { Title = "Featured", Mark = '\uD800' };
+            shelf.Featured = new Novel { Title = "Featured", Mark = '\uD800', Pages = 300 };
             shelf.Books.Add(first);
             shelf.Books.Add(second);
+            shelf.Books.Add(new Book { Mark = 'c' });
             return shelf;
         }
 
@@ -59,7 +67,8 @@ namespace Tests
             Assert.Equal("0 0 10 0 0 5", back.Box.ToString());
             Assert.Equal("Featured", back.Featured.Title);
             Assert.Equal('\uD800', back.Featured.Mark);
-            Assert.Equal(new[] { "One", "Two" }, back.Books.ConvertAll(b => b.Title));
+            Assert.Equal(300, ((Novel)back.Featured).Pages);
+            Assert.Equal(new[] { "One", "Two", null }, back.Books.ConvertAll(b => b.Title));
             Assert.Equal('a', back.Books[0].Mark);
             Assert.Same(back.Books[1], back.Books[0].Sequel);
         }

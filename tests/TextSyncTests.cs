@@ -106,10 +106,21 @@ namespace Tests
                 }
                 // Only voting writes the PDF line font statistics.
                 Assert.NotEqual("", File.ReadAllText(statistics));
+
+                // A photo block on the page is left out of synchronization and of the saved synchronized page.
+                var photoParams = new UserParams(Encoding.Unicode, new RejectParams(), false, ProcessingMode.VoteOcrAndEText, false, Reader.ReaderVoter, 2,
+                    statistics, statistics, "", "", "", "", true, false, new List<char>(), new List<Language>());
+                var photoCenter = new ResultCenter(photoParams) { Document = new Document() };
+                new PhotoBlock(Box(0, 1000, 500, 500), OcrPage(photoCenter.Document, Pdf("Hello"), "Hel1o"));
+                new DocumentProcessingStrategy1(photoCenter).ProcessWholeDocument();
+                Assert.Equal(0, photoCenter.GetExceptionCount());
+                Assert.Equal("Hello", Text(photoCenter.Document.Pages[0].Blocks.OfType<TextBlock>().Single().TextLines[0].TextLineSegments[0].Characters.Select(c => c.Proposals[0])));
+                Assert.Equal(Box(0, 1000, 500, 500).ToString(), ((Page)photoCenter.Document.Pages[0].CloneData()).Blocks.OfType<PhotoBlock>().Single().Geometry.ToString());
             }
             finally
             {
-                File.Delete(statistics);
+                foreach (string file in Directory.GetFiles(Path.GetDirectoryName(statistics), Path.GetFileName(statistics) + "*"))
+                    File.Delete(file);
             }
         }
     }
