@@ -14,14 +14,14 @@ internal static unsafe class Module1
 	private static IntPtr g_ProgressHandler;
 
 	/// <summary>Whether the engine is ready to take a message handler.</summary>
-	internal static bool ccc() => NativeMethods.IsStdApiLoaded();
+	internal static bool IsStdApiLoaded() => NativeMethods.IsStdApiLoaded();
 
 	internal static void* @new(ulong size) => (void*)Marshal.AllocHGlobal((IntPtr)(long)size);
 
 	internal static void delete(void* p, ulong size) => Marshal.FreeHGlobal((IntPtr)p);
 
 	/// <summary>Constructs the native handler in x around a handle of its own to the target of the given GC handle.</summary>
-	internal static CInternalErrorHandler* cre(CInternalErrorHandler* x, void* gcHandle)
+	internal static CInternalErrorHandler* ConstructInternalErrorHandler(CInternalErrorHandler* x, void* gcHandle)
 	{
 		x->m_Handler = IntPtr.Zero;
 		x->m_Target = GCHandle.ToIntPtr(GCHandle.Alloc(GCHandle.FromIntPtr((IntPtr)gcHandle).Target));

@@ -74,7 +74,7 @@ namespace RecoStar.Runtime
 		internal static void LeaveCriticalSection(_RTL_CRITICAL_SECTION* cs) => Monitor.Exit(Target<object>(cs->m_Lock));
 
 		/// <summary>Constructs the thread object in p: idle, no thread yet, its lock made.</summary>
-		internal static CThread* byg(CThread* p)
+		internal static CThread* ConstructThread(CThread* p)
 		{
 			*p = default(CThread);
 			p->m_Runtime = p->m_CriticalSection.m_Lock = GCHandle.ToIntPtr(GCHandle.Alloc(new Runtime()));
@@ -82,7 +82,7 @@ namespace RecoStar.Runtime
 		}
 
 		/// <summary>Creates the thread, suspended.</summary>
-		internal static bool bym(CThread* p)
+		internal static bool CreateThread(CThread* p)
 		{
 			IntPtr self = (IntPtr)p;
 			Target<Runtime>(p->m_Runtime).Thread = new Thread(() => Run((CThread*)self)) { IsBackground = true };
@@ -91,7 +91,7 @@ namespace RecoStar.Runtime
 		}
 
 		/// <summary>Resumes the thread: it runs the worker's next phase.</summary>
-		internal static bool byl(CThread* p)
+		internal static bool ResumeThread(CThread* p)
 		{
 			Runtime r = Target<Runtime>(p->m_Runtime);
 			lock (r)
@@ -126,7 +126,7 @@ namespace RecoStar.Runtime
 		}
 
 		/// <summary>Stops the thread and waits for it to end.</summary>
-		internal static void byb(CThread* p, uint exitCode)
+		internal static void StopThread(CThread* p, uint exitCode)
 		{
 			Runtime r = Target<Runtime>(p->m_Runtime);
 			p->m_Stop = 1;
@@ -136,14 +136,14 @@ namespace RecoStar.Runtime
 		}
 
 		/// <summary>Destroys the thread object's lock and runtime.</summary>
-		internal static void byf(CThread* p)
+		internal static void DestroyThread(CThread* p)
 		{
 			GCHandle.FromIntPtr(p->m_Runtime).Free();
 			p->m_Runtime = p->m_CriticalSection.m_Lock = IntPtr.Zero;
 		}
 
 		/// <summary>Refreshes the batch progress from the engine's count of the calling thread's work items.</summary>
-		internal static void bxv(CBatchProgressInfo* info)
+		internal static void UpdateBatchProgress(CBatchProgressInfo* info)
 		{
 			info->m_Count = global::Module1.t_WorkItems;
 			info->m_Completed = global::Module1.t_WorkItemsDone;

@@ -98,13 +98,13 @@ namespace RecoStar {
 
     /// <summary>
     /// Creates the native handler once, then registers it with the engine; returns false without
-    /// registering when Module1.ccc fails.
+    /// registering when Module1.IsStdApiLoaded fails.
     /// </summary>
     public virtual unsafe bool Register()
     {
       bool answer;
 
-      if ( ! Module1.ccc()) {
+      if ( ! Module1.IsStdApiLoaded()) {
         GC.KeepAlive( this );
         return false;
       }
@@ -122,7 +122,7 @@ namespace RecoStar {
 
           if ( x != null ) {
             IntPtr gch = (IntPtr) pThis;
-            temp = Module1.cre( x, (void*) gch );// CInternalErrorHandler(void*)
+            temp = Module1.ConstructInternalErrorHandler( x, (void*) gch );// CInternalErrorHandler(void*)
           }
           else {
             temp = null;

@@ -238,20 +238,20 @@ public partial class BackgroundWorker : System.ComponentModel.Component
         }
         RecoStar.Runtime.CThread* pThread = m_pThread;
 
-        // The int at offset 60 marks the thread as already created; bym is only called to create
+        // The int at offset 60 marks the thread as already created; CreateThread is only called to create
         // it when that mark is zero.
         bool bCreated = 0 != (*((int*)((byte*)pThread + 60)));
         if (true == bCreated ||
            (true == 
-            RecoStar.Runtime.Module1.bym(pThread)))
+            RecoStar.Runtime.Module1.CreateThread(pThread)))
         {
-            // The int at offset 56 marks the thread as already resumed; byl is only called when it
+            // The int at offset 56 marks the thread as already resumed; ResumeThread is only called when it
             // is not.
             bool bResumed =
                0 != (*((int*)((byte*)pThread + 56)));
             if (true == bResumed ||
                (true == 
-                RecoStar.Runtime.Module1.byl(pThread)))
+                RecoStar.Runtime.Module1.ResumeThread(pThread)))
             {
                 *((byte*)pThread + 45) = (0);
             }
@@ -268,16 +268,16 @@ public partial class BackgroundWorker : System.ComponentModel.Component
 
         if (null != pThread)
         {
-            RecoStar.Runtime.Module1.byb(
+            RecoStar.Runtime.Module1.StopThread(
                (RecoStar.Runtime.CThread*)
                   pThread, (uint)exitCode);
-            // The field is read again after byb returns, and nothing is released if it has become
+            // The field is read again after StopThread returns, and nothing is released if it has become
             // null in the meantime.
             RecoStar.Runtime.CThread* pCurrent = m_pThread;
 
             if (null != pCurrent)
             {
-                RecoStar.Runtime.Module1.byf(pCurrent);
+                RecoStar.Runtime.Module1.DestroyThread(pCurrent);
                 RecoStar.Runtime.Module1.delete(
                    (void*)
                       pCurrent);
@@ -370,7 +370,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
            false;
         RecoStar.Runtime.CThread* pThread;
 
-        // If byg throws, the finally block frees the raw memory, so a failed construction does not
+        // If ConstructThread throws, the finally block frees the raw memory, so a failed construction does not
         // leak the 68 bytes.
         try
         {
@@ -386,7 +386,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
             {
                 pThread =
                    ((RecoStar.Runtime.CThread*)
-                      RecoStar.Runtime.Module1.byg(
+                      RecoStar.Runtime.Module1.ConstructThread(
                          (RecoStar.Runtime.CThread*)
                             pMemory));
             }
@@ -524,7 +524,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
 
         if (null != pThread)
         {
-            RecoStar.Runtime.Module1.bxv(
+            RecoStar.Runtime.Module1.UpdateBatchProgress(
                (RecoStar.Runtime.CBatchProgressInfo*)((byte*)pThread + 4));
             RecoStar.Runtime.CThread* pCurrent = m_pThread;
 
