@@ -11,8 +11,8 @@ using EvroLia.Messaging;
 namespace EvroLia.Graph
 {
     /// <summary>
-    /// Directed graph stored as a list of nodes addressed by index. Index 0 is the end node and
-    /// index 1 the start node, both created by Initialize; user nodes begin at 2. Removed nodes
+    /// Directed graph stored as a list of nodes addressed by index. Index 0 is the start node and
+    /// index 1 the end node, both created by Initialize; user nodes begin at 2. Removed nodes
     /// keep their slot so indices never shift.
     /// </summary>
     public class DirectedGraph_IndexBased<TData, TCosts> : IDirectedGraph_AdjacencyList<TData, TCosts>
@@ -612,11 +612,11 @@ namespace EvroLia.Graph
         {
             _nodes = new List<DirectedGraph_AdjacencyList_Node>();
 
-            DirectedGraph_AdjacencyList_Node endNode = new DirectedGraph_AdjacencyList_Node();
-            _nodes.Add(endNode);
-
             DirectedGraph_AdjacencyList_Node startNode = new DirectedGraph_AdjacencyList_Node();
             _nodes.Add(startNode);
+
+            DirectedGraph_AdjacencyList_Node endNode = new DirectedGraph_AdjacencyList_Node();
+            _nodes.Add(endNode);
 
             _removedNodeIndices = new List<int>();
         }
@@ -625,11 +625,11 @@ namespace EvroLia.Graph
         {
             _nodes = new List<DirectedGraph_AdjacencyList_Node>(capacity);
 
-            DirectedGraph_AdjacencyList_Node endNode = new DirectedGraph_AdjacencyList_Node();
-            _nodes.Add(endNode);
-
             DirectedGraph_AdjacencyList_Node startNode = new DirectedGraph_AdjacencyList_Node();
             _nodes.Add(startNode);
+
+            DirectedGraph_AdjacencyList_Node endNode = new DirectedGraph_AdjacencyList_Node();
+            _nodes.Add(endNode);
 
             _removedNodeIndices = new List<int>();
         }
