@@ -82,13 +82,13 @@ namespace EvroLia.Geometry
         /// </summary>
         /// <param name="coord_b1">unit vector for one coordinate system B1</param>
         /// <param name="coord_b2">unit vector for one coordinate system B2</param>
-        /// <returns>The inverted transformation matrix</returns>
+        /// <returns>The inverse of the matrix whose columns are coord_b1 and coord_b2</returns>
         public static DoubleMatrix2D CoordinateTransform(DoubleVector2D coord_b1,
                                                          DoubleVector2D coord_b2)
         {
             DoubleMatrix2D matrix;
-            // The two vectors become the rows of T, so the returned inverse maps coordinates given
-            // in B2 back to B1.
+            // The two vectors become the rows of T; the result is the transpose of T's inverse, so it
+            // gives a vector's coordinates along coord_b1 and coord_b2.
             DoubleMatrix2D T = new DoubleMatrix2D(coord_b1.X, coord_b1.Y,
                                                   coord_b2.X, coord_b2.Y);
             // An exact comparison against zero: nearly parallel vectors give a tiny nonzero det
@@ -98,7 +98,7 @@ namespace EvroLia.Geometry
             {
                 throw new Hint(HintType.ErrorInNoninvertibleMatrix);
             }
-            // Adjugate over determinant, as in Inverse, using T's own entries.
+            // Adjugate over determinant, transposed.
             matrix = new DoubleMatrix2D( T._a11 / det, -T._a10 / det,
                                        -T._a01 / det,  T._a00 / det);
             return matrix;
