@@ -269,8 +269,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
         if (null != pThread)
         {
             RecoStar.Runtime.Module1.StopThread(
-               (RecoStar.Runtime.CThread*)
-                  pThread, (uint)exitCode);
+               pThread, (uint)exitCode);
             // The field is read again after StopThread returns, and nothing is released if it has become
             // null in the meantime.
             RecoStar.Runtime.CThread* pCurrent = m_pThread;
@@ -325,28 +324,17 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     /// </summary>
     public unsafe BackgroundWorker()
     {
-        m_DoInitHandler =
-           ((System.EventHandler)null);
-        m_DoWorkHandler =
-           ((System.EventHandler)null);
-        m_DoTermHandler =
-           ((System.EventHandler)null);
-        m_InitCompletedHandler =
-           ((System.EventHandler)null);
-        m_WorkCompletedHandler =
-           ((System.EventHandler)null);
-        m_TermCompletedHandler =
-           ((System.EventHandler)null);
-        m_InitCanceledHandler =
-           ((System.EventHandler)null);
-        m_WorkCanceledHandler =
-           ((System.EventHandler)null);
-        m_TermCanceledHandler =
-           ((System.EventHandler)null);
-        m_ProgressFailedHandler =
-           ((System.EventHandler)null);
-        m_ProgressChangedHandler =
-           ((System.EventHandler)null);
+        m_DoInitHandler = null;
+        m_DoWorkHandler = null;
+        m_DoTermHandler = null;
+        m_InitCompletedHandler = null;
+        m_WorkCompletedHandler = null;
+        m_TermCompletedHandler = null;
+        m_InitCanceledHandler = null;
+        m_WorkCanceledHandler = null;
+        m_TermCanceledHandler = null;
+        m_ProgressFailedHandler = null;
+        m_ProgressChangedHandler = null;
         // -1 means no progress has been read yet; UpdateProgress overwrites both values together.
         m_WorkItemCount = -1;
         m_WorkItemsCompleted = -1;
@@ -356,10 +344,8 @@ public partial class BackgroundWorker : System.ComponentModel.Component
         m_Messages =
            new System.Collections.Generic.List<string>
               ();
-        m_Operator =
-           ((RecoStar.POperator)null);
-        m_WorkItem =
-           ((RecoStar.PObject)null);
+        m_Operator = null;
+        m_WorkItem = null;
         RecoStar.Runtime.CThread* pMemory =
            ((RecoStar.Runtime.CThread*)
               RecoStar.Runtime.Module1.@new(
@@ -378,17 +364,11 @@ public partial class BackgroundWorker : System.ComponentModel.Component
             // for that case.
             if (null == pMemory)
             {
-                pThread =
-                   ((RecoStar.Runtime.CThread*)
-                      null);
+                pThread = null;
             }
             else
             {
-                pThread =
-                   ((RecoStar.Runtime.CThread*)
-                      RecoStar.Runtime.Module1.ConstructThread(
-                         (RecoStar.Runtime.CThread*)
-                            pMemory));
+                pThread = RecoStar.Runtime.Module1.ConstructThread(pMemory);
             }
             bConstructed =
                true;
@@ -403,12 +383,8 @@ public partial class BackgroundWorker : System.ComponentModel.Component
             }
         }
         m_pThread = pThread;
-        m_hInstance =
-           ((RecoStar.Runtime.HINSTANCE__*)
-              null);
-        m_hWindow =
-           ((RecoStar.Runtime.HWND__*)
-              null);
+        m_hInstance = null;
+        m_hWindow = null;
     }
 
     /// <summary>
@@ -419,7 +395,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     private unsafe bool Register()
     {
         // Pull out an internal window
-        if ((RecoStar.Runtime.HWND__*)null != m_hWindow)
+        if (null != m_hWindow)
         {
             // A worker that already has a window is already registered, and adding it again would
             // throw on the duplicate key.
@@ -440,8 +416,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
         // Register self within the registry
         g_BackgroundWorkerRegistry.Add(
            (long)
-              m_pThread, (RecoStar.Runtime.BackgroundWorker)
-                 this);
+              m_pThread, this);
         return true;
     }
 
@@ -451,8 +426,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
     /// </summary>
     private unsafe void Unregister()
     {
-        if ((System.Collections.Generic.Dictionary<long,
-             RecoStar.Runtime.BackgroundWorker>)null != g_BackgroundWorkerRegistry)
+        if (null != g_BackgroundWorkerRegistry)
         {
             if (true ==
                 g_BackgroundWorkerRegistry.ContainsKey(
@@ -476,7 +450,7 @@ public partial class BackgroundWorker : System.ComponentModel.Component
             return g_BackgroundWorkerRegistry[(long)pThread];
         }
 
-        return (RecoStar.Runtime.BackgroundWorker)null;
+        return null;
     }
 
     internal void RegisterDefaultMessageHandler()
@@ -681,15 +655,14 @@ public partial class BackgroundWorker : System.ComponentModel.Component
         StopThread(-1);
 
         RecoStar.Runtime.HWND__* pWindow = m_hWindow;
-        if ((RecoStar.Runtime.HWND__*)null != pWindow)
+        if (null != pWindow)
         {
             RecoStar.Runtime.Module1.SendMessageA(
-               (RecoStar.Runtime.HWND__*)
-                  pWindow, 16, 0, 0);
+               pWindow, 16, 0, 0);
             RecoStar.Runtime.Module1.CloseHandle(
                (void*)
                   m_hWindow);
-            m_hWindow = (RecoStar.Runtime.HWND__*)null;
+            m_hWindow = null;
         }
     }
 
