@@ -440,10 +440,7 @@ namespace EvroLia.CharacterSetTools
             }
             else
             {
-                foreach (char c in givenCharSet.CharSetIterator())
-                {
-                    unsupportedChars.Add(c);
-                }
+                unsupportedChars.ExtendWith(givenCharSet);
             }
             return unsupportedChars;
         }

@@ -88,7 +88,7 @@ namespace EvroLia.DocumentObjects
                 else 
                 {
                     currentCharacterIndex++;
-                    StartNewSuccessorList(characters, proposalGraph, graphToListTranslator, currentCharacterIndex, activeProposalGraphNodes);                    
+                    StartNewSuccessorList(characters, proposalGraph, graphToListTranslator, currentCharacterIndex, activeProposalGraphNodes, charToHasNonSpaceParallelDictionary);                    
                 }
             }
             
@@ -247,7 +247,7 @@ namespace EvroLia.DocumentObjects
         /// first if a positive index has not already done so. Past the end of the list the active
         /// set stays unchanged.
         /// </summary>
-        private static void StartNewSuccessorList(List<Character> characters, DirectedGraph_ReferenceBased_WithNodeList<CharacterProposalWithGraphInfo, int> proposalGraph, Dictionary<int, List<int>> indexTranslator, int characterListIndex, List<IDirectedGraph_ReferenceBased_Node<CharacterProposalWithGraphInfo, int>> activeProposalGraphNodes)
+        private static void StartNewSuccessorList(List<Character> characters, DirectedGraph_ReferenceBased_WithNodeList<CharacterProposalWithGraphInfo, int> proposalGraph, Dictionary<int, List<int>> indexTranslator, int characterListIndex, List<IDirectedGraph_ReferenceBased_Node<CharacterProposalWithGraphInfo, int>> activeProposalGraphNodes, Dictionary<Character, bool> charToHasNonSpaceParallelDictionary)
         {
             // add proposal nodes of next character in the graph if characterListIndex is inbound
             if (characterListIndex < characters.Count)
@@ -259,7 +259,7 @@ namespace EvroLia.DocumentObjects
 
                     Character nextCharacter = characters[characterListIndex];
                     List<int> graphIndices = new List<int>();
-                    bool hasNonSpaceParallel = GenerateNoSpaceParallelDictionary(characters, new List<int>())[nextCharacter];
+                    bool hasNonSpaceParallel = charToHasNonSpaceParallelDictionary[nextCharacter];
                     foreach (CharacterProposal proposal in nextCharacter.Children)
                     {
 

@@ -65,10 +65,10 @@ namespace EvroLia.DocumentObjects
 
             TextPropertyKey key = new TextPropertyKey();
             short directionShort = (short)(direction + 360);
-            // Layout: combined family/style value in bits 32 and up, size in bits 16 to 31,
+            // Layout: family in bits 48 and up, style in bits 32 to 47, size in bits 16 to 31,
             // shifted direction in the low 16 bits. Fractional directions are cut to whole
             // degrees, so 10.2 and 10.7 share one key.
-            key.SizeDirFont = ((ulong)FontFamilyStyleHelper.ReturnFamilyStyle(fontFamily, style) << 32) | (((ulong)fontSize) << 16) | ((ulong)(directionShort));
+            key.SizeDirFont = ((ulong)fontFamily << 48) | ((ulong)style << 32) | (((ulong)fontSize) << 16) | ((ulong)(directionShort));
             if (_Registry.ContainsKey(key))
             {
                 textProperty = (_Registry[key] as TextProperty);
