@@ -170,6 +170,31 @@ namespace Tests
             pdf.AddCharacter('i', 122, 200, 2, 12, 0.0, FontFamily.Arial, FontStyle.Regular);
             new PdfTextToEvroLia(pdf, null, null, false, new List<Language>()).GeneratePage(false, false);
             Assert.Equal(new[] { 100, 20, 122, 2 }, new[] { pdf.TextLines[0].Characters[0].X, pdf.TextLines[0].Characters[0].Width, pdf.TextLines[0].Characters[1].X, pdf.TextLines[0].Characters[1].Width });
+
+            // A nonsense check judges each segment by its own characters.
+            pdf = new EvroLia.PdfText.PdfText();
+            pdf.AddCharacter('\uE000', 100, 200, 20, 10, 0.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter(' ', 122, 200, 20, 10, 0.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('B', 144, 200, 20, 12, 0.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('\uE000', 166, 200, 20, 12, 0.0, FontFamily.Arial, FontStyle.Regular);
+            var kept = new PdfTextToEvroLia(pdf, null, null, false, new List<Language>()).GenerateTextBlockList(true, true)[0].TextLines[0].TextLineSegments;
+            Assert.Equal("B\uE000", string.Concat(kept.Select(s => Text(s.Characters.Select(c => c.Proposals[0])))));
+
+            // Rotated boxes are clipped to the page along their own extent, and a tilted blank
+            // spans the gap to the next character.
+            pdf = new EvroLia.PdfText.PdfText();
+            pdf.AddCharacter('H', 500, 990, 10, 25, 180.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('\n', 0, 0, 0, 0, 0.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('H', 1010, 500, 10, 25, 270.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('\n', 0, 0, 0, 0, 0.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('a', 79, 79, 10, 25, 45.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter(' ', 100, 100, 0, 25, 45.0, FontFamily.Arial, FontStyle.Regular);
+            pdf.AddCharacter('b', 121, 121, 10, 25, 45.0, FontFamily.Arial, FontStyle.Regular);
+            var rotated = new PdfTextToEvroLia(pdf, Box(0, 0, 1000, 1000), null, false, new List<Language>()).GenerateTextBlockList(false, false)
+                .SelectMany(b => b.TextLines).Select(l => l.TextLineSegments[0].Characters).ToList();
+            Assert.Equal(new IntParallelogram(500, 990, 10, 10, 180.0).ToString(), rotated[0][0].Geometry.ToString());
+            Assert.Equal(new IntParallelogram(1000, 500, 10, 10, 270.0).ToString(), rotated[1][0].Geometry.ToString());
+            Assert.InRange(rotated[2][1].Geometry.GetWidth(), 28, 31);
         }
 
         [Fact]
@@ -186,6 +211,8 @@ namespace Tests
             Assert.Equal("/", new string(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { '/' }))));
             Assert.Null(CodeEquivalents.GetBestEquivalentFromCharSet('\u00F7', new CharacterSet(new List<char> { 'a' })));
             Assert.Equal("'", new string(CodeEquivalents.GetBestEquivalentFromCharSet('\u201A', new CharacterSet('\0', '\x7F'))));
+            Assert.Equal("\"", new string(CodeEquivalents.GetBestEquivalentFromCharSet('\u3003', new CharacterSet('\0', '\x7F'))));
+            Assert.True(FontMetricsHelper.IsBaseLiner('\u0E51'));
 
             Assert.Equal("SourceHanSansJP,Ubuntu", string.Join(",", LanguageData.GetFavoriteFontsFor(new List<Language> { Language.Japanese, Language.Greek })));
             Assert.True(LanguageData.WithAsian(new List<Language> { Language.Greek, Language.Korean }));
@@ -214,6 +241,15 @@ namespace Tests
                 line.TextLineSegments[0].AddWord(new Word(new List<CharacterProposal> { c.Proposals[0] }));
             line.BuildFinalSegmentList();
             Assert.Equal(". ;", string.Concat(line.TextLineSegments.SelectMany(s => s.Words).Select(w => Text(w.Symbols))));
+
+            // The mean confidence of a path counts its characters, not the step onto the end node.
+            var lattice = new EvroLia.Graph.DirectedGraph_ReferenceBased_WithNodeList<Character, int>();
+            var a = new Character();
+            lattice.InsertNodeBetween(a, 90, lattice.Start, lattice.End);
+            lattice.InsertNodeAfter(new Character(), 80, lattice.InsertNodeAfter(new Character(), 80, lattice.Start)).Successors.Add(lattice.End);
+            var search = new EvroLia.Graph.BeamSearch_ReferenceBased<Character, int, AverageConfidenceChar>(10, lattice);
+            search.FindPaths();
+            Assert.Equal(new[] { a }, search.GetResultDataPaths().First());
         }
 
         [Fact]
@@ -279,6 +315,15 @@ namespace Tests
             // The base letter widens over its combining mark, and the mark moves back onto it.
             var boxes = new OutputGenerator(segment.Words[0]).ComputeOutputCharGeometries().Select(c => c.Geometry.ToString());
             Assert.Equal(new[] { "10 10 28 10 10 60", "30 10 68 10 30 60", "30 10 68 10 30 60", "70 10 88 10 70 60", "90 10 108 10 90 60" }, boxes);
+
+            // A segment written southwards has its baseline run along E1.
+            var south = new TextLineSegment(new IntParallelogram(100, 10, 100, 88, 50, 10), new TextLine(new IntParallelogram(100, 10, 100, 88, 50, 10), new TextBlock(Box(0, 0, 200, 200), new Page())));
+            for (int i = 0; i < 4; i++)
+            {
+                new Character(new IntParallelogram(100, 10 + 20 * i, 100, 28 + 20 * i, 50, 10 + 20 * i), south).AddChild(new CharacterProposal('H', Source.Ocr, new CodeConfidence(200)));
+            }
+            new DocumentProcessingStrategy1(new ResultCenter()).SegmentContext(south);
+            Assert.True(new LineSystemGenerator(south).ComputeLineSystemData().BaseLineDirection.Y > 0);
         }
     }
 }

@@ -61,6 +61,7 @@ namespace Tests
 
             g.AddEdge(5, 3);
             Assert.False(g.IsCycleFree());
+            Assert.True(new DirectedGraph_IndexBased<string, int>(DirectedGraph_IndexBased<string, int>.DefaultCapacity).IsEmpty());
         }
 
         [Fact]
@@ -88,6 +89,9 @@ namespace Tests
             var g = new DirectedGraph_ReferenceBased_WithNodeList<string, int>(new[] { "A", "B", "C" }, new List<int> { 1, 2, -1, 3, -1, 3, -1, 0, -1 }, out translator);
             Assert.Equal("\n0: 2 3 \n1: \n2: 4 \n3: 4 \n4: 1 ", g.WriteGraphAsIndexList());
             Assert.Equal(g.WriteGraphAsIndexList(), g.Clone().WriteGraphAsIndexList());
+            var cloneSearch = new BeamSearch_ReferenceBased<string, int, SumOfCosts>(10, ReferenceLattice().Clone());
+            cloneSearch.FindPaths();
+            Assert.Equal("B C M", string.Join(" ", cloneSearch.GetResultDataPaths().First()));
 
             g.AddEdge(g.GetNode(translator[3]), g.GetNode(translator[1]));
             Assert.False(g.IsCycleFree());

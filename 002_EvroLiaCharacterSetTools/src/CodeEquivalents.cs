@@ -332,7 +332,7 @@ namespace EvroLia.CharacterSetTools {
                 { (char)0x3000, new char[][] { new char[] {'\x20'}}},   // ideographic space
                 { (char)0x3001, new char[][] { new char[] {'\x2C'}}},   // ideographic comma
                 { (char)0x3002, new char[][] { new char[] {'\x2E'}}},   // ideographic full stop
-                { (char)0x3003, new char[][] { new char[] {'\x33'}, new char[] {'\x22'}}},   // ditto mark -> 3, "
+                { (char)0x3003, new char[][] { new char[] {'\x2033'}, new char[] {'\x22'}}},   // ditto mark -> double prime, "
                 { (char)0x3008, new char[][] { new char[] {'\x3C'}}},   // left angle bracket
                 { (char)0x3009, new char[][] { new char[] {'\x3E'}}},   // right angle bracket
                 { (char)0x300A, new char[][] { new char[] {'\xAB'}}},   // left double angle bracket

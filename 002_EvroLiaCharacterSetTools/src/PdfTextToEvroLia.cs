@@ -268,13 +268,6 @@ namespace EvroLia.CharacterSetTools
                         continue;
                     }
 
-                    if (eliminateNonsense)
-                    {
-                        // Counts are taken before GenerateCharacter. Characters it drops later
-                        // (zero extent after clipping, or suppressed blanks) still count.
-                        CheckInformationContentOfCharacter(ref goodCharCount, ref blankCount, nextChar);
-                    }
-
                     if (prevChar != null)
                     {
                         // A change of font size or direction closes the current segment only when
@@ -309,6 +302,13 @@ namespace EvroLia.CharacterSetTools
                             blockAct = new TextBlock();
                             textBlocks.Add(blockAct);
                         }
+                    }
+
+                    if (eliminateNonsense)
+                    {
+                        // Counts are taken before GenerateCharacter. Characters it drops later
+                        // (zero extent after clipping, or suppressed blanks) still count.
+                        CheckInformationContentOfCharacter(ref goodCharCount, ref blankCount, nextChar);
                     }
 
 
@@ -601,7 +601,7 @@ namespace EvroLia.CharacterSetTools
                 }
                 if (y + height > _pageGeometry.Bottom)
                 {
-                    height = _pageGeometry.Bottom - (y - height);
+                    height = _pageGeometry.Bottom - y;
                     y = _pageGeometry.Bottom - height;
                 }
             }
@@ -641,7 +641,7 @@ namespace EvroLia.CharacterSetTools
                 if (x > _pageGeometry.Right)
                 {
                     height = _pageGeometry.Right - (x - height);
-                    x = _pageGeometry.Right - height;
+                    x = _pageGeometry.Right;
                 }
                 if (y > _pageGeometry.Bottom)
                 {
@@ -826,12 +826,12 @@ namespace EvroLia.CharacterSetTools
 
                 // ' ' has no extent otherwise as defined by width and heigth, for reason of space generation estimate size by floor point to next char
                 double rad = (Math.PI / 180) * direction;
-                double sin = Math.Cos(rad);
-                double cos = Math.Sin(rad);
+                double sin = Math.Sin(rad);
+                double cos = Math.Cos(rad);
 
                 Geometry.DoubleVector2D start = new Geometry.DoubleVector2D((double)x, (double)y);
                 Geometry.DoubleVector2D nextStart = new Geometry.DoubleVector2D((double)nextChar.X, (double)nextChar.Y);
-                Geometry.DoubleVector2D floorPoint = new Geometry.DoubleVector2D(cos, sin);
+                Geometry.DoubleVector2D floorPoint = new Geometry.DoubleVector2D(-sin, cos);
 
                 width = Math.Abs(start.GetAbsoluteDistanceFromLine(nextStart, floorPoint));
                 return;

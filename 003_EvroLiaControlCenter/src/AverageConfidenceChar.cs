@@ -47,7 +47,7 @@ namespace EvroLia.ControlCenter
             // Each cost is scaled by 1000 so that the averaged result keeps three decimal digits
             // after truncation to int.
             pathInformation._costs = this._costs + costs * 1000;
-            pathInformation._length = this._length + 1;
+            pathInformation._length = data != null ? this._length + 1 : this._length;
             return pathInformation;
         }
     }

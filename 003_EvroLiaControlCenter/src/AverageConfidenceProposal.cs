@@ -42,7 +42,7 @@ namespace EvroLia.ControlCenter
             // A new instance per extension keeps sibling paths separate.
             AverageConfidenceProposal pathInformation = new AverageConfidenceProposal();
             pathInformation._costs = this._costs + costs * 1000;
-            pathInformation._length = this._length + 1;
+            pathInformation._length = data != null ? this._length + 1 : this._length;
             return pathInformation;
         }
     }

@@ -199,7 +199,7 @@ namespace EvroLia.GeometryPostprocessing
                 p = new CG.DoubleVector2D(a, 0);
                 m = new CG.DoubleVector2D(b, 1);
 
-                if (direction == CG.Compass.South)
+                if (direction == CG.Compass.North)
                 {
                     m = -m;
                 }

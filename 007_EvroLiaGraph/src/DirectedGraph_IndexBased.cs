@@ -33,7 +33,14 @@ namespace EvroLia.Graph
 
         public DirectedGraph_IndexBased(int capacity)
         {
-            Initialize(capacity);
+            if (capacity == DefaultCapacity)
+            {
+                Initialize();
+            }
+            else
+            {
+                Initialize(capacity);
+            }
         }
 
         public DirectedGraph_IndexBased(DirectedGraph_IndexBased<TData, TCosts> other)

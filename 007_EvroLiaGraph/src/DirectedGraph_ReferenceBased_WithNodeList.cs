@@ -78,6 +78,11 @@ namespace EvroLia.Graph
             GenerateDataAndIndexListFromGraphNodes(out data, out successorIndices);
             var indexTranslator = new Dictionary<int, int>();
             var graphNew = new DirectedGraph_ReferenceBased_WithNodeList<TData, TCosts>(data, successorIndices, out indexTranslator);
+            // The translator's key k stands for this graph's slot k + 1; each node's costs go to its copy.
+            foreach (var pair in indexTranslator)
+            {
+                graphNew._nodes[pair.Value].Costs = _nodes[pair.Key + 1].Costs;
+            }
             return graphNew;
         }
         #endregion Copying
