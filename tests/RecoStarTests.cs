@@ -109,6 +109,10 @@ public class RecoStarTests
 			((ExternalDictionary)created[20]).Separator, ((OrientationPixelCountFormTypeFeature)created[14]).ClassifierFileName, ((InternalDictionary)created[19]).WordList });
 		Assert.Equal(new[] { "[0-9]+", "c", "Claim", "b.tif", "a.tif" }, new[] { created[8].GetParameter("Pattern").StringValue, ((FrCarStandardField)created[9]).PassThrough,
 			((FormTypeDefinition)created[18]).FormType, files.Items[0].FileName, files.Items[1].FileName });
+		string list = Path.Combine(Path.GetTempPath(), "RecoStarFileList.xml");
+		Assert.True(files.SaveToFile(list));
+		Assert.Equal("b.tif", PFileList.LoadFromFile(list).Items[0].FileName);
+		File.Delete(list);
 	}
 
 	[Fact]

@@ -229,7 +229,7 @@ namespace RecoStar
 					string text2 = dictionary[array[index]];
 					Type type2 = assembly.GetType(text2);
 					// Non-public parameterless constructors are preferred; the public one is the
-					// fallback and marks the entry as not getting a factory.
+					// fallback and marks the entry as not getting a factory, except for PFileList.
 					ConstructorInfo constructor = type2.GetConstructor(bindingAttr, null, CallingConventions.Standard, types, null);
 					bool flag = true;
 					if (constructor == null)
@@ -243,10 +243,10 @@ namespace RecoStar
 						{
 							PObject.m_ConstructorInfos[array[index]] = constructor;
 							pObject = null;
-							// Only classes with a non-public parameterless constructor get a
-							// prototype instance, which is disposed at once and kept only as a
+							// Only classes with a non-public parameterless constructor, and PFileList,
+							// get a prototype instance, which is disposed at once and kept only as a
 							// factory.
-							if (flag == nonPublicExpected)
+							if (flag == nonPublicExpected || type2 == typeof(PFileList))
 							{
 								pObject = (PObject)constructor.Invoke(null);
 								if (pObject != null)
