@@ -121,6 +121,7 @@ public class RecoStarTests
 		PRecoOperatorCollection fields = Fields(PProject.FromString(Project));
 		fields.InsertItem(0, "IcrField", "I1");
 		Assert.Equal(new[] { "I1", "B0" }, new[] { fields[0].Name, fields[1].Name });
+		Assert.Equal(new[] { null, "I1" }, new[] { fields.InsertItem(0, "IcrField", "I1")?.Name, fields[0].Name });
 		Assert.False(fields.MoveItem(0, 2));
 		Assert.True(fields.InsertItem("B2", fields["B0"]));
 		Assert.True(((BarCodeField)fields["B2"]).VerifyChecksum);

@@ -136,6 +136,10 @@ namespace RecoStar
 		public PObject InsertItem(int index, string className, string name)
 		{
 			PObject pObject = this.InsertMember(className, name);
+			if (pObject == null)
+			{
+				return null;
+			}
 			if (!this.MoveItem(this.Count - 1, index))
 			{
 				return null;
