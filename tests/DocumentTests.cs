@@ -74,6 +74,10 @@ namespace Tests
             var segment = MakeBlock(doc, "Ab").TextLines[0].TextLineSegments[0];
             segment.Characters[0].Proposals[0].AddSource(Source.PDF);
             segment.AddWord(new Word(segment.Characters.Select(c => c.Proposals[0]).ToList()));
+            // A word font without family recognition: family Unknown with a specific style.
+            segment.Words[0].FontProperties.Add(new FontProperty(FontFamily.Unknown, FontStyle.Bold, 10));
+            // The document holds its page and the page's block.
+            Assert.Equal(new[] { true, true }, new[] { doc.HasDescendant(doc.Pages[0]), doc.HasDescendant(doc.Pages[0].Blocks[0]) });
             string file = Path.Combine(Path.GetTempPath(), "evrolia-doc-" + System.Guid.NewGuid() + ".xml");
             try
             {
@@ -84,6 +88,7 @@ namespace Tests
                 Assert.Equal(FontFamily.Arial, back.Characters[0].Proposals[0].FontProperties[0].FontFamily);
                 Assert.Equal("10 10 28 10 10 60", back.Characters[0].Geometry.ToString());
                 Assert.Same(back.Characters[1].Proposals[0], back.Words[0].Symbols[1]);
+                Assert.Equal(FontStyle.Bold, back.Words[0].FontProperties[0].FontStyle);
 
                 // Text properties read back keep apart by family and are found again by their settings.
                 var arial = new TextProperties().GetOrAddTextProperty(10, 0, FontFamily.Arial, FontStyle.Bold);
@@ -92,6 +97,15 @@ namespace Tests
                 loaded.Add(new TextProperties().GetOrAddTextProperty(10, 0, FontFamily.TimesNewRoman, FontStyle.Bold));
                 Assert.Equal(2, loaded.Registry.Count());
                 Assert.Same(arial, loaded.GetOrAddTextProperty(10, 0, FontFamily.Arial, FontStyle.Bold));
+                // So do those of unset size (-1).
+                var unsetSize = new TextProperties().GetOrAddTextProperty(-1, 0, FontFamily.Arial, FontStyle.Bold);
+                loaded.Add(unsetSize);
+                Assert.Same(unsetSize, loaded.GetOrAddTextProperty(-1, 0, FontFamily.Arial, FontStyle.Bold));
+                Assert.Equal(FontFamily.TimesNewRoman, loaded.GetOrAddTextProperty(-1, 0, FontFamily.TimesNewRoman, FontStyle.Italic).FontFamily);
+
+                // A copy of the page keeps the line drawing's geometry.
+                new LineDrawingBlock(Box(5, 5, 100, 50), doc.Pages[0]);
+                Assert.Equal("5 5 105 5 5 55", ((Page)doc.Pages[0].CloneData()).Blocks.OfType<LineDrawingBlock>().Single().Geometry?.ToString());
             }
             finally
             {
@@ -143,6 +157,7 @@ namespace Tests
             Assert.Equal(FontFamily.Ubuntu, FontFamilyHelper.StandardizeFontFamily("Ubuntu"));
             Assert.True(FontFamilyHelper.IsMachineFontKnownByName(FontFamily.Ubuntu));
             Assert.False(FontFamilyHelper.IsMachineFontKnownByName(FontFamily.LastTrueFontFamily));
+            Assert.Equal(new[] { 72, 288 }, new[] { FontFamilyStyleHelper.GetListOfAllNamedMachineFontFamilies().Count, FontFamilyStyleHelper.GetListOfAllNamedMachineFontFamilyStyles().Count });
             Assert.Equal(FontFamily.UnknownMachineprint, FontFamilyHelper.StandardizeFontFamily("Foo"));
             Assert.Equal(FontStyle.Italic, FontStyleHelper.StandardizeFontStyle("Foo-itweb", out position));
         }
@@ -234,6 +249,16 @@ namespace Tests
             var reversed = MakeBlock(doc, "ab").TextLines[0].TextLineSegments[0];
             reversed.GraphTopology = new List<int> { 2, -1, 0, -1, 1, -1 };
             Assert.Equal("ba", Text(strategy.FindBestCharacterProposalStrings(reversed).First().Select(p => p.CharacterProposal)));
+            // Without words the font children are the characters.
+            Assert.Equal(2, reversed.FontChildren.Count);
+
+            // A removed character's successors go to its predecessors, each once.
+            var four = MakeBlock(doc, "abcd").TextLines[0].TextLineSegments[0];
+            four.GraphTopology = new List<int> { 1, -1, 2, -1, 4, 3, -1, 4, -1, 0, -1 };
+            four.RemoveChild(four.Characters[1]);
+            Assert.Equal("1 -1 3 2 -1 3 -1 0 -1", four.GraphTopologyToString());
+            four.RemoveChild(four.Characters[1]);
+            Assert.Equal("1 -1 2 -1 0 -1", four.GraphTopologyToString());
 
             // A line of punctuation keeps all its words.
             var line = MakeBlock(doc, ". ;").TextLines[0];

@@ -44,15 +44,13 @@ namespace EvroLia.DocumentObjects
 		}
 
 		/// <summary>
-		/// Replaces the family but keeps the stored style. This throws if the new family is not
-		/// machine print and the kept style is specific.
+		/// Replaces the family but keeps the stored style. This throws if the new family is
+		/// handwriting and the kept style is specific, as in ReturnFamilyStyle.
 		/// </summary>
 		public static void SetFamily(ref uint familyStyle, FontFamily family)
 		{
 			var helpStyle = ExtractStyle(familyStyle);
-			// This test uses IsMachine, which is stricter than the handwriting test in
-			// ReturnFamilyStyle, so special families such as Serif may also be refused here.
-			if (!FontFamilyHelper.IsMachine(family) && (ushort)helpStyle != 0 && helpStyle != FontStyle.Unknown)
+			if (FontFamilyHelper.IsHandwriting(family) && (ushort)helpStyle != 0 && helpStyle != FontStyle.Unknown)
 			{
 				throw new Hint(HintType.FamilyAndSpecificStyleNozero);
 			}
@@ -61,13 +59,13 @@ namespace EvroLia.DocumentObjects
 		}
 
 		/// <summary>
-		/// Replaces the style but keeps the stored family, under the same machine-only rule for
+		/// Replaces the style but keeps the stored family, under the same no-handwriting rule for
 		/// specific styles as SetFamily.
 		/// </summary>
 		public static void SetStyle(ref uint familyStyle, FontStyle style)
 		{
 			var helpFamily = ExtractFamily(familyStyle);
-			if (!FontFamilyHelper.IsMachine(helpFamily) && (ushort)style != 0 && style != FontStyle.Unknown)
+			if (FontFamilyHelper.IsHandwriting(helpFamily) && (ushort)style != 0 && style != FontStyle.Unknown)
 			{
 				throw new Hint(HintType.FamilyAndSpecificStyleNozero);
 			}
@@ -365,10 +363,10 @@ namespace EvroLia.DocumentObjects
 			var upperBound = (ushort)testEnum.Length;
 			for (var i = (ushort)0; i < upperBound ; ++i)
 			{
-				// Bounds 10 and 1067 are the values of LastSpecialFontInformation and
-				// LastTrueFontFamily, so only the named fonts 1000 to 1066 pass. The indexed fonts
-				// at 4000 and above are excluded.
-				if ((ushort)testEnum.GetValue(i) > 10 && (ushort)testEnum.GetValue(i) < 1067)
+				// Bound 10 is the value of LastSpecialFontInformation, so only the named fonts from
+				// 1000 to below LastTrueFontFamily pass. The indexed fonts at 4000 and above are
+				// excluded.
+				if ((ushort)testEnum.GetValue(i) > 10 && (ushort)testEnum.GetValue(i) < (ushort)FontFamily.LastTrueFontFamily)
 				{
 					// Each named family yields four entries: Regular, Bold, Italic|Bold and
 					// Italic.
@@ -396,7 +394,7 @@ namespace EvroLia.DocumentObjects
 			var upperBound = (ushort)testEnum.Length;
 			for (var i = (ushort)0; i < upperBound; ++i)
 			{
-				if ((ushort)testEnum.GetValue(i) > 10 && (ushort)testEnum.GetValue(i) < 1067)
+				if ((ushort)testEnum.GetValue(i) > 10 && (ushort)testEnum.GetValue(i) < (ushort)FontFamily.LastTrueFontFamily)
 				{
 					helpList.Add((FontFamily)testEnum.GetValue(i));
 				}

@@ -34,6 +34,7 @@ namespace EvroLia.DocumentObjects
         public override IDocumentObject CloneData()
         {
             LineDrawingBlock newLineDrawingBlock = new LineDrawingBlock();
+            newLineDrawingBlock.Geometry = Geometry;
             return newLineDrawingBlock;
         }
         public override bool IsLineDrawingBlock()

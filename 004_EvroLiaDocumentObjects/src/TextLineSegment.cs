@@ -239,7 +239,7 @@ namespace EvroLia.DocumentObjects
         }
 
         /// <summary>
-        /// Both branches add the words, so without words the list is empty.
+        /// The words when present, the characters otherwise.
         /// </summary>
         public List<IDocumentObjectWithFont> FontChildren
         {
@@ -255,9 +255,9 @@ namespace EvroLia.DocumentObjects
                 }
                 else
                 {
-                    foreach( Word word in Words )
+                    foreach( Character chr in Characters )
                     {
-                        childFont.Add( word );
+                        childFont.Add( chr );
                     }
                 }
                 return childFont;
@@ -1339,9 +1339,9 @@ namespace EvroLia.DocumentObjects
                         // inserted.
                         for( int k = startSub; k <= endSub && alreadyIn != false; k++ ) // here we check if the successor is already in the current list
                         {
-                            // This compares the unshifted successor value, while the sublist may
-                            // already hold shifted values.
-                            if( _graphTopology[ k ] == successors[ j ] )
+                            // Entries before the unhandled rest of the sublist already hold
+                            // shifted values, so each is compared in the numbering it has now.
+                            if( _graphTopology[ k ] == ( k < currentGraphPosition + numbSucc ? successor : successors[ j ] ) )
                             {
                                 alreadyIn = false; // then it would be a duplicate, which would violate the topology, so don't add this node
                             }

@@ -43,7 +43,7 @@ namespace EvroLia.DocumentObjects
             short direction = (short)(textProperty.Direction + 360);
             // This key puts the combined family/style value into bits 32 and up, the same layout
             // as the key built in GetOrAddTextProperty, so the same settings give the same key.
-            key.SizeDirFont = ((ulong)textProperty.FontFamilyStyle << 32) | (((ulong)textProperty.FontSize) << 16) | ((ulong)direction);
+            key.SizeDirFont = ((ulong)textProperty.FontFamilyStyle << 32) | (((ulong)(ushort)textProperty.FontSize) << 16) | ((ulong)direction);
 
             if (!_Registry.ContainsKey(key))
             {
@@ -68,7 +68,7 @@ namespace EvroLia.DocumentObjects
             // Layout: family in bits 48 and up, style in bits 32 to 47, size in bits 16 to 31,
             // shifted direction in the low 16 bits. Fractional directions are cut to whole
             // degrees, so 10.2 and 10.7 share one key.
-            key.SizeDirFont = ((ulong)fontFamily << 48) | ((ulong)style << 32) | (((ulong)fontSize) << 16) | ((ulong)(directionShort));
+            key.SizeDirFont = ((ulong)fontFamily << 48) | ((ulong)style << 32) | (((ulong)(ushort)fontSize) << 16) | ((ulong)(directionShort));
             if (_Registry.ContainsKey(key))
             {
                 textProperty = (_Registry[key] as TextProperty);

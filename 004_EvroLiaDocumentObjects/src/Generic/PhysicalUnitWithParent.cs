@@ -136,8 +136,7 @@ namespace EvroLia.DocumentObjects.Generic
         }
 
         /// <summary>
-        /// Starts at this object, so an object counts as its own ancestor. Only ancestors that have
-        /// a parent link are checked.
+        /// Starts at this object, so an object counts as its own ancestor.
         /// </summary>
         public bool HasAncestor(IDocumentObjectWithChildren otherDocObj)
         {
@@ -146,7 +145,7 @@ namespace EvroLia.DocumentObjects.Generic
             IDocumentObjectWithParent currentObject = this;
             while (currentObject != null)
             {
-                if (currentObject == otherDocObj)
+                if (currentObject == otherDocObj || currentObject.Parent == otherDocObj)
                 {
                     returnValue = true;
                     break;
