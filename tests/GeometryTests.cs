@@ -59,6 +59,9 @@ namespace Tests
             Assert.Equal("0 0 10 0 0 5", p.ToString());
             Assert.Equal(p.ToString(), new IntParallelogram(p.ToString()).ToString());
             Assert.Throws<Hint>(() => new IntParallelogram(0, 0, 0, 5, 10, 0));
+            // Split pieces meet without gaps; an East and a North box are held by their bounding box.
+            Assert.Equal("0 3 3 7 7 10", string.Join(" ", p.nSplitHorizontally(3).ConvertAll(piece => piece.Left + " " + piece.Right)));
+            Assert.Equal("0 0 25 0 0 10", IntParallelogram.GetSurroundingParallelogramOfNearlyParallelRectangularInputObjects(new List<IntParallelogram> { p, new IntParallelogram(20, 10, 20, 0, 25, 10) }).ToString());
 
             bool boundary;
             Assert.True(p.Encloses(new IntVector2D(5, 2), out boundary));
@@ -132,6 +135,10 @@ namespace Tests
             hits.Clear();
             tree.FindAllPointsInsideWindow(new DoubleParaxialRectangle(2, 5, 2, 5), true, ref hits);
             Assert.Equal(4, hits.Count);
+            // The caller's list stays whole and serves a second tree.
+            hits.Clear();
+            new DoublePointQuadtree(2, new DoubleVector2D(5, 5), 5, 5, points).FindAllPointsInsideWindow(new DoubleParaxialRectangle(0, 10, 0, 10), true, ref hits);
+            Assert.Equal(new[] { 10, 10 }, new[] { points.Count, hits.Count });
 
             // More equal points than a cell holds, and an empty tree.
             hits.Clear();

@@ -31,8 +31,8 @@ namespace EvroLia.Geometry
         }
 
         /// <summary>
-        /// Sets the shared static capacity before building; the points list is kept, not copied,
-        /// and is cleared on the parent when it splits.
+        /// Sets the shared static capacity before building; the tree keeps a copy of the points
+        /// list, so the caller's list is left as it is.
         /// </summary>
         public DoublePointQuadtree(int capacity,
                                    DoubleVector2D center,
@@ -110,7 +110,7 @@ namespace EvroLia.Geometry
             _center = center;
             _halfWidth = halfWidth;
             _halfHeight = halfHeight;
-            _points = points;
+            _points = new List<DoubleVector2D>(points);
             // Splitting recurses through the child constructors until each leaf holds at most
             // _capacity points. Many identical points all land in one quadrant each time, so they
             // keep splitting until the cell can no longer be halved in floating point.

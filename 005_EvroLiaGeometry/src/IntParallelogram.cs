@@ -932,10 +932,9 @@ namespace EvroLia.Geometry
                                     }
                                 }
                                 // A slope difference above 0.05, roughly 2.9 degrees near
-                                // horizontal, marks the directions as different. The comparison
-                                // also runs for entries that set no new quotient, using the last
-                                // computed value.
-                                if (System.Math.Abs(horzQuotient - firstHorzQuotient) > 0.05)
+                                // horizontal, or an exactly vertical E1, which has no quotient,
+                                // marks the directions as different.
+                                if ((rgl != null && rgl.E1.X == 0) || System.Math.Abs(horzQuotient - firstHorzQuotient) > 0.05)
                                 {
                                     directionsSimilar = false;
                                 }
@@ -1252,7 +1251,7 @@ namespace EvroLia.Geometry
                 DoubleVector2D posIn = this._p0 + i * baseUnitVectorVirtual;
                 IntVector2D pos = (IntVector2D)posIn;
 
-                IntParallelogram pgram = new IntParallelogram(pos, (IntVector2D)(pos + baseUnitVectorVirtual), pos + this.E2);
+                IntParallelogram pgram = new IntParallelogram(pos, (IntVector2D)(posIn + baseUnitVectorVirtual), pos + this.E2);
 
                 nPgramSplittedHorz.Add(pgram);
             }
