@@ -317,6 +317,18 @@ namespace Tests
                 string report = File.ReadAllText("D:/TMP/EnumerationEvaluation.txt");
                 Assert.Contains("Reliable, geometrically sorted list:\nBlock 0, line 0: level 0", report);
                 Assert.Contains("Block 0, line 2: level 1\nSymbol value(s): 2 # 1 #", report);
+
+                // A second sub-item takes its parent's value from the sibling before it.
+                TextBlock nested = MakeBlock(new Document(), "1. First", "a) sub", "b) sub2", "2. Second");
+                foreach (TextLine line in nested.TextLines)
+                {
+                    strategy.SegmentContext(line.TextLineSegments[0]);
+                }
+                var nestedInfo = new BlockInfo(nested);
+                new LocalBlockFeatureGenerator(nestedInfo).ComputeBlockFeatures();
+                new EnumerationAnalyzer(new List<BlockInfo> { nestedInfo }).Analyze();
+                Assert.EndsWith("Reliable, geometrically sorted list:\nBlock 0, line 0: level 0\nSymbol value(s): 1 # \nBlock 0, line 1: level 1\nSymbol value(s): 1 # 1 # \n"
+                    + "Block 0, line 2: level 1\nSymbol value(s): 1 # 2 # \nBlock 0, line 3: level 0\nSymbol value(s): 2 # \n", File.ReadAllText("D:/TMP/EnumerationEvaluation.txt"));
             }
             finally
             {

@@ -484,31 +484,25 @@ namespace EvroLia.LogicalLayout
                 int level2 = _geometricallySortedList[i+1].Level;
                 List<int> numericIndices1 = _geometricallySortedList[i].NumericSymbolIndex;
                 List<int> numericIndices2 = _geometricallySortedList[i + 1].NumericSymbolIndex;
-                // Only a step into deeper nesting is checked here. Moving back out to a shallower
-                // level, or staying on the same level, goes straight to the order comparison
-                // below.
-                if(level1 < level2) {
-                    // When the next line is exactly one level deeper, its leading unset
-                    // (Int32.MinValue) entries are filled from the parent line. For example, a
-                    // parent [3] followed by a child [Min, 2] becomes [3, 2], so the child sorts
-                    // after its parent. The copy stops at the first value that is already set.
-                    if(level1 == level2-1) {
-                        int indexCount = numericIndices2.Count;
-                        for (int j = 0; j < indexCount; j++)
-                        {
-                            if(numericIndices2[j] != Int32.MinValue) {
-                                break;
-                            }
-                            numericIndices2[j] = numericIndices1[j];
-                        }
-                    }
-                    else {
-                        result = false;
+                // Only a step more than one level deeper is rejected here. Otherwise the next
+                // line's leading unset (Int32.MinValue) entries are filled from the line before,
+                // whatever its level. For example, a parent [3] followed by a child [Min, 2]
+                // becomes [3, 2], and a sibling [Min, 3] after it becomes [3, 3], so each sorts
+                // after the line before. The copy stops at the first value that is already set.
+                if(level1 < level2-1) {
+                    result = false;
+                    break;
+                }
+                int indexCount = numericIndices2.Count;
+                for (int j = 0; j < indexCount; j++)
+                {
+                    if(numericIndices2[j] != Int32.MinValue) {
                         break;
                     }
+                    numericIndices2[j] = numericIndices1[j];
                 }
                // The ordering test compares the whole numeric paths of two neighbouring lines, so
-               // a fill from the parent above must happen before it.
+               // a fill from the line above must happen before it.
                if(IntListHelper.LessThan(numericIndices2, numericIndices1)) {
 
                    // for OrderedLists: exception for { 1 ; 0 }
