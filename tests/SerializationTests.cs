@@ -23,6 +23,9 @@ namespace Tests
 
         [XmlChildren]
         public List<Book> Books = new List<Book>();
+
+        [XmlElementList]
+        public List<Book> Loans;
     }
 
     [XmlSerializable("Book")]
@@ -97,6 +100,11 @@ namespace Tests
             Assert.False(XmlStore.CanSerialize(typeof(string)));
             string xml = XmlStore.ToString(MakeShelf()).Replace("Sequel=\"", "Sequel=\"9");
             Assert.Throws<SerializationException>(() => XmlStore.FromString(xml, typeof(Shelf)));
+
+            // Stray text in a list element and a parsed text with braces are reported as they are.
+            string loans = XmlStore.ToString(new Shelf { Loans = new List<Book> { new Book() } }).Replace("<Loans>", "<Loans>x");
+            Assert.Equal("Unexpected node type in XML: Text", Assert.Throws<SerializationException>(() => XmlStore.FromString(loans, typeof(Shelf))).Message);
+            Assert.Equal("Missing digit. Value: '1 2 3 4 5 {x}'", Assert.Throws<SerializationException>(() => new IntParallelogram("1 2 3 4 5 {x}")).Message);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace EvroLia.Serialization
     public virtual void TellError(string message)
     {
       string text = String.Format("{0} Value: '{1}'", message, m_Text);
-      throw new SerializationException(text, null);
+      throw new SerializationException(text);
     }
 
     public bool HasUnreadText

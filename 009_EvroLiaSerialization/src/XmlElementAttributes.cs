@@ -440,7 +440,7 @@ namespace EvroLia.Serialization
 
       while (reader.Reader.NodeType != System.Xml.XmlNodeType.EndElement)
       {
-        reader.ExpectNodeType(System.Xml.XmlNodeType.Element, null);
+        reader.ExpectNodeType(System.Xml.XmlNodeType.Element, this);
         XmlSerializableAttribute itemSerializer = XmlStore.GetXmlSerializer(reader.Name);
         object item = itemSerializer.ReadFrom(reader, null);
         m_InvokeParameter[0] = item;
