@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using EvroLia.CharacterSetTools;
 using EvroLia.ControlCenter;
 using EvroLia.DocumentObjects;
@@ -42,6 +43,23 @@ namespace Tests
             return page;
         }
 
+        // Links the A and B characters of each index pair as twins and runs the case dispatcher.
+        private static void Dispatch(Page a, Page b, params int[] pairs)
+        {
+            a.Blocks.Cast<TextBlock>().SelectMany(block => block.TextLines).SelectMany(line => line.TextLineSegments).ToList().ForEach(segment => segment.SetLinearTopology());
+            var sync = new TextSynchronizer(a, b);
+            foreach (int i in Enumerable.Range(0, pairs.Length / 2))
+            {
+                typeof(TextSynchronizer).GetMethod("ConnectTwins", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sync, new object[] { pairs[2 * i], pairs[2 * i + 1] });
+            }
+            typeof(TextSynchronizer).GetMethod("SyncronizeCharactersCase_1_3_4_5", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sync, null);
+        }
+
+        private static string Readings(TextLineSegment segment)
+        {
+            return string.Join("|", new DocumentProcessingStrategy1(new ResultCenter()).FindBestCharacterStrings(segment).Select(s => Text(s.Select(c => c.Proposals[0]))));
+        }
+
         [Fact]
         public void MergeStrategiesCombineAlternatives()
         {
@@ -72,6 +90,34 @@ namespace Tests
             var characters = ((TextBlock)ocrPage.Blocks.Single()).TextLines[0].TextLineSegments[0].Characters;
             Assert.Equal("Hello", Text(characters.Select(c => c.Proposals[0])));
             Assert.Equal("l/PDF,1/Ocr", Proposals(characters[3]));
+
+            // The alternative of d over "cl" and m over "lrn" replaces the whole A range.
+            var doc = new Document();
+            TextBlock mixed = MakeBlock(doc, "clrn");
+            Dispatch((Page)mixed.Parent, (Page)MakeBlock(doc, "dm").Parent, 0, 0, 1, 0, 1, 1, 2, 1, 3, 1);
+            Assert.Equal("dm|clrn", Readings(mixed.TextLines[0].TextLineSegments[0]));
+
+            // A tall B character over two A lines overlaps both, even when the first line has one character.
+            TextBlock tall = MakeBlock(doc, "X");
+            tall.TextLines[0].TextLineSegments[0].Characters[0].Geometry = Box(10, 10, 18, 110);
+            var sync = new TextSynchronizer((Page)MakeBlock(doc, "I", "J").Parent, (Page)tall.Parent);
+            Assert.Equal(new[] { 0, 1 }, (List<int>)typeof(TextSynchronizer).GetMethod("FindAllOverlappingChars", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sync, new object[] { 0 }));
+
+            // The first character of a segment gets its alternative too: B's characters move into its segment.
+            TextBlock first = MakeBlock(doc, "m");
+            new Character(Box(300, 10, 18, 50), new TextLineSegment(Box(300, 10, 18, 50), first.TextLines[0])).AddChild(new CharacterProposal('z', Source.Ocr, new CodeConfidence(200)));
+            Character r = MakeBlock(doc, "rn").TextLines[0].TextLineSegments[0].Characters[0];
+            Dispatch((Page)first.Parent, ((TextLineSegment)r.Parent).GetPage(), 0, 0, 0, 1, 1, 1);
+            Assert.Same(first.TextLines[0].TextLineSegments[0], r.Parent);
+
+            // Segments of no line share no line, so a twin in the second is not in the first one's line.
+            var loose = new List<TextSynchronizer.SyncCharacter>();
+            foreach (int x in new[] { 10, 300 })
+            {
+                loose.Add(new TextSynchronizer.SyncCharacter(new Character(Box(x, 10, 18, 50), new TextLineSegment(Box(x, 10, 18, 50), null)), 0, 0));
+            }
+            loose[1].Twins.Add(0);
+            Assert.False((bool)typeof(TextSynchronizer).Assembly.GetType("EvroLia.TextSync.Worker.TextSyncWorker").GetMethod("IsTwinInLine").Invoke(null, new object[] { loose, 0 }));
         }
 
         [Fact]

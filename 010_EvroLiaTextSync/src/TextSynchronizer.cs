@@ -1890,9 +1890,9 @@ namespace EvroLia.TextSync
                     if (existsNotUsedTwin && charList.Count > 0 )
                     {
                         Int32 aIndex = segmA.GetChildIndex(lastCharacterA);
-                        // No alternative is inserted when the last A character is the first one in
-                        // its segment.
-                        if (aIndex > 0)
+                        // No alternative is inserted when the last A character is not in the
+                        // segment (GetChildIndex gives -1).
+                        if (aIndex >= 0)
                         {
                             segmA.InsertSegmentationAlternative(charList, firstCharacterA, lastCharacterA);
                             syncCharNoA = firstCharNoA;
@@ -2225,7 +2225,7 @@ namespace EvroLia.TextSync
                 // Further lines are scanned while they start above the B character's bottom. This
                 // catches a B character that spans several A lines. Here every overlap is
                 // collected, not just a contiguous run.
-                if (lastLineCharA > 0)
+                if (lastLineCharA >= 0)
                 {
                     Int32 nextLine = lastLineCharA + 1;
                     while (nextLine < _syncCharactersA.Count && _syncCharactersA[nextLine].Top < _syncCharactersB[syncCharNoB].Bottom)

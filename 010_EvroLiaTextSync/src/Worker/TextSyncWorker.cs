@@ -433,11 +433,11 @@ namespace EvroLia.TextSync.Worker
                         {
                             int j = SyncCharBList[i].Twins[0];
                             // splitCharA ends up as the A character at the last twin index that is
-                            // not above Twins[0]. It marks the end of the A range that the
+                            // not below Twins[0]. It marks the end of the A range that the
                             // alternative replaces.
                             foreach (int k in SyncCharBList[i].Twins)
                             {
-                                if (k <= j)
+                                if (k >= j)
                                 {
                                     splitCharA = SyncCharAList[k].SourceCharacter;
                                     continue;
@@ -496,7 +496,7 @@ namespace EvroLia.TextSync.Worker
                 return false;
             }
             TextLine textLine = textLineSegment.Parent as TextLine;
-            if (textLineSegment == null)
+            if (textLine == null)
             {
                 return false;
             }
