@@ -354,7 +354,8 @@ namespace Tests
             Assert.Equal(new[] { "10 10 28 10 10 60", "30 10 68 10 30 60", "30 10 68 10 30 60", "70 10 88 10 70 60", "90 10 108 10 90 60" }, boxes);
 
             // A segment written southwards has its baseline run along E1.
-            var south = new TextLineSegment(new IntParallelogram(100, 10, 100, 88, 50, 10), new TextLine(new IntParallelogram(100, 10, 100, 88, 50, 10), new TextBlock(Box(0, 0, 200, 200), new Page())));
+            var southBox = new IntParallelogram(100, 10, 100, 88, 50, 10);
+            var south = new TextLineSegment(southBox, new TextLine(southBox, new TextBlock(Box(0, 0, 200, 200), new Page())));
             for (int i = 0; i < 4; i++)
             {
                 new Character(new IntParallelogram(100, 10 + 20 * i, 100, 28 + 20 * i, 50, 10 + 20 * i), south).AddChild(new CharacterProposal('H', Source.Ocr, new CodeConfidence(200)));
