@@ -1584,6 +1584,10 @@ using NetBridge;
     }
 
     internal static unsafe std.dx* _std_string_Construct(std.dx* a, sbyte* _Ptr) {
+
+        *(int*)((nint)a + 20) = 0xf;
+        *(int*)((nint)a + 16) = 0;
+        *(sbyte*)a = 0;
         return (apa(a, _Ptr, _Traits_length(_Ptr)));
     }
 
@@ -1627,6 +1631,10 @@ using NetBridge;
     }
 
     internal static unsafe std.eh* _std_wstring_Construct(std.eh* a, [MarshalAs(UnmanagedType.U2)] char _Ch) {
+
+        *(int*)((nint)a + 20) = 0x7;
+        *(int*)((nint)a + 16) = 0;
+        *(short*)a = 0;
         return api(a, (uint)(1), _Ch);
     }
 
@@ -5243,10 +5251,10 @@ using NetBridge;
                             *__pexit_list_size = old_exit_list_size + ul_grow_count;
                         }
                         catch (OutOfMemoryException) {
-                            // If the large reallocation fails, a smaller reallocation is tried.
-                            // The end pointer is then rebased onto the new block by the same
-                            // offset it had in the old block.
-                            IntPtr ptrAsIntPtr = Marshal.ReAllocHGlobal(new IntPtr((void*)b), new IntPtr((int)(*__pexit_list_size * 4 + 8)));
+                            // If the large reallocation fails, a smaller reallocation by four
+                            // entries (16 bytes) is tried. The end pointer is then rebased onto
+                            // the new block by the same offset it had in the old block.
+                            IntPtr ptrAsIntPtr = Marshal.ReAllocHGlobal(new IntPtr((void*)b), new IntPtr((int)(*__pexit_list_size * 4 + 16)));
                             e = (delegate*<void>*)((nint)ptrAsIntPtr.ToPointer() - (nint)b + (nint)e);
                             b = (delegate*<void>*)ptrAsIntPtr.ToPointer();
                             *__pexit_list_size += 4;

@@ -52,6 +52,11 @@ partial class Module1
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     public static unsafe extern void* EncodePointer(void* _Ptr);
 
+    [DllImport("KERNEL32.dll")]
+    [SuppressUnmanagedCodeSecurity]
+    [SecurityCritical]
+    public static unsafe extern int CloseHandle(void* hObject);
+
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe sbyte* AssignString(sbyte* p0, sbyte* p1);
@@ -1655,13 +1660,17 @@ partial class Module1
 
     /// <summary>
     /// Ownership moves from h to a: the source is cleared so only one holder closes the handle. The
-    /// handle already in a is overwritten without being closed.
+    /// handle already in a is closed first, unless it is the one that moves.
     /// </summary>
     [SpecialName]
     internal static unsafe ATL.CHandle* Assign(ATL.CHandle* a, ATL.CHandle* h)
     {
         void* handle = *(void**)h;
         *(long*)h = 0L;
+        if (*(void**)a != null && *(void**)a != handle)
+        {
+            CloseHandle(*(void**)a);
+        }
         *(void**)a = handle;
         return a;
     }
