@@ -329,6 +329,17 @@ namespace Tests
                 new EnumerationAnalyzer(new List<BlockInfo> { nestedInfo }).Analyze();
                 Assert.EndsWith("Reliable, geometrically sorted list:\nBlock 0, line 0: level 0\nSymbol value(s): 1 # \nBlock 0, line 1: level 1\nSymbol value(s): 1 # 1 # \n"
                     + "Block 0, line 2: level 1\nSymbol value(s): 1 # 2 # \nBlock 0, line 3: level 0\nSymbol value(s): 2 # \n", File.ReadAllText("D:/TMP/EnumerationEvaluation.txt"));
+
+                // An unindented item after an indented one sorts before it: "-" takes level 1, "a)" level 2.
+                TextBlock mixed = MakeBlock(new Document(), "1. First", "a) sub", "- dash");
+                foreach (TextLine line in mixed.TextLines)
+                {
+                    strategy.SegmentContext(line.TextLineSegments[0]);
+                }
+                var mixedInfo = new BlockInfo(mixed);
+                new LocalBlockFeatureGenerator(mixedInfo).ComputeBlockFeatures();
+                new EnumerationAnalyzer(new List<BlockInfo> { mixedInfo }).Analyze();
+                Assert.Contains("H * \nBlock 0, line 2: level 1 (start distance: 0)", File.ReadAllText("D:/TMP/EnumerationEvaluation.txt"));
             }
             finally
             {

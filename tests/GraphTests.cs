@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using EvroLia;
 using EvroLia.Graph;
 using EvroLia.Messaging;
@@ -149,6 +150,12 @@ namespace Tests
             g.AddEdge(g.FindNodesWithData("M")[0], g.FindNodesWithData("B")[0]);
             var search = new BeamSearch_ReferenceBased<string, int, SumOfCosts>(10, g);
             Assert.Equal(HintType.InternalContradiction.ToString(), Assert.Throws<Hint>(() => search.FindPaths()).Message);
+
+            // M->B on the index lattice; without the round limit the search never ends.
+            var index = IndexLattice();
+            index.AddEdge(5, 3);
+            var indexSearch = new BeamSearch_IndexBased<string, int, SumOfCosts>(10, index);
+            Assert.True(Task.Run(() => Assert.Throws<Hint>(() => indexSearch.FindPaths())).Wait(10000));
         }
 
         [Fact]
@@ -194,6 +201,10 @@ namespace Tests
 
             listed.RemoveNode(a);
             Assert.Same(listed.Root, c.Parent);
+            Assert.Equal("root b c", Join(listed.DepthFirstIterator().Cast<object>()));
+
+            // Removing the root fails and keeps the tree whole.
+            Assert.ThrowsAny<System.Exception>(() => listed.RemoveNode(listed.Root));
             Assert.Equal("root b c", Join(listed.DepthFirstIterator().Cast<object>()));
         }
     }

@@ -118,6 +118,9 @@ namespace Tests
             }
             loose[1].Twins.Add(0);
             Assert.False((bool)typeof(TextSynchronizer).Assembly.GetType("EvroLia.TextSync.Worker.TextSyncWorker").GetMethod("IsTwinInLine").Invoke(null, new object[] { loose, 0 }));
+
+            // An eastward PDF box moves toward smaller X, the mirror of a westward one: a centre just inside its left edge counts.
+            Assert.True(EvroLia.TextSync.Check.TextSyncCheck.IsIcrOverlapPdfParallelogram(Box(0, 0, 4, 40), Box(0, 0, 40, 40)));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EvroLia.Messaging;
 
 namespace EvroLia.Graph
 {
@@ -12,12 +13,21 @@ namespace EvroLia.Graph
 		}
 		public override void FindPaths()
 		{
+			int breadthFirstRuns = 0;
+			int totalNumberOfNodes = this._Graph.GetTotalNumberOfNodes();
 			List<Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>> openPaths = new List<Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>>();
 			Path_IndexBased<TNodeData, TNodeCosts, TPathInformation> startPath = new Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>(this._Graph);
 			openPaths.Add(startPath);
 			List<Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>> extendedPaths = new List<Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>>();
 			while (openPaths.Count > 0)
 			{
+				// A path without repeated nodes has at most totalNumberOfNodes edges, so more
+				// rounds than that signal a cycle and abort.
+				if (breadthFirstRuns > totalNumberOfNodes)
+				{
+					throw new Hint(HintType.InternalContradiction);
+				}
+				breadthFirstRuns++;
 				foreach (Path_IndexBased<TNodeData, TNodeCosts, TPathInformation> path in openPaths)
 				{
 					// Every successor is scored and offered to the limited list, so only the best

@@ -260,8 +260,8 @@ namespace EvroLia.LogicalLayout
         /// <summary>
         /// Builds one entry per list line, ordered by indentation level first, then by key length
         /// (shorter first). When both are equal, the order is decided by the last marker type
-        /// through EnumerationSymbols.GetOrder. In that case a non-preceding entry is appended at
-        /// the very end of the list, not placed next to position j.
+        /// through EnumerationSymbols.GetOrder. In that case a non-preceding entry goes on past
+        /// position j, so it lands after the entries it does not precede.
         /// </summary>
         private void GenerateSortedLevelList(List<SizeCluster> sizeClusters, ref List<LevelInfo> sortedLevelList) {
             foreach (var entry in _typeLineCollection)
@@ -301,7 +301,7 @@ namespace EvroLia.LogicalLayout
                                 }
                                 else
                                 {
-                                    sortedLevelList.Add(info);
+                                    continue;
                                 }
                                 inserted = true;
                                 break;

@@ -49,8 +49,8 @@ namespace EvroLia.TextSync.Check
 					p2Y   		= pdfGeom.P2.Y - margin;
 					break;
 				case Compass.West:
-					// West and East both add to X, so both move the box toward larger X; with
-					// width 40 the edge shifts by 5 and P2 by 10.
+					// West moves the box toward larger X; with width 40 the edge shifts by 5 and P2
+					// by 10.
 					var width = (pdfGeom.Right - pdfGeom.Left)/4;
 					var style1Offset = width / 2;
 		    		p0X 		= pdfGeom.P0.X + style1Offset;
@@ -61,13 +61,14 @@ namespace EvroLia.TextSync.Check
 					p2Y   		= pdfGeom.P2.Y;
 					break;
 				case Compass.East:
+					// East is the mirror case, so the points move toward smaller X.
 					width = (pdfGeom.Right - pdfGeom.Left)/4;
 					style1Offset = width / 2;
-		    		p0X 		= pdfGeom.P0.X + style1Offset;
+		    		p0X 		= pdfGeom.P0.X - style1Offset;
 		    		p0Y 		= pdfGeom.P0.Y;
-					p1X			= pdfGeom.P1.X + style1Offset;
+					p1X			= pdfGeom.P1.X - style1Offset;
 					p1Y    		= pdfGeom.P1.Y;
-					p2X 		= pdfGeom.P2.X + width;
+					p2X 		= pdfGeom.P2.X - width;
 					p2Y   		= pdfGeom.P2.Y;
 					break;
 				default:

@@ -123,11 +123,14 @@ namespace EvroLia.Tree
         /// <summary>
         /// Moves the waste node's children, in order, to the end of its parent's child list and
         /// clears the node's links. Passing the root throws because its parent is null, and a node
-        /// that was already removed has no parent either.
+        /// that was already removed has no parent either; the tree is then left unchanged.
         /// </summary>
         public void RemoveNode(Tree_ReferenceBased_Node waste)
         {
             Tree_ReferenceBased_Node parent = waste.Parent;
+            // Done first, so a node without a parent throws before its children are detached, and
+            // the parent's list no longer holds waste when the children are added.
+            parent.Children.Remove(waste);
             waste.Parent = null;
             
             //if waste node has children, add them to its parent before removal
@@ -138,10 +141,6 @@ namespace EvroLia.Tree
                 waste.Children = null;
             }
 
-            // Done before the children are appended so the parent's list no longer holds waste
-            // when the children are added.
-            parent.Children.Remove(waste);
-            
             if (childrenList != null)
             {
                 foreach (Tree_ReferenceBased_Node child in childrenList)
