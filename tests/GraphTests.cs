@@ -144,18 +144,21 @@ namespace Tests
         }
 
         [Fact]
-        public void BeamSearch_AbortsOnCycle()
+        public void Searches_AbortOnCycle()
         {
             var g = ReferenceLattice();
             g.AddEdge(g.FindNodesWithData("M")[0], g.FindNodesWithData("B")[0]);
             var search = new BeamSearch_ReferenceBased<string, int, SumOfCosts>(10, g);
             Assert.Equal(HintType.InternalContradiction.ToString(), Assert.Throws<Hint>(() => search.FindPaths()).Message);
 
-            // M->B on the index lattice; without the round limit the search never ends.
+            // M->B on the index lattice too; without the round limit these searches never end.
             var index = IndexLattice();
             index.AddEdge(5, 3);
-            var indexSearch = new BeamSearch_IndexBased<string, int, SumOfCosts>(10, index);
-            Assert.True(Task.Run(() => Assert.Throws<Hint>(() => indexSearch.FindPaths())).Wait(10000));
+            foreach (System.Action findPaths in new System.Action[] { new BeamSearch_IndexBased<string, int, SumOfCosts>(10, index).FindPaths,
+                new ViterbiBreadthFirstSearch_IndexBased<string, int, SumOfCosts>(index).FindPaths, new ViterbiBreadthFirstSearch_ReferenceBased<string, int, SumOfCosts>(g).FindPaths })
+            {
+                Assert.True(Task.Run(() => Assert.Throws<Hint>(findPaths)).Wait(10000));
+            }
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EvroLia.Messaging;
 
 namespace EvroLia.Graph
 {
@@ -17,6 +18,8 @@ namespace EvroLia.Graph
 
         public override void FindPaths()
         {
+            int breadthFirstRuns = 0;
+            int totalNumberOfNodes = _Graph.GetTotalNumberOfNodes();
             var viterbiPaths = new Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>[_Graph.GetTotalNumberOfNodes()];
             // Array slots start null anyway; a null slot means no path has reached that node yet.
             viterbiPaths[0] = null;
@@ -28,6 +31,13 @@ namespace EvroLia.Graph
             var oldPathsOfThisIteration = new List<Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>>();
             while (activePaths.Count > 0)
             {
+                // A path without repeated nodes has at most totalNumberOfNodes edges, so more
+                // rounds than that signal a cycle and abort.
+                if (breadthFirstRuns > totalNumberOfNodes)
+                {
+                    throw new Hint(HintType.InternalContradiction);
+                }
+                breadthFirstRuns++;
                 foreach (var oldPath in activePaths)
                 {
                     var successors = _Graph.GetSuccessors(oldPath.Extension);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using EvroLia.Messaging;
 
 namespace EvroLia.Graph
 {
@@ -11,6 +12,8 @@ namespace EvroLia.Graph
 		}
 		public override void FindPaths()
 		{
+			int breadthFirstRuns = 0;
+			int totalNumberOfNodes = this._Graph.GetTotalNumberOfNodes();
 			Dictionary<IDirectedGraph_ReferenceBased_Node<TNodeData, TNodeCosts>, Path_ReferenceBased<TNodeData, TNodeCosts, TPathInformation>> bestPathTo = new Dictionary<IDirectedGraph_ReferenceBased_Node<TNodeData, TNodeCosts>, Path_ReferenceBased<TNodeData, TNodeCosts, TPathInformation>>();
 			// The start node is registered with a null path so that no extended path can ever
 			// claim it as a better target.
@@ -23,6 +26,13 @@ namespace EvroLia.Graph
 			// the loop stops once every best path is settled.
 			while (openPaths.Count > 0)
 			{
+				// A path without repeated nodes has at most totalNumberOfNodes edges, so more
+				// rounds than that signal a cycle and abort.
+				if (breadthFirstRuns > totalNumberOfNodes)
+				{
+					throw new Hint(HintType.InternalContradiction);
+				}
+				breadthFirstRuns++;
 				foreach (Path_ReferenceBased<TNodeData, TNodeCosts, TPathInformation> path in openPaths)
 				{
 					foreach (DirectedGraph_ReferenceBased_Node<TNodeData, TNodeCosts> successor in path.Extension.Successors)
