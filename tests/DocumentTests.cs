@@ -318,28 +318,26 @@ namespace Tests
                 Assert.Contains("Reliable, geometrically sorted list:\nBlock 0, line 0: level 0", report);
                 Assert.Contains("Block 0, line 2: level 1\nSymbol value(s): 2 # 1 #", report);
 
-                // A second sub-item takes its parent's value from the sibling before it.
-                TextBlock nested = MakeBlock(new Document(), "1. First", "a) sub", "b) sub2", "2. Second");
-                foreach (TextLine line in nested.TextLines)
+                // Analyzes one more block and returns the whole report.
+                string Analyze(params string[] lines)
                 {
-                    strategy.SegmentContext(line.TextLineSegments[0]);
+                    TextBlock more = MakeBlock(new Document(), lines);
+                    foreach (TextLine line in more.TextLines)
+                    {
+                        strategy.SegmentContext(line.TextLineSegments[0]);
+                    }
+                    var moreInfo = new BlockInfo(more);
+                    new LocalBlockFeatureGenerator(moreInfo).ComputeBlockFeatures();
+                    new EnumerationAnalyzer(new List<BlockInfo> { moreInfo }).Analyze();
+                    return File.ReadAllText("D:/TMP/EnumerationEvaluation.txt");
                 }
-                var nestedInfo = new BlockInfo(nested);
-                new LocalBlockFeatureGenerator(nestedInfo).ComputeBlockFeatures();
-                new EnumerationAnalyzer(new List<BlockInfo> { nestedInfo }).Analyze();
+
+                // A second sub-item takes its parent's value from the sibling before it.
                 Assert.EndsWith("Reliable, geometrically sorted list:\nBlock 0, line 0: level 0\nSymbol value(s): 1 # \nBlock 0, line 1: level 1\nSymbol value(s): 1 # 1 # \n"
-                    + "Block 0, line 2: level 1\nSymbol value(s): 1 # 2 # \nBlock 0, line 3: level 0\nSymbol value(s): 2 # \n", File.ReadAllText("D:/TMP/EnumerationEvaluation.txt"));
+                    + "Block 0, line 2: level 1\nSymbol value(s): 1 # 2 # \nBlock 0, line 3: level 0\nSymbol value(s): 2 # \n", Analyze("1. First", "a) sub", "b) sub2", "2. Second"));
 
                 // An unindented item after an indented one sorts before it: "-" takes level 1, "a)" level 2.
-                TextBlock mixed = MakeBlock(new Document(), "1. First", "a) sub", "- dash");
-                foreach (TextLine line in mixed.TextLines)
-                {
-                    strategy.SegmentContext(line.TextLineSegments[0]);
-                }
-                var mixedInfo = new BlockInfo(mixed);
-                new LocalBlockFeatureGenerator(mixedInfo).ComputeBlockFeatures();
-                new EnumerationAnalyzer(new List<BlockInfo> { mixedInfo }).Analyze();
-                Assert.Contains("H * \nBlock 0, line 2: level 1 (start distance: 0)", File.ReadAllText("D:/TMP/EnumerationEvaluation.txt"));
+                Assert.Contains("H * \nBlock 0, line 2: level 1 (start distance: 0)", Analyze("1. First", "a) sub", "- dash"));
             }
             finally
             {

@@ -19,7 +19,6 @@ namespace EvroLia.Graph
         public override void FindPaths()
         {
             int breadthFirstRuns = 0;
-            int totalNumberOfNodes = _Graph.GetTotalNumberOfNodes();
             var viterbiPaths = new Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>[_Graph.GetTotalNumberOfNodes()];
             // Array slots start null anyway; a null slot means no path has reached that node yet.
             viterbiPaths[0] = null;
@@ -31,9 +30,9 @@ namespace EvroLia.Graph
             var oldPathsOfThisIteration = new List<Path_IndexBased<TNodeData, TNodeCosts, TPathInformation>>();
             while (activePaths.Count > 0)
             {
-                // A path without repeated nodes has at most totalNumberOfNodes edges, so more
-                // rounds than that signal a cycle and abort.
-                if (breadthFirstRuns > totalNumberOfNodes)
+                // A path without repeated nodes has at most one edge per node, so more rounds than
+                // there are nodes signal a cycle and abort.
+                if (breadthFirstRuns > viterbiPaths.Length)
                 {
                     throw new Hint(HintType.InternalContradiction);
                 }
